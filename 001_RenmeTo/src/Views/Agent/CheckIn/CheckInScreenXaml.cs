@@ -1,0 +1,29 @@
+using RenmeTo.ViewModels.Agent;
+using RenmeTo.ViewModels.Base;
+using RenmeTo.Views.BaseViews;
+using RenmeTo.Views.Chats;
+using FFImageLoading.Forms;
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+using RenmeTo.Statics;
+using Rg.Plugins.Popup.Pages;
+using RenmeTo.Models.Tasks.Checkins;
+using RenmeTo.Renderers;
+using Rg.Plugins.Popup.Extensions;
+
+namespace RenmeTo.Views.Agent.CheckIn
+{
+    /// <summary>
+    /// Binds this screen to CheckInViewModel through the generic base page; all behaviour comes
+    /// from BaseContentPage and the view model.
+    /// </summary>
+    public class CheckInScreenXaml : BaseContentPage<CheckInViewModel>
+    {
+        /// <summary>
+        /// Empty constructor: the base page does all setup.
+        /// </summary>
+        public CheckInScreenXaml()
+        {
+        }
+    }
+}
