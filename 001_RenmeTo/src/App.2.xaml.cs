@@ -13,21 +13,20 @@ using Plugin.Geolocator.Abstractions;
 using Plugin.Permissions;
 using Plugin.Permissions.Abstractions;
 
-using PushNotification.Plugin;
 
 using Xamarin.Forms;
-using Xamarin.Forms.Maps;
-using Xamarin.Forms.Xaml;
 
 namespace RenmeTo
 {
     public partial class App : Application
     {
-        #region Constructor And Main VIew
-        public App()
+        #region Connectivity
+        /// <summary>
+        /// Keeps IsNetworkRechable current after startup and tells the user when the connection
+        /// is lost.
+        /// </summary>
+        static void WatchConnectivity()
         {
-            InitializeComponent();
-
             CrossConnectivity.Current.ConnectivityChanged +=async (sender, args) => 
             {   
                 // Updated on every change, so it reflects the most recent connectivity event.
@@ -41,10 +40,6 @@ namespace RenmeTo
                                       Keys.OkCapsText);
 
                 }
-            };
-            CrossPushNotification.Current.OnNotificationReceived += (sender, args) =>
-            {
-                CrossPushNotificationListener.HendalNotification(args);
             };
         }
 

@@ -1,23 +1,14 @@
 using System;
-using Plugin.Connectivity.Abstractions;
 using Xamarin.Forms;
 using RenmeTo.Helpers;
 using RenmeTo.ViewModels.Popup;
 using System.Threading.Tasks;
 using RenmeTo.Views.Login;
 using RenmeTo.ViewModels.Login;
-using RenmeTo.Views.Popup;
-using PushNotification.Plugin;
-using PushNotification.Plugin.Abstractions;
-using Plugin.Connectivity;
-using RenmeTo.Views.Templates;
-using RenmeTo.ViewModels.UserProfile;
-using Xamarin.Forms.Maps;
 using RenmeTo.ViewModels.InAppPurchase;
 
 namespace RenmeTo
 {
-    [Xamarin.Forms.Xaml.XamlFilePath("App.xaml")]
     public partial class App : Application
     {
         #region Events
@@ -68,11 +59,7 @@ namespace RenmeTo
             // Seeds the flag before any change event fires, so reads made before the first change
             // still see the real state.
             IsNetworkRechable = Plugin.Connectivity.CrossConnectivity.Current.IsConnected;
-
-            // Keeps IsNetworkRechable current after startup; the handler is never removed, so it
-            // lives as long as the connectivity plugin.
-            Plugin.Connectivity.CrossConnectivity.Current.ConnectivityChanged +=
-                (sender, args) => IsNetworkRechable = args.IsConnected;
+            WatchConnectivity();
 
             IsFooterNavigationbarActive = false;
             IsAgentFooterNavigationbarActive = false;
@@ -114,30 +101,9 @@ namespace RenmeTo
 
         public static async Task<bool> UpdateUserCurrentLocation()
         {
-            // The position is copied into a model that is not sent anywhere, and the method
-            // returns true whatever the lookup gives.
-            var position = await RenmeTo.App.GetCurrentLocation();
-            UpdateCurrentLocationModel model = new UpdateCurrentLocationModel();
-            model.latitude = position.Latitude;
-            model.longitude = position.Longitude;
-
-            System.Diagnostics.Debug.WriteLine($"HandleUpdateLocationCommand Lat: {position.Latitude} Long: {position.Longitude}");
-
-            return true;
-
+            return await SetCurrentLocation();
         }
 
-        public static async Task<Position> GetCurrentLocation()
-        {
-            // Runs the location lookup off the calling thread so the caller can await it without
-            // blocking.
-            return await Task.Run(() =>
-            {
-                return MapHelpers.CalculateCurrentLocation();
-            });
-        }
-
-        
         #endregion Public Methods
 
         #region Overriden Methods
@@ -150,9 +116,7 @@ namespace RenmeTo
         {
             if (IsFromInAppPurchasePopup)
             {
-                // Invoke is called directly, so with no subscriber attached this throws
-                // NullReferenceException while the app goes to sleep.
-                ClosePopupEvent.Invoke(this, EventArgs.Empty);
+                ClosePopupEvent?.Invoke(this, EventArgs.Empty);
             }
 
             // Skipped when no subscription view model has been set; Current.Properties is the

@@ -3,20 +3,16 @@ using Newtonsoft.Json.Linq;
 using Plugin.Settings;
 using PushNotification.Plugin;
 using PushNotification.Plugin.Abstractions;
-using RenmeTo.ViewModels;
 using RenmeTo.ViewModels.BaseViewModels;
 using RenmeTo.ViewModels.Appointments;
 using RenmeTo.ViewModels.Agent;
 using RenmeTo.ViewModels.ManageAgentLender;
 using RenmeTo.ViewModels.VirtualTours;
 using Xamarin.Forms;
-using static RenmeTo.Languages.Translator.Languages.Translator;
 using Plugin.Connectivity;
 using Newtonsoft.Json;
 using System.Linq;
 using DurianCode.PlacesSearchBar;
-using Xamarin.Forms.PlatformConfiguration;
-using Xamarin.Forms.PlatformConfiguration.iOSSpecific;
 
 namespace RenmeTo.Helpers
 {

@@ -1,9 +1,6 @@
-using RenmeTo.Abstractions;
-using RenmeTo.Common;
 using RenmeTo.Helpers;
 using RenmeTo.Models.Users;
 using RenmeTo.ViewModels.BaseViewModels;
-using RenmeTo.Views.Popup;
 using System;
 using System.Collections.ObjectModel;
 using System.Windows.Input;
@@ -39,6 +36,14 @@ namespace RenmeTo.Popup
             {
                 SendSMSToLender(userModel.Mobile);
             }
+        }
+
+        /// <summary>
+        /// Opens the phone's messages to the lender, with no text.
+        /// </summary>
+        private void SendSMSToLender(string mobile)
+        {
+            SendSMSToAgent(mobile, "");
         }
 
         #endregion send text to Agent/Lender

@@ -2,6 +2,7 @@ using RenmeTo.Helpers;
 using RenmeTo.Services.Tours;
 using RenmeTo.ViewModels.BaseViewModels;
 using RenmeTo.ViewModels.Popup;
+using RenmeTo.ViewModels.VirtualTours;
 using System;
 using System.Globalization;
 using System.Windows.Input;
@@ -181,6 +182,20 @@ namespace RenmeTo.Popup
             {
             }
         }
+        public ICommand PreviewVideo_ClickCommand { get { return new Command<ToursModel>(PreviewVideo_Click); } }
+        /// <summary>
+        /// Closes the popup and plays the tour, as a tap on the tour's picture in the list does.
+        /// </summary>
+        private async void PreviewVideo_Click(ToursModel virtualTourModel)
+        {
+            await ClosePopup(false);
+            VirtualToursViewModel.PreviewVideo_Click(virtualTourModel);
+        }
+        public ICommand ShareTourDetail_ClickCommand { get { return new Command<ToursModel>(VirtualToursViewModel.ShareTourDetail_Click); } }
+        /// <summary>
+        /// Open_PropertyActionsScreen closes this popup before it opens the screen.
+        /// </summary>
+        public ICommand Open_PropertyActionsScreenCommand { get { return new Command<ToursModel>(Open_PropertyActionsScreen); } }
         #endregion
     }
 }

@@ -1,6 +1,7 @@
 using RenmeTo.CustomControls;
 using RenmeTo.ViewModels.BaseViewModels;
 using System;
+using System.Linq;
 using System.Windows.Input;
 using Xamarin.Forms;
 
@@ -118,6 +119,26 @@ namespace RenmeTo.Popup
             }
         }
 
+        #endregion
+
+        #region Methods
+        /// <summary>
+        /// The video plays full screen: while it shows, its page has no navigation bar.
+        /// </summary>
+        public void SetBaseStatusBarHidden(bool isHidden)
+        {
+            var page = App.Current.MainPage.Navigation.NavigationStack.LastOrDefault();
+            if (page != null && page.BindingContext == this)
+                NavigationPage.SetHasNavigationBar(page, !isHidden);
+        }
+
+        /// <summary>
+        /// Leaves the video screen.
+        /// </summary>
+        async void Back()
+        {
+            await App.Current.MainPage.Navigation.PopAsync(false);
+        }
         #endregion
 
         #region Commands

@@ -1,9 +1,8 @@
 using RenmeTo.Helpers;
-using RenmeTo.Models.Tours;
 using RenmeTo.Services.Tours;
 using RenmeTo.ViewModels.BaseViewModels;
 using RenmeTo.ViewModels.Popup;
-using RenmeTo.Views.Popup;
+using RenmeTo.ViewModels.VirtualTours;
 using System;
 using System.Collections.ObjectModel;
 using System.Windows.Input;
@@ -127,5 +126,27 @@ namespace RenmeTo.Popup
             }
         }
         #endregion Favourites
+
+        #region Preview, share and property actions
+
+        public ICommand PreviewVideo_ClickCommand => new Command<ToursModel>(PreviewVideo_Click);
+
+        /// <summary>
+        /// Closes the popup and plays the tour, as a tap on the tour's picture in the list does.
+        /// </summary>
+        private async void PreviewVideo_Click(ToursModel tourmodel)
+        {
+            await ClosePopup(false);
+            VirtualToursViewModel.PreviewVideo_Click(tourmodel);
+        }
+
+        public ICommand ShareTourDetail_ClickCommand => new Command<ToursModel>(VirtualToursViewModel.ShareTourDetail_Click);
+
+        /// <summary>
+        /// Open_PropertyActionsScreen closes this popup before it opens the screen.
+        /// </summary>
+        public ICommand Open_PropertyActionsScreenCommand => new Command<ToursModel>(Open_PropertyActionsScreen);
+
+        #endregion Preview, share and property actions
     }
 }

@@ -1,7 +1,6 @@
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using Rg.Plugins.Popup.Pages;
-using Rg.Plugins.Popup.Animations;
 
 namespace RenmeTo.Popups
 {

@@ -3,7 +3,6 @@ using System;
 using Xamarin.Forms;
 
 using Rg.Plugins.Popup.Pages;
-using Rg.Plugins.Popup.Animations;
 
 using RenmeTo.ViewModels.Popup;
 

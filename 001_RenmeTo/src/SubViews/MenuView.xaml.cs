@@ -5,7 +5,6 @@ using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 namespace RenmeTo.SubViews
 {
-    [XamlFilePath("SubViews/MenuView.xaml")]
     public partial class MenuView : PopupPage
     {
         public MenuView()

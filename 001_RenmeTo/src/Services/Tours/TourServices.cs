@@ -211,6 +211,30 @@ namespace RenmeTo.Services.Tours
             }
         }
 
+        /// <summary>
+        /// List Sub Options
+        /// </summary>
+        /// <param name="title">Title of the options, Keys.ToursTitle for the tour form</param>
+        /// <returns>Return Data</returns>
+        public static async Task<ListSubOptionsResultModel> ListSubOptionsAsync(string title)
+        {
+            try
+            {
+                var client = new HttpClient();
+                client.BaseAddress = new Uri(Keys.BaseServiceUrl);
+                client.DefaultRequestHeaders.Accept.Add(new MediaTypeWithQualityHeaderValue("application/json"));
+                var url = "Tours/ListSubOptions/";
+                var content = new StringContent(JsonConvert.SerializeObject(new { Title = title }), Encoding.UTF8, "application/json");
+                var result = await client.PostAsync(url, content);
+                var returnData = JsonConvert.DeserializeObject<ListSubOptionsResultModel>(result.Content.ReadAsStringAsync().Result);
+                return returnData;
+            }
+            catch (Exception ex)
+            {
+                return null;
+            }
+        }
+
         #region -----Merge Videos-----
 
         /// <summary>

@@ -4,8 +4,6 @@ using RenmeTo.Services.Users;
 using RenmeTo.ViewModels.BaseViewModels;
 using RenmeTo.ViewModels.Popup;
 using RenmeTo.ViewModels.ReferFriend;
-using RenmeTo.Views;
-using RenmeTo.Views.Agent;
 using RenmeTo.Views.Agent.CheckIn;
 using RenmeTo.Views.ReferFriend;
 using System;

@@ -1,11 +1,9 @@
-using RenmeTo.Controls.PlacesAutoComplete;
 using RenmeTo.Helpers;
 using RenmeTo.Models.Agent.CheckInModel;
 using RenmeTo.Popups;
 using RenmeTo.Services.Users;
 using RenmeTo.ViewModels.BaseViewModels;
 using RenmeTo.ViewModels.Popup;
-using RenmeTo.Views.Agent;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;

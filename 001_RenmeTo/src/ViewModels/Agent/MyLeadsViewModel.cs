@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using RenmeTo.Controls;
 using RenmeTo.Models.Users;
 using RenmeTo.ViewModels.BaseViewModels;
 using RenmeTo.Views.Agent.MyLeads;
@@ -10,9 +9,7 @@ using Xamarin.Forms;
 using RenmeTo.Helpers;
 using System.Collections.ObjectModel;
 using System.Windows.Input;
-using RenmeTo.Views.Agent;
 using RenmeTo.Services.Users;
-using RenmeTo.Popups.PopupContent.Popups;
 using RenmeTo.ViewModels.Popup;
 using RenmeTo.Models.Agent;
 using RenmeTo.Models.Common;

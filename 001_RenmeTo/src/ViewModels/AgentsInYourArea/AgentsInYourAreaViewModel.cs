@@ -2,7 +2,6 @@ using RenmeTo.Helpers;
 using RenmeTo.Models.AgentsInYourArea;
 using RenmeTo.Models.Agent;
 using RenmeTo.ViewModels.BaseViewModels;
-using RenmeTo.Views.PopUpArea;
 using System;
 using System.Collections.ObjectModel;
 using System.Linq;
@@ -12,11 +11,11 @@ using Xamarin.Forms;
 using Xamarin.Forms.Maps;
 using RenmeTo.Services.Users;
 using RenmeTo.Models.Common;
-using RenmeTo.Views;
 using RenmeTo.ViewModels.Popup;
 using RenmeTo.Popup;
 using RenmeTo.Popups;
 using RenmeTo.Models.Users;
+using Plugin.Share;
 
 namespace RenmeTo.ViewModels.AgentsInYourArea
 {
@@ -1034,11 +1033,43 @@ namespace RenmeTo.ViewModels.AgentsInYourArea
 
         }
 
+        public ICommand ShareAgentDetail_ClickCommand => new Command<UserModel>(ShareAgentDetail_Click);
+
+        /// <summary>
+        /// Shares the agent's name, phone and email through the phone's share sheet.
+        /// </summary>
+        private async void ShareAgentDetail_Click(UserModel userModel)
+        {
+            try
+            {
+                string message = string.Join("\n", new[] { userModel.FullName, userModel.Mobile, userModel.Email }.Where(text => !string.IsNullOrWhiteSpace(text)));
+                if (string.IsNullOrEmpty(message))
+                    return;
+
+                await CrossShare.Current.Share(new Plugin.Share.Abstractions.ShareMessage
+                {
+                    Text = message,
+                    Title = userModel.FullName
+                });
+            }
+            catch (Exception)
+            {
+            }
+        }
+
         public ICommand btnTextLender_ClickCommand => new Command<UserModel>(btnTextLender_Click);
 
         private void btnTextLender_Click(UserModel userModel)
         {
             SendSMSToLender(userModel.Mobile);
+        }
+
+        /// <summary>
+        /// Opens the phone's messages to the lender, with no text.
+        /// </summary>
+        private void SendSMSToLender(string mobile)
+        {
+            SendSMSToAgent(mobile, "");
         }
 
         public ICommand btnCallLender_ClickCommand => new Command<UserModel>(btnCallLender_Click);

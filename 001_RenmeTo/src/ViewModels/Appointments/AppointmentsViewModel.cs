@@ -9,13 +9,9 @@ using RenmeTo.Helpers;
 using RenmeTo.ViewModels.BaseViewModels;
 using RenmeTo.Popups;
 using RenmeTo.Popup;
-using RenmeTo.Helpers.Cells;
-using RenmeTo.Popup.SearchLocation;
 
 using PushNotification.Plugin;
 using RenmeTo.ViewModels.Popup;
-using RenmeTo.ViewModels.TourHistory;
-using RenmeTo.Views.TourHistory;
 
 namespace RenmeTo.ViewModels.Appointments
 {

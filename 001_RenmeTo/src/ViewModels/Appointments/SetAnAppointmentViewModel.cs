@@ -9,7 +9,6 @@ using RenmeTo.ViewModels.PublicSignUp;
 using RenmeTo.Popups;
 using RenmeTo.Services.Users;
 using System.Threading.Tasks;
-using RenmeTo.Services.Appointments;
 
 namespace RenmeTo.ViewModels.Appointments
 {
@@ -323,7 +322,7 @@ namespace RenmeTo.ViewModels.Appointments
                     input.AppointmentID = AppointmentID;
                     input.Mode = 2;
                 }
-                input.AppointmentTime = Time.ConvertTimeTo24HRString();
+                input.AppointmentTime = Utility.ConvertTimeTo24HRString(Time);
                 DateTime IntermediateDateTiem = new DateTime(date.Year, date.Month, date.Day, Time.Hours, Time.Minutes, 0);
                 // AppointmentOn is sent in UTC, while AppointmentTime carries the time of day in
                 // its own 24-hour form.

@@ -1,26 +1,14 @@
 using System;
 using System.Linq;
 using RenmeTo.Helpers;
-using RenmeTo.Models.RealEstate;
-using RenmeTo.Resources;
-using RenmeTo.Services.Appointments;
 using RenmeTo.Services.Tours;
 using RenmeTo.ViewModels.Appointments;
-using RenmeTo.ViewModels.Help;
-using RenmeTo.ViewModels.Maps;
 using RenmeTo.ViewModels.MyFavorites;
-using RenmeTo.ViewModels.MyHOAs;
 using RenmeTo.ViewModels.Popup;
 using RenmeTo.ViewModels.PropertyActions;
-using RenmeTo.ViewModels.Zillow;
 using RenmeTo.Views.Appointments;
-using RenmeTo.Views.Help;
-using RenmeTo.Views.Maps;
 using RenmeTo.Views.MyFavorites;
-using RenmeTo.Views.MyHOAs;
 using RenmeTo.Views.PropertyActions;
-using RenmeTo.Views.Search;
-using RenmeTo.Views.Zillow;
 using Xamarin.Forms;
 using Xamarin.Forms.Maps;
 
@@ -30,7 +18,7 @@ namespace RenmeTo.ViewModels.BaseViewModels {
         /// <summary>
         /// Exceptions are swallowed, so a null tour model or a failed push fails silently.
         /// </summary>
-        public async void Open_SearchAllFeaturePopup(ToursModel virtualTourModel) {
+        public async void Open_PropertyActionsScreen(ToursModel virtualTourModel) {
             try {
                 // Agents and lenders never get property actions; returning here also leaves any
                 // loader popup open.
@@ -79,7 +67,7 @@ namespace RenmeTo.ViewModels.BaseViewModels {
         /// async void: callers cannot await this, and any exception is swallowed after closing the
         /// loader. Sign-in is checked before connectivity, so offline guests see the login prompt.
         /// </summary>
-        public async void Open_AppointmentsPopup() {
+        public async void Open_AppointmentsScreen() {
             try {
                 if (string.IsNullOrEmpty(Settings.UserId)) {
                     Open_RequiredLoginPopup();

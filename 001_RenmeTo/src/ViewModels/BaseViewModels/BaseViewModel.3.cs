@@ -1,31 +1,25 @@
 using RenmeTo.Helpers;
-using RenmeTo.Views.Agent.LoginOutFlow;
 using RenmeTo.ViewModels.Agent;
-using RenmeTo.Views.Agent;
 using RenmeTo.Views.Agent.AgentDashboard;
-using RenmeTo.ViewModels.Agent.MyTours;
 using RenmeTo.ViewModels.Popup;
 using System;
 using RenmeTo.Views.Agent.MyTours;
 using RenmeTo.Views.Agent.Notifications;
 using System.Collections.ObjectModel;
-using RenmeTo.Services;
 using Xamarin.Forms.Maps;
 using RenmeTo.ViewModels.AgentsInYourArea;
 using RenmeTo.Services.Notification;
 using RenmeTo.Views.AgentsInYourArea;
-using RenmeTo.Views.Common;
-using RenmeTo.Services.Agent;
 
 namespace RenmeTo.ViewModels.BaseViewModels
 {
     public partial class BaseViewModel : BaseNotify
     {
         /// <summary>
-        /// Entry point for the agents map or list screen. A tab value of 2 opens the screen with a
+        /// Entry point for the agents map or list screen. A ScreenType of 2 opens the screen with a
         /// back header and a preselected agent id; any other value keeps the default header.
         /// </summary>
-        public async void GetAgentsInYourAreaPressed(int tab, string userid)
+        public async void Open_AgentsInYourAreaScreen(int ScreenType, string userid = null)
         {
             try
             {
@@ -48,7 +42,7 @@ namespace RenmeTo.ViewModels.BaseViewModels
 
                     vm.Location = position;
 
-                    if (tab == 2)
+                    if (ScreenType == 2)
                     {
                         vm.IsHeaderVisible = false;
                         vm.IsHeaderWithBackVisible = true;
@@ -123,7 +117,7 @@ namespace RenmeTo.ViewModels.BaseViewModels
         /// Static, so it can be called without a view model instance. It has no try/catch, so an
         /// exception here is not caught in this method.
         /// </summary>
-        public async static void AgentDetailsPageNav()
+        public async static void Open_AgentDashboardScreen()
         {
             AgentDashboardViewModel vm = new AgentDashboardViewModel();
             AgentDashboardScreen view = new AgentDashboardScreen();

@@ -6,12 +6,10 @@ using RenmeTo.Models.Agent;
 using RenmeTo.Services.Tours;
 using RenmeTo.ViewModels.Agent;
 using RenmeTo.ViewModels.Popup;
-using RenmeTo.ViewModels.Settings;
 using RenmeTo.ViewModels.VirtualTours;
 using RenmeTo.Views.Agent.AddTours;
 using RenmeTo.Views.Agent.MyTours;
 using RenmeTo.Views.Agent.PublicTours;
-using RenmeTo.Views.Agent.Settings;
 using Rg.Plugins.Popup.Services;
 using Xamarin.Forms;
 using Xamarin.Forms.Maps;
@@ -181,7 +179,7 @@ namespace RenmeTo.ViewModels.BaseViewModels
         /// <summary>
         /// Same flow as the public search, but for the signed-in user's tours. Mode is fixed at 1.
         /// </summary>
-        public async void OpenMyToursPopup()
+        public async void Open_MyToursScreen()
         {
             try
             {
@@ -283,7 +281,7 @@ namespace RenmeTo.ViewModels.BaseViewModels
         /// <summary>
         /// Loads the tour options used to build the add-tour form.
         /// </summary>
-        public async void OpenAddToursPopup()
+        public async void Open_AddToursScreen()
         {
             try
             {

@@ -1,14 +1,9 @@
 using RenmeTo.Helpers;
 using RenmeTo.Models.Agent;
-using RenmeTo.Services.Agent;
-using RenmeTo.Services.Seller;
 using RenmeTo.Services.Tours;
-using RenmeTo.Services.Upload;
 using RenmeTo.ViewModels.Agent;
 using RenmeTo.ViewModels.Popup;
 using RenmeTo.Views.Agent.AddTours;
-using RenmeTo.Views.Agent.VirtualTours;
-using RenmeTo.Views.Seller.SellerTour;
 using FFImageLoading.Forms;
 using Plugin.Connectivity;
 using Plugin.Geolocator.Abstractions;
@@ -19,7 +14,6 @@ using Plugin.Settings.Abstractions;
 using Plugin.Share;
 using Plugin.Share.Abstractions;
 using PushNotification.Plugin.Abstractions;
-using Rg.Plugins.Popup.Extensions;
 using System;
 using System.Collections.ObjectModel;
 using System.Linq;
@@ -36,7 +30,7 @@ namespace RenmeTo.ViewModels.BaseViewModels
         /// from the server copy of the tour, the lookup lists, the room videos and featured image
         /// saved on the device, and the branding images, then pushes the screen.
         /// </summary>
-        async void EditTourPageBtnClicked(string TourId)
+        public async void Open_EditToursScreen(string TourId)
         {
             // A null or empty id does nothing: no popup, no alert and no navigation.
             if (!string.IsNullOrEmpty(TourId))

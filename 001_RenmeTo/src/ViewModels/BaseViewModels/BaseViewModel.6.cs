@@ -1,10 +1,6 @@
-using PropertyChanged;
 using RenmeTo.Helpers;
-using RenmeTo.Models;
 using RenmeTo.ViewModels.BaseViewModels;
-using RenmeTo.Helpers.FlyoutPages;
 using System;
-using RenmeTo.Controls;
 using RenmeTo.ViewModels.InAppPurchase;
 
 namespace RenmeTo.ViewModels.BaseViewModels

@@ -1,10 +1,7 @@
 using RenmeTo.Helpers;
 using RenmeTo.Models.Common;
 using RenmeTo.Models.Home.HomeNavigationData;
-using RenmeTo.Services.Navigation;
-using RenmeTo.Services.Navigation.BaseNavigate;
 using RenmeTo.ViewModels.BaseViewModels;
-using RenmeTo.ViewModels.Home.HomeNavigationData;
 using RenmeTo.ViewModels.SignUpDetail;
 using RenmeTo.Views.Home;
 using RenmeTo.Views.SignUpDetail;

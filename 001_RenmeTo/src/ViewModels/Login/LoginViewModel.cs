@@ -1,15 +1,11 @@
 using RenmeTo.Helpers;
-using RenmeTo.Models.AgentDashboard;
 using RenmeTo.Models.Login;
-using RenmeTo.Services.Appointments;
 using RenmeTo.Services.Users;
 using RenmeTo.Services.PlanPricing;
-using RenmeTo.ViewModels.AgentDashboard;
 using RenmeTo.ViewModels.BaseViewModels;
 using RenmeTo.ViewModels.ForgotPassword;
 using RenmeTo.ViewModels.Popup;
 using RenmeTo.ViewModels.PlanPricing;
-using RenmeTo.Views.AgentDashboard;
 using RenmeTo.Views.ForgotPassword;
 using RenmeTo.Views.PlanPricing;
 using System;
@@ -17,10 +13,9 @@ using System.Linq;
 using System.Threading.Tasks;
 using System.Windows.Input;
 using Xamarin.Forms;
-using RenmeTo.Models.PlanPricing;
 using RenmeTo.ViewModels.Home;
+using RenmeTo.ViewModels.InAppPurchase;
 using RenmeTo.Popups;
-using RenmeTo.Models.VirtualTours;
 using RenmeTo.Views.Home;
 
 namespace RenmeTo.ViewModels.Login
@@ -43,6 +38,22 @@ namespace RenmeTo.ViewModels.Login
 
         }
         #endregion
+
+        /// <summary>
+        /// Opens the store session for the two memberships once per run, so the payment screen
+        /// finds their products.
+        /// </summary>
+        public async Task SetUpInAppPurchaseData()
+        {
+            App.AgentProduct = "renmeto.membership.agent";
+            App.LenderProduct = "renmeto.membership.lender";
+            if (App.SubscriptionViewModel == null)
+            {
+                App.SubscriptionViewModel = new InAppViewModel(App.AgentProduct, App.LenderProduct);
+                App.SubscriptionViewModel.RestoreState(App.Current.Properties);
+                await App.SubscriptionViewModel.LoadProducts();
+            }
+        }
 
         #region Properties
 

@@ -1,8 +1,6 @@
 using RenmeTo.Helpers;
 using RenmeTo.Models.Agent;
 using RenmeTo.Models.Users;
-using RenmeTo.Services.Agent;
-using RenmeTo.Services.Auth;
 using RenmeTo.Services.Users;
 using RenmeTo.ViewModels.BaseViewModels;
 using RenmeTo.ViewModels.Popup;

@@ -1,18 +1,14 @@
 using System;
 using System.Windows.Input;
-using RenmeTo.CommonWorks;
 using RenmeTo.Helpers;
-using RenmeTo.HelperServices.Interface;
 using RenmeTo.SubViews;
 using RenmeTo.ViewModels.BaseViewModels;
 using RenmeTo.ViewModels.Popup;
-using RenmeTo.ViewModels.PropertyDetail;
+using RenmeTo.ViewModels.Privacy;
 using RenmeTo.ViewModels.SignUp;
-using RenmeTo.ViewModels.TourDetail;
 using RenmeTo.Views.PlanPricing;
-using RenmeTo.Views.PropertyDetail;
 using RenmeTo.Views.SignUp;
-using RenmeTo.Views.TourDetail;
+using RenmeTo.Views.TremsAndAgreement;
 using Xamarin.Forms;
 using System.Collections.ObjectModel;
 
@@ -222,6 +218,25 @@ namespace RenmeTo.ViewModels.PlanPricing
             catch (Exception exc)
             {
             }
+        }
+
+        public ICommand Open_TremsAndAgreementCommand
+        {
+            get { return new Command(Open_TremsAndAgreementScreen); }
+        }
+
+        /// <summary>
+        /// Shows the terms and agreements web page.
+        /// </summary>
+        public async void Open_TremsAndAgreementScreen()
+        {
+            var privacyViewModel = new PrivacyViewModel();
+            privacyViewModel.ScreenTitle = "TERMS & AGREEMENTS";
+            privacyViewModel.SourceUrl = Keys.TermsURL;
+
+            var tremsAndAgreementScreen = new TremsAndAgreementScreen();
+            tremsAndAgreementScreen.BindingContext = privacyViewModel;
+            await App.Current.MainPage.Navigation.PushAsync(tremsAndAgreementScreen, false);
         }
         #endregion
     }

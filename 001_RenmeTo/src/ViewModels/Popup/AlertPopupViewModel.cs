@@ -45,7 +45,7 @@ namespace RenmeTo.ViewModels.Popup
             }
         }
 
-        public static async void Alert(string message, string buttonName, TextAlignment textAlignment = TextAlignment.Center)
+        public static async void Alert(string message, string buttonName = "OK", TextAlignment textAlignment = TextAlignment.Center)
         {
             var viewModel = new AlertPopupViewModel();
             viewModel.AlertMessage = message.ToUpper();

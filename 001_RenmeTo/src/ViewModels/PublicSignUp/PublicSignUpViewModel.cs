@@ -6,8 +6,6 @@ using System.Windows.Input;
 using RenmeTo.Helpers;
 using RenmeTo.Models.Common;
 using RenmeTo.Models.Registration;
-using RenmeTo.Models.TourCreation;
-using RenmeTo.Services.Appointments;
 using RenmeTo.Services.Multimedia;
 using RenmeTo.Services.Users;
 using RenmeTo.ViewModels.BaseViewModels;

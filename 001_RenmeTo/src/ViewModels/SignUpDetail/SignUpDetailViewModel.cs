@@ -1,6 +1,5 @@
 using RenmeTo.CustomControls;
 using RenmeTo.Helpers;
-using RenmeTo.Models.PlanPricing;
 using RenmeTo.Services.PlanPricing;
 using RenmeTo.ViewModels.BaseViewModels;
 using RenmeTo.ViewModels.Login;
@@ -8,7 +7,6 @@ using RenmeTo.ViewModels.PlanPricing;
 using RenmeTo.ViewModels.Popup;
 using RenmeTo.Views.Login;
 using RenmeTo.Views.PlanPricing;
-using RenmeTo.Views.UserType;
 using System;
 using System.Collections.ObjectModel;
 using System.Linq;

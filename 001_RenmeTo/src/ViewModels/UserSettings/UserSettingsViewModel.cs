@@ -3,7 +3,6 @@ using System.Windows.Input;
 
 using Xamarin.Forms;
 
-using RenmeTo.Views.AlertView;
 
 using RenmeTo.ViewModels.BaseViewModels;
 using RenmeTo.ViewModels.Popup;

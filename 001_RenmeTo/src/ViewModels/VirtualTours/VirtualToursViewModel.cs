@@ -9,10 +9,11 @@ using RenmeTo.Models.Common;
 using RenmeTo.ViewModels.BaseViewModels;
 using RenmeTo.Helpers;
 using RenmeTo.Popup;
-using RenmeTo.Shared.Interface;
-using RenmeTo.Shared;
 using RenmeTo.ViewModels.Popup;
 using RenmeTo.Views.VirtualTours;
+using RenmeTo.Views.PreviewVideo;
+using RenmeTo.Services.Multimedia;
+using RenmeTo.CustomControls;
 using Plugin.Share;
 using System.Net.Http;
 using RenmeTo.ViewModels.SignUpDetail;
@@ -21,7 +22,6 @@ using RenmeTo.Popups;
 using RenmeTo.Views.SignUpDetail;
 using System.Text.RegularExpressions;
 using Plugin.Messaging;
-using RenmeTo.Shared.Enum;
 
 namespace RenmeTo.ViewModels.VirtualTours
 {
@@ -1146,6 +1146,104 @@ namespace RenmeTo.ViewModels.VirtualTours
             catch (Exception)
             {
                 await ClosePopup();
+            }
+        }
+
+        public ICommand PreviewVideo_ClickCommand
+        {
+            get
+            {
+                return new Command<ToursModel>(PreviewVideo_Click);
+            }
+        }
+
+        /// <summary>
+        /// Plays the tour's branded video, or its MLS video when it has no branded one; when it
+        /// ends, buyers go on to the property actions screen.
+        /// </summary>
+        public static async void PreviewVideo_Click(ToursModel tourmodel)
+        {
+            try
+            {
+                string path = string.IsNullOrEmpty(tourmodel.BrandedVideo) ? tourmodel.FeaturedVideo : tourmodel.BrandedVideo;
+                if (string.IsNullOrEmpty(path))
+                {
+                    return;
+                }
+                if (!App.IsNetworkRechable)
+                {
+                    AlertPopupViewModel.Alert(Keys.NoInternetConnectionMsg.ToUpper(), Keys.OkCapsText);
+                    return;
+                }
+                ProgressViewModel.ShowAlert("");
+
+                VideoVimeoResponseModel response = await MultimediaServices.GetVideodetailonVimeo(path);
+                if (response != null && response.files != null && response.files.Count() > 0 && response.status == "available")
+                {
+                    PreviewVideoScreen previewVideoScreen = new PreviewVideoScreen();
+                    PreviewVideoPopupViewModel preview = new PreviewVideoPopupViewModel();
+                    preview.VideoUrl = response.files[0].link;
+                    preview.IsNavigateToPropertyActionsScreen = true;
+                    preview.toursModel = tourmodel;
+                    preview.VideoPlayerAction = VideoState.PLAY;
+                    previewVideoScreen.BindingContext = preview;
+                    await App.Current.MainPage.Navigation.PushAsync(previewVideoScreen, false);
+                    await ClosePopup(false);
+                }
+                else
+                {
+                    await ClosePopup(false);
+                    if (response != null)
+                    {
+                        AlertPopupViewModel.Alert(Keys.VimeoVideoNotAvailableMsg.ToUpper(), Keys.OkCapsText);
+                    }
+                }
+            }
+            catch (Exception)
+            {
+                await ClosePopup(false);
+            }
+        }
+
+        public ICommand ShareTourDetail_ClickCommand
+        {
+            get
+            {
+                return new Command<ToursModel>(ShareTourDetail_Click);
+            }
+        }
+
+        /// <summary>
+        /// Shares the tour's address, price and link (when it has one) through the phone's share
+        /// sheet.
+        /// </summary>
+        public static async void ShareTourDetail_Click(ToursModel tourmodel)
+        {
+            try
+            {
+                if (!App.IsNetworkRechable)
+                {
+                    AlertPopupViewModel.Alert(Keys.NoInternetConnectionMsg.ToUpper(), Keys.OkCapsText);
+                    return;
+                }
+                string message = string.Join("\n", new[] { tourmodel.Address?.ToUpper(), "PRICE : " + tourmodel.FormatedPrice, tourmodel.TourVideoPath }.Where(text => !string.IsNullOrWhiteSpace(text)));
+
+                await CrossShare.Current.Share(new Plugin.Share.Abstractions.ShareMessage
+                {
+                    Text = message,
+                    Title = "RenmeTo - see the tour now".ToUpper()
+                });
+            }
+            catch (Exception)
+            {
+            }
+        }
+
+        public ICommand Open_PropertyActionsScreenCommand
+        {
+            get
+            {
+                return new Command<ToursModel>(Open_PropertyActionsScreen);
             }
         }
 

@@ -3,7 +3,6 @@ using Xamarin.Forms.Xaml;
 namespace RenmeTo.Views.AboutAgentTours
 {
     [XamlCompilation(XamlCompilationOptions.Compile)]
-    [XamlFilePath("Views/AboutAgentTours/AboutAgentToursScreen.xaml")]
     public partial class AboutAgentToursScreen : AboutAgentToursScreenXaml
     {
         public AboutAgentToursScreen()

@@ -71,10 +71,10 @@ namespace RenmeTo.Views.AgentsInYourArea
                     HorizontalOptions = LayoutOptions.Fill,
                     VerticalOptions = LayoutOptions.Fill
                 };
-                imageContainer.Children.Add(imageHolder);
+                imageContainer.Children.Add(imageHolder, Constraint.Constant(0), Constraint.Constant(0));
                 // Added after the photo holder so it is drawn above it; reversing these two adds
                 // would hide the sticker behind the photo.
-                imageContainer.Children.Add(stickerImage);
+                imageContainer.Children.Add(stickerImage, Constraint.Constant(0), Constraint.Constant(0));
 
                 var nameLabel = new CustomLabel();
                 // The name is upper-cased through the converter at display time; the bound

@@ -1,17 +1,13 @@
 using System.Linq;
-using RenmeTo.ViewModels;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using RenmeTo.Helpers;
 using System.Linq.Expressions;
-using RenmeTo.Models;
 using Xamarin.Forms.Maps;
 using Plugin.Geolocator.Abstractions;
 using Xamarin.Forms.PlatformConfiguration;
 using Xamarin.Forms.PlatformConfiguration.AndroidSpecific;
-using RenmeTo.Services;
 using Plugin.Geolocator;
-using RenmeTo.Messages;
 using RenmeTo.CustomControls;
 using RenmeTo.SubViews;
 namespace RenmeTo.Views.AgentsInYourArea
@@ -25,6 +21,31 @@ namespace RenmeTo.Views.AgentsInYourArea
 		private CustomListView AgentsInYourAreaListView;
 		private CustomListView LendersInYourAreaListView;
 		private StackLayout LinksView;
+
+		/// <summary>
+		/// The XAML part brings the page's resources (the lenders' row template); the view itself
+		/// is built in code after it.
+		/// </summary>
+		public AgentsInYourAreaScreen()
+		{
+			InitializeComponent();
+			InitializePageContent();
+			// The lenders' row template in the XAML finds its list by this name.
+			((Xamarin.Forms.Internals.INameScope)this).RegisterName(nameof(LendersInYourAreaListView), LendersInYourAreaListView);
+		}
+
+		protected override void OnAppearing()
+		{
+			base.OnAppearing();
+
+			// As on the tours screen: set on every appearance, replacing the previous handler; each
+			// map move stores the new region in the view model and reloads the agents or lenders.
+			CustomMap.VisibleRegionPositionChangedEvent = (s, e) =>
+			{
+				((ViewModels.AgentsInYourArea.AgentsInYourAreaViewModel)BindingContext).VisibleRegionPosition = e;
+				((ViewModels.AgentsInYourArea.AgentsInYourAreaViewModel)BindingContext).GetUserData();
+			};
+		}
 
 		/// <summary>
 		/// Page resources win; a key missing from both makes the application indexer throw
@@ -42,7 +63,7 @@ namespace RenmeTo.Views.AgentsInYourArea
 		/// Both tabs run FindAgentsCommand with "map" or "list". The loading overlay sits inside
 		/// the map layout, so it shows only with the map.
 		/// </summary>
-		private void InitializeComponent()
+		private void InitializePageContent()
 		{
 			var pageLayout = new StackLayout
 			{
@@ -296,7 +317,7 @@ namespace RenmeTo.Views.AgentsInYourArea
 			AgentsInYourAreaListView.VerticalOptions = LayoutOptions.FillAndExpand;
 			AgentsInYourAreaListView.HorizontalOptions = LayoutOptions.FillAndExpand;
 			AgentsInYourAreaListView.SetBinding(CustomListView.ItemsSourceProperty, "AgentsInYourAreaList", BindingMode.TwoWay);
-			AgentsInYourAreaListView.ItemTemplate = new DataTemplate(LoadAgentTemplate);
+			AgentsInYourAreaListView.ItemTemplate = CreateAgentItemTemplate();
 			agentsLayout.Children.Add(AgentsInYourAreaListView);
 			listsLayout.Children.Add(agentsLayout);
 
@@ -334,7 +355,7 @@ namespace RenmeTo.Views.AgentsInYourArea
 			LendersInYourAreaListView.VerticalOptions = LayoutOptions.FillAndExpand;
 			LendersInYourAreaListView.HorizontalOptions = LayoutOptions.FillAndExpand;
 			LendersInYourAreaListView.SetBinding(CustomListView.ItemsSourceProperty, "LendersInYourAreaList", BindingMode.TwoWay);
-			LendersInYourAreaListView.ItemTemplate = new DataTemplate(LoadLenderTemplate);
+			LendersInYourAreaListView.ItemTemplate = (DataTemplate)Resources["LoadDataTemplate"];
 			lendersLayout.Children.Add(LendersInYourAreaListView);
 			listsLayout.Children.Add(lendersLayout);
 

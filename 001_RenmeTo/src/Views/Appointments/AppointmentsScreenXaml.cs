@@ -1,9 +1,7 @@
 using RenmeTo.ViewModels.Appointments;
 using Xamarin.Forms;
 using RenmeTo.Views.BaseViews;
-using RenmeTo.ViewModels.Base;
 using Xamarin.Forms.Xaml;
-using RenmeTo.XamlEffects;
 
 namespace RenmeTo.Views.Appointments
 {

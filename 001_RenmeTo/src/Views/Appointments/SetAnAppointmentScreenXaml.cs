@@ -1,8 +1,4 @@
-using RenmeTo.ViewModels.Listing;
-using RenmeTo.Helpers.EnumUtils;
 using RenmeTo.ViewModels.Appointments;
-using RenmeTo.Views.Listing.Appointment;
-using RenmeTo.ViewModels.Inspection;
 using Xamarin.Forms;
 using RenmeTo.Views.BaseViews;
 

@@ -1,5 +1,3 @@
-using RenmeTo.ViewModels.ContactSupport;
-using RenmeTo.ViewModels.User;
 using RenmeTo.Views.BaseViews;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

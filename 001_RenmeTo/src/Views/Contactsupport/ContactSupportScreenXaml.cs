@@ -1,14 +1,8 @@
 using Rg.Plugins.Popup.Services;
-using RenmeTo.Controls;
-using RenmeTo.Services;
-using RenmeTo.ViewModels;
 using RenmeTo.ViewModels.BaseViewModels;
 using Xamarin.Forms;
-using XLabs.Forms.Controls;
 using RenmeTo.Helpers;
-using RenmeTo.Helpers.FlyoutPages;
 using RenmeTo.ViewModels.Privacy;
-using RenmeTo.Helpers.Controls;
 using RenmeTo.Views.BaseViews;
 using Xamarin.Forms.Xaml;
 

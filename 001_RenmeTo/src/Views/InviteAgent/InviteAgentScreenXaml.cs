@@ -1,7 +1,6 @@
 using RenmeTo.Helpers;
 using RenmeTo.ViewModels.InviteAgent;
 using RenmeTo.Views.BaseViews;
-using FFImageLoading.Transformations;
 using Xamarin.Forms;
 using Keys = RenmeTo.Helpers.Keys;
 

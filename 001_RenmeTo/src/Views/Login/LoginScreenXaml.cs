@@ -7,12 +7,7 @@ namespace RenmeTo.Views.Login
 
     // My Classes
     using RenmeTo.Views.BaseViews;
-    using RenmeTo.Models;
-    using RenmeTo.DependencyInterfaces;
-    using RenmeTo.ViewCells;
     // My ViewModels
-    using RenmeTo.ViewModels;
-    using RenmeTo.ViewModels.PropertyTours;
     using RenmeTo.ViewModels.Login;
 
     /// <summary>

@@ -1,6 +1,5 @@
 using RenmeTo.Helpers;
 using RenmeTo.Models.Users;
-using RenmeTo.Resources;
 using Rg.Plugins.Popup.Pages;
 using System;
 using System.Collections.ObjectModel;

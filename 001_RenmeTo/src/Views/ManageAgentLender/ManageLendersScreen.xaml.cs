@@ -1,4 +1,3 @@
-using RenmeTo.Models;
 using RenmeTo.Models.Users;
 using RenmeTo.ViewModels.ManageAgentLender;
 using System;

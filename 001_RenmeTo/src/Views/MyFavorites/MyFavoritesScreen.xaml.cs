@@ -1,5 +1,4 @@
 using RenmeTo.Helpers;
-using RenmeTo.ViewModels.Allproperties;
 using RenmeTo.ViewModels.MyFavorites;
 using System;
 using System.Collections.ObjectModel;
@@ -7,8 +6,6 @@ using System.Linq;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using RenmeTo.Services.Tours;
-using RenmeTo.Services;
-using RenmeTo.Helpers.Navigation;
 
 namespace RenmeTo.Views.MyFavorites
 {

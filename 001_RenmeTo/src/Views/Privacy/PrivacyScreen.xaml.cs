@@ -6,7 +6,6 @@ using Xamarin.Forms.Xaml;
 namespace RenmeTo.Views.Privacy
 {
     [XamlCompilation(XamlCompilationOptions.Compile)]
-    [XamlFilePath("Views/Privacy/PrivacyScreen.xaml")]
     public partial class PrivacyScreen : PrivacyScreenXaml
     {
         public PrivacyScreen()

@@ -11,6 +11,9 @@ namespace RenmeTo.Views.PropertyActions
 {
     public partial class PropertyActionsScreen : PropertyActionsScreenXaml
     {
+        private StackLayout DetailView;
+        private FooterNavigationbar UserTab;
+
         public PropertyActionsScreen()
         {
             InitializeComponent();

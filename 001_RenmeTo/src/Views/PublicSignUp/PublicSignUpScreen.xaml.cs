@@ -1,8 +1,6 @@
 using RenmeTo.ViewModels.PublicSignUp;
-using RenmeTo.ViewModels.Base;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using RenmeTo.Views.Public;
 
 namespace RenmeTo.Views.PublicSignUp
 {

@@ -1,13 +1,7 @@
-using RenmeTo.Controls;
-using RenmeTo.Utils;
 using RenmeTo.Views.BaseViews;
 using RenmeTo.ViewModels.ReferFriend;
 using DurianCode.PlacesSearchBar;
-using Rg.Plugins.Popup.Animations;
-using Rg.Plugins.Popup.Extensions;
 using Xamarin.Forms;
-using RenmeTo.Views.Popups;
-using Rg.Plugins.Popup.Events;
 
 namespace RenmeTo.Views.ReferFriend
 {

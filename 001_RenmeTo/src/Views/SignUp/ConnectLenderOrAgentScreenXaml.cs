@@ -1,6 +1,4 @@
-using RenmeTo.Constants;
 using Xamarin.Forms;
-using RenmeTo.Services.NavigationService;
 using RenmeTo.ViewModels.SignUp;
 using RenmeTo.Views.BaseViews;
 

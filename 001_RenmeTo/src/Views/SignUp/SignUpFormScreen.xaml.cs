@@ -1,5 +1,3 @@
-using RenmeTo.Common;
-using RenmeTo.ViewModels;
 using RenmeTo.Views.BaseViews;
 using RenmeTo.ViewModels.SignUp;
 using Xamarin.Forms.Xaml;

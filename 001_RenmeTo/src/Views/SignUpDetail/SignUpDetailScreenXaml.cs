@@ -1,4 +1,3 @@
-using RenmeTo.Resources;
 using RenmeTo.ViewModels.SignUpDetail;
 using RenmeTo.Views.BaseViews;
 

@@ -1,5 +1,4 @@
 using RenmeTo.SubViews;
-using RenmeTo.ViewModels.BaseModels;
 using RenmeTo.Views.BaseViews;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

@@ -1,6 +1,5 @@
 using System.Runtime.CompilerServices;
 using RenmeTo.CustomControls;
-using RenmeTo.Enums;
 using RenmeTo.Helpers;
 using RenmeTo.ViewModels.UserSettings;
 using RenmeTo.Views.BaseViews;

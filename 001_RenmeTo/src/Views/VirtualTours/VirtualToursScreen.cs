@@ -2,7 +2,6 @@ using Xamarin.Forms;
 using Xamarin.Forms.Maps;
 using Xamarin.Forms.Xaml;
 using System.Linq;
-using RenmeTo.Models;
 using Plugin.Geolocator.Abstractions;
 using RenmeTo.Helpers;
 using RenmeTo.CustomControls;
@@ -15,13 +14,18 @@ namespace RenmeTo.Views.VirtualTours
 	/// </summary>
     public partial class VirtualToursScreen : VirtualToursScreenXaml
     {
-        /// <summary>
-        /// Initializes a new instance of the <see cref="T:RenmeTo.Views.VirtualTours.VirtualToursScreen"/> class.
-        /// </summary>
-        public VirtualToursScreen()
-        {
-            InitializeComponent();
-        }
+        private StackLayout VirtualToursTab;
+        private Label btnRefineSearch;
+        private CustomMap mapView;
+        private StackLayout SearchResultView;
+        private StackLayout LodingView;
+        private CustomListView VirtualToursListView;
+        private BindablePicker PropertyTypePicker;
+        private StackLayout btnFindAnAgent;
+        private Grid LinksView;
+        private FooterNavigationbar UserTab;
+        private LenderFooterNavigationbar LenderTab;
+        private AgentFooterNavigationbar AgentTab;
 
         /// <summary>
         /// Builds the whole page in code. The root grid has one cell holding the page stack and
@@ -276,9 +280,8 @@ namespace RenmeTo.Views.VirtualTours
             VirtualToursListView.SetValue(CustomListView.IsSelectableProperty, false);
             VirtualToursListView.SetValue(CustomListView.HasSeparatorProperty, false);
             VirtualToursListView.SetBinding(ListView.ItemsSourceProperty, "VirtualToursList", BindingMode.TwoWay);
-            var tourTemplateLoader = new nw { root = this };
+            var tourTemplateLoader = new VirtualTourCellTemplate(this);
             var tourTemplate = new DataTemplate(tourTemplateLoader.LoadDataTemplate);
-            tourTemplateLoader.parentValues = new object[] { tourTemplate, VirtualToursListView, listPanel, listContainer, contentArea, contentStack, pageStack, rootGrid, this };
             VirtualToursListView.ItemTemplate = tourTemplate;
             listPanel.Children.Add(VirtualToursListView);
             listContainer.Children.Add(listPanel);

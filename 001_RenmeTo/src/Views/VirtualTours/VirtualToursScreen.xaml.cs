@@ -1,7 +1,6 @@
 using RenmeTo.CustomControls;
 using RenmeTo.Helpers;
 using RenmeTo.Models.Common;
-using RenmeTo.Views.Contacts;
 using RenmeTo.Views.Login;
 using Plugin.Connectivity;
 using System;

@@ -4,12 +4,9 @@ using System.Threading.Tasks;
 using RenmeTo.Services.Users;
 using RenmeTo.ViewModels.Login;
 using RenmeTo.ViewModels.Popup;
-using RenmeTo.Services.Appointments;
 using RenmeTo.Models.Login;
 using RenmeTo.ViewModels.BaseViewModels;
 using RenmeTo.ViewModels.PlanPricing;
-using RenmeTo.Models.AgentDashboard;
-using RenmeTo.Models.PlanPricing;
 
 namespace ClientUnitTest.ViewModels.Login
 {
@@ -18,7 +15,7 @@ namespace ClientUnitTest.ViewModels.Login
         #region Email Properties Validation Test
 
         [Theory]
-        [InlineData("jane.doe", "jane.doe@mail.example", "YOUR_PASSWORD", "Timber", 1150053)]
+        [InlineData("jane.doe", "jane.doe@mail.example", "YOUR_PASSWORD", "Timber", "1150053")]
         public async Task EmailValidationIfEmailIsNullOrEmpty(
                                                             string strEmail,
                                                             string strSubscribeUserEmaiID,
@@ -56,7 +53,7 @@ namespace ClientUnitTest.ViewModels.Login
         #region Password Properties Validation Test
 
         [Theory]
-        [InlineData("jane.doe@mail.example", "", "YOUR_PASSWORD", "Timber", 1150053)]
+        [InlineData("jane.doe@mail.example", "", "YOUR_PASSWORD", "Timber", "1150053")]
         public async Task PasswordValidation(
                                              string strEmail,
                                             string strSubscribeUserEmaiID,

@@ -2,27 +2,17 @@ using System;
 using System.Linq;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using RenmeTo.Models;
 using RenmeTo.Helpers;
-using RenmeTo.ViewModels;
 using RenmeTo.CustomControls;
 using RenmeTo.SubViews;
 
 namespace RenmeTo.Views.Agent.AddTours
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class AddTourMediaScreen : AddTourMediaScreenXaml
     {
         private Grid MediaScreen;
         private BindablePicker SelectRoomPicker;
-        private CustomListView SelectedRoomsListView;
         private AgentFooterNavigationbar AgentTab;
-
-		public AddTourMediaScreen()
-        {
-            InitializeComponent();
-        }
-
 
         void SelectRoomTapped(object sender, System.EventArgs e)
         {
@@ -57,9 +47,10 @@ namespace RenmeTo.Views.Agent.AddTours
 
         /// <summary>
         /// The popup overlay and panel are added to the root after the main stack, so they draw
-        /// over it and take taps while visible.
+        /// over it and take taps while visible. The selected-rooms list and its rows come from
+        /// UploadMedia.xaml and are moved from the page into the rooms stack.
         /// </summary>
-        private void InitializeComponent()
+        private void InitializePageContent()
         {
             var root = new AbsoluteLayout
             {
@@ -312,7 +303,9 @@ namespace RenmeTo.Views.Agent.AddTours
                 VerticalOptions = LayoutOptions.FillAndExpand
             };
             var listVisibilityConverter = (IValueConverter)((IMarkupExtension)new ListVisibilityHelper()).ProvideValue(null);
-            SelectedRoomsListView = new CustomListView { StyleId = "SelectedRoomsListView" };
+            // UploadMedia.xaml made the list the page's content; it leaves the page before it joins
+            // the rooms stack, or replacing the content later would take it out of that stack.
+            PageContent = null;
             SelectedRoomsListView.SetBinding(VisualElement.IsVisibleProperty, new Binding("SelectedRoomsList", converter: listVisibilityConverter));
             SelectedRoomsListView.SetValue(CustomListView.IsScrollableProperty, false);
             SelectedRoomsListView.BackgroundColor = Color.Transparent;
@@ -321,7 +314,6 @@ namespace RenmeTo.Views.Agent.AddTours
             SelectedRoomsListView.HorizontalOptions = LayoutOptions.FillAndExpand;
             SelectedRoomsListView.SetValue(CustomListView.HasSeparatorProperty, false);
             SelectedRoomsListView.SetBinding(ListView.ItemsSourceProperty, new Binding("SelectedRoomsList", BindingMode.TwoWay));
-            SelectedRoomsListView.ItemTemplate = new DataTemplate(LoadSelectedRoomTemplate);
             roomsStack.Children.Add(SelectedRoomsListView);
 
             var minNotReachedStack = new StackLayout

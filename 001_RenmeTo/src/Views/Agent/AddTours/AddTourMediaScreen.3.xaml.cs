@@ -1,6 +1,5 @@
 using RenmeTo.CustomControls;
 using RenmeTo.Helpers;
-using RenmeTo.Interfaces;
 using RenmeTo.Popups;
 using RenmeTo.SubViews;
 using RenmeTo.ViewModels.Agent;
@@ -14,6 +13,16 @@ namespace RenmeTo.Views.Agent.AddTours
 {
     public partial class AddTourMediaScreen : AddTourMediaScreenXaml
     {
+        const string TAG = nameof(AddTourMediaScreen);
+
+        /// <summary>
+        /// Writes a caught exception to the debug output, prefixed with the page's tag.
+        /// </summary>
+        private void RecordException(string tag, Exception ex)
+        {
+            System.Diagnostics.Debug.WriteLine(tag + ": " + ex);
+        }
+
         /// <summary>
         /// Runs when the room picker gains focus. With no rooms chosen yet it shows the
         /// upright-camera reminder first; otherwise it reopens the picker until the chosen count

@@ -16,6 +16,7 @@ namespace RenmeTo.Views.Agent.AddTours
         public AddTourMediaScreen()
         {
             InitializeComponent();
+            InitializePageContent();
 
             if (Device.RuntimePlatform == "Android")
             {
@@ -46,23 +47,6 @@ namespace RenmeTo.Views.Agent.AddTours
                 SelectedRoomsListView.RowHeight = -1;
                 SelectedRoomsListView.HasUnevenRows = true;
             }
-        }
-
-        async void SelectRoomTapped(object sender, EventArgs e)
-        {
-            AddToursViewModel vm = (AddToursViewModel)this.BindingContext;
-
-            // Room types are fetched only when the list is empty; the picker opens after the
-            // download finishes.
-            if(vm.TypeOfRoomList.Count == 0)
-            {
-                vm.IsBusy = true;
-
-                var service = new APIServices.Agent.SelectRoomTypesServices();
-                await service.DownloadRoomTypeAsync();
-            }
-
-            SelectRoomPicker.Focus();
         }
 
         protected override void OnAppearing()

@@ -7,7 +7,7 @@ namespace RenmeTo.Views.Agent.AddTours
     /// <summary>
     /// Non-generic subclass fixing the view model type for XAML pages.
     /// </summary>
-    public class AddTourMediaScreenXaml : BaseContentPage<AddToursViewModel>
+    public class AddTourMediaScreenXaml : KeyboardUpAwareContentPage<AddToursViewModel>
     {
     }
 }

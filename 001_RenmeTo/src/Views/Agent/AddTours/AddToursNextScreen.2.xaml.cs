@@ -1,5 +1,4 @@
 using RenmeTo.CustomControls;
-using RenmeTo.Models.AgentModels;
 using RenmeTo.ViewModels.Agent;
 using Newtonsoft.Json;
 using System;

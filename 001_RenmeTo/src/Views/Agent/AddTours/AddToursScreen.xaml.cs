@@ -1,7 +1,4 @@
 using RenmeTo.Helpers;
-using RenmeTo.ServiceManager;
-using RenmeTo.ViewModels;
-using RenmeTo.Windows;
 using Xamarin.Forms;
 
 namespace RenmeTo.Views.Agent.AddTours

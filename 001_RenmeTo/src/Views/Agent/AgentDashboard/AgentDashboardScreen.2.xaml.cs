@@ -7,10 +7,6 @@ namespace RenmeTo.Views.Agent.AgentDashboard {
     using RenmeTo.Popups;
     using Rg.Plugins.Popup.Services;
     using Xamarin.Forms;
-    using RenmeTo.DataModels.UserApiResponse;
-    using RenmeTo.DataModels.ScheduleApiResponse;
-    using RenmeTo.DataModels.KmApiResponse;
-    using RenmeTo.DataModels.StopApiResponse;
 
     [global::Xamarin.Forms.Xaml.XamlFilePathAttribute("Views/Agent/AgentDashboard/AgentDashboardScreen.xaml")]
     public partial class AgentDashboardScreen : AgentDashboardScreenXaml {
@@ -23,11 +19,6 @@ namespace RenmeTo.Views.Agent.AgentDashboard {
         
         [global::System.CodeDom.Compiler.GeneratedCodeAttribute("Xamarin.Forms.Build.Tasks.XamlG", "2.0.0.0")]
         private global::RenmeTo.SubViews.AgentFooterNavigationbar AgentTab;
-        
-        public AgentDashboardScreen() {
-            // Fills the XAML-declared fields, so it must run before they are used.
-            this.InitializeComponent();
-        }
         
         protected override void OnAppearing() {
             base.OnAppearing();

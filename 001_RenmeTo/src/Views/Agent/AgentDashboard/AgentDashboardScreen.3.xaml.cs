@@ -1,9 +1,9 @@
 using Xamarin.Forms;
-using RenmeTo.WebServices.request;
 using RenmeTo.Helpers;
 using System.Linq;
 using RenmeTo.CustomControls;
 using RenmeTo.SubViews;
+using RenmeTo.ViewModels.Agent;
 using Plugin.Geolocator.Abstractions;
 
 using Xamarin.Forms.PlatformConfiguration.iOSSpecific;
@@ -16,17 +16,12 @@ namespace RenmeTo.Views.Agent.AgentDashboard
         {
             // The view model is set before the tree is built, so each binding made in
             // InitializeComponent resolves against it as soon as it is attached.
-            BindingContext = new AgentDashboardScreenViewModel();
+            BindingContext = new AgentDashboardViewModel();
             InitializeComponent();
 
             // This keeps the page inside the iOS safe area, so the header and footer are not drawn
             // under the notch or the home indicator.
             On<Xamarin.Forms.PlatformConfiguration.iOS>().SetUseSafeArea(true);
-        }
-
-        protected override async void OnAppearing()
-        {
-            base.OnAppearing();
         }
 
         /// <summary>
@@ -148,7 +143,7 @@ namespace RenmeTo.Views.Agent.AgentDashboard
             };
             Grid.SetRow(tutorial, 0);
             Grid.SetColumn(tutorial, 0);
-            tutorial.SetBinding(VisualElement.IsVisibleProperty, "IsAgentsTutorialVisible");
+            tutorial.SetBinding(Xamarin.Forms.VisualElement.IsVisibleProperty, "IsAgentsTutorialVisible");
             tutorial.GestureRecognizers.Add(tutorialTap);
             tutorial.Content = new Image
             {
@@ -183,7 +178,7 @@ namespace RenmeTo.Views.Agent.AgentDashboard
             // The key must exist and hold exactly a boxed T. A missing key throws, and so does a
             // double resource such as GridSize stored as an int, because unboxing does not
             // convert.
-            return (T)Application.Current.Resources[key];
+            return (T)Xamarin.Forms.Application.Current.Resources[key];
         }
 
         /// <summary>
@@ -295,7 +290,7 @@ namespace RenmeTo.Views.Agent.AgentDashboard
             };
             // Badge visibility comes from its own property, independent of AppointmentCount, so
             // the two must be kept in step by the view model.
-            badge.SetBinding(VisualElement.IsVisibleProperty, "AppointmentCountIsVisible");
+            badge.SetBinding(Xamarin.Forms.VisualElement.IsVisibleProperty, "AppointmentCountIsVisible");
             // The size of 20x20 is absolute, and only the position is proportional. An x of 1
             // places the badge at (40 - 20) * 1 = 20, which puts it flush with the top-right
             // corner.
@@ -326,10 +321,10 @@ namespace RenmeTo.Views.Agent.AgentDashboard
             // IsCheckIn and IsCheckOut are both true, both images show. If both are false, neither
             // does.
             var checkInImage = CreateTileImage("check_in");
-            checkInImage.SetBinding(VisualElement.IsVisibleProperty, "IsCheckIn");
+            checkInImage.SetBinding(Xamarin.Forms.VisualElement.IsVisibleProperty, "IsCheckIn");
 
             var checkOutImage = CreateTileImage("check_out");
-            checkOutImage.SetBinding(VisualElement.IsVisibleProperty, "IsCheckOut");
+            checkOutImage.SetBinding(Xamarin.Forms.VisualElement.IsVisibleProperty, "IsCheckOut");
 
             var checkInLabel = new Label
             {
@@ -365,7 +360,7 @@ namespace RenmeTo.Views.Agent.AgentDashboard
             };
             // Unlike the other tiles, the background, border and text colors of this tile are all
             // bound, so they can follow the check-in state.
-            box.SetBinding(VisualElement.BackgroundColorProperty, "Checkinbackgroundcolor");
+            box.SetBinding(Xamarin.Forms.VisualElement.BackgroundColorProperty, "Checkinbackgroundcolor");
             box.GestureRecognizers.Add(tap);
             box.Children.Add(content);
 

@@ -1,9 +1,4 @@
-using RenmeTo.Common;
-using RenmeTo.Controls;
-using RenmeTo.Controls.PlaceFelds;
-using RenmeTo.Services;
 using RenmeTo.SubViews;
-using RenmeTo.Views.Agent;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 

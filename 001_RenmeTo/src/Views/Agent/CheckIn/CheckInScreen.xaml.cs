@@ -1,6 +1,10 @@
+using System;
 using System.Collections.Generic;
 using RenmeTo.CustomControls;
 using RenmeTo.Helpers;
+using RenmeTo.Popups;
+using RenmeTo.ViewModels.Agent;
+using RenmeTo.ViewModels.BaseViewModels;
 using Xamarin.Forms;
 using Xamarin.Forms.Internals;
 
@@ -8,8 +12,40 @@ namespace RenmeTo.Views.Agent.CheckIn
 {
 	public partial class CheckInScreen : CheckInScreenXaml
 	{
+		public CheckInScreen()
+		{
+			InitializeComponent();
+			// The row template finds its styles and SelectedScheduleListView through this page.
+			SelectedScheduleListView.ItemTemplate = new DataTemplate(new mx { parentValues = new object[] { this } }.LoadDataTemplate);
+		}
+
+		/// <summary>
+		/// The company address is picked in the places popup, which also gives its state, zip
+		/// and position.
+		/// </summary>
+		async void CompanyAddress_Tapped(object sender, EventArgs e)
+		{
+			AutoCompleteLocationPopup.SelectAddressEvent = (s, selectedAddress) =>
+			{
+				var viewModel = (CheckInViewModel)BindingContext;
+				viewModel.Address = selectedAddress.Address;
+				viewModel.State = selectedAddress.State;
+				viewModel.Zip = selectedAddress.ZipCode;
+				viewModel.Latitude = selectedAddress.Latitude.ToString();
+				viewModel.Longitude = selectedAddress.Longitude.ToString();
+			};
+			var ctrl = new AutoCompleteLocationPopup();
+			await BaseViewModel.ShowPopup(ctrl, false, true);
+			ctrl.setFocus();
+		}
+
 		private sealed partial class mx
 		{
+			/// <summary>
+			/// The elements the template's resources and names are looked up in, nearest first.
+			/// </summary>
+			internal object[] parentValues;
+
 			internal object LoadDataTemplate()
 			{
 				ViewCell viewCell = new ViewCell();

@@ -1,15 +1,9 @@
 using RenmeTo.ViewModels.Agent;
-using RenmeTo.ViewModels.Base;
 using RenmeTo.Views.BaseViews;
-using RenmeTo.Views.Chats;
 using FFImageLoading.Forms;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using RenmeTo.Statics;
 using Rg.Plugins.Popup.Pages;
-using RenmeTo.Models.Tasks.Checkins;
-using RenmeTo.Renderers;
-using Rg.Plugins.Popup.Extensions;
 
 namespace RenmeTo.Views.Agent.CheckIn
 {

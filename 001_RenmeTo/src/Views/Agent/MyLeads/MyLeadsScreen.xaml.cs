@@ -34,5 +34,4 @@ namespace RenmeTo.Views.Agent.MyLeads
 			};
         }
     }
-    public class MyLeadsScreenXaml : BaseContentPage<MyLeadsViewModel> { }
 }

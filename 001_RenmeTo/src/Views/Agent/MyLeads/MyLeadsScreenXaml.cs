@@ -1,4 +1,3 @@
-using RenmeTo.Constants;
 using RenmeTo.Helpers;
 using RenmeTo.ViewModels.Agent;
 using RenmeTo.Views.BaseViews;

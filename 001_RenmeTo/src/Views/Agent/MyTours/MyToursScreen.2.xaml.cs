@@ -4,17 +4,11 @@ using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using RenmeTo.CustomControls;
 using Rg.Plugins.Popup.Services;
-using RenmeTo.Views.Agent.ShareTourDetail;
-using RenmeTo.Views.Agent.AddTour;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using System.Net.Http;
 using System.Net.Http.Headers;
 using RenmeTo.Helpers;
-using RenmeTo.Models.AgentModels;
-using RenmeTo.Models.AgentModels.apiResponseModels;
-using RenmeTo.Views.Agent.LinkDetails;
-using RenmeTo.Views.Agent.TutorialDetail;
 using FFImageLoading.Forms;
 
 namespace RenmeTo.Views.Agent.MyTours

@@ -1,14 +1,16 @@
 using Xamarin.Forms;
-using RenmeTo.ViewModels;
-using RenmeTo.Models;
 using CarouselView.FormsPlugin.Abstractions;
 using RenmeTo.Helpers;
-using RenmeTo.Views;
-using RenmeTo.Navigators;
 
 namespace RenmeTo.Views.Agent.MyTours
 {
 	public partial class MyToursScreen : MyToursScreenXaml
 	{
+		public MyToursScreen()
+		{
+			InitializeComponent();
+			// Each row is built by CreateMyTourCell, whose taps bind through MyToursListView.
+			MyToursListView.ItemTemplate = new DataTemplate(CreateMyTourCell);
+		}
     }
 }

@@ -1,12 +1,9 @@
 using Xamarin.Forms;
 using RenmeTo.ViewModels.Agent;
-using RenmeTo.Models;
 using FFImageLoading.Forms;
 using Xamarin.Forms.PlatformConfiguration;
 using Xamarin.Forms.PlatformConfiguration.AndroidSpecific;
-using RenmeTo.Resources.Styles;
 using RenmeTo.Views.BaseViews;
-using RenmeTo.Utils;
 
 namespace RenmeTo.Views.Agent.Notifications
 {

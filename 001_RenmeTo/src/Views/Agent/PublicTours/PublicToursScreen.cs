@@ -1,14 +1,10 @@
 using RenmeTo.Helpers;
-using RenmeTo.Renderer;
 using RenmeTo.SubViews;
 using Plugin.Connectivity;
 using Xamarin.Forms;
 using Xamarin.Forms.Maps;
 using Plugin.Geolocator;
-using Rg.Plugins.Popup.Extensions;
-using RenmeTo.Entities;
 using CarouselView.FormsPlugin.Abstractions;
-using RenmeTo.WS;
 using RenmeTo.CustomControls;
 
 namespace RenmeTo.Views.Agent.PublicTours

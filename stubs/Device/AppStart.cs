@@ -1,0 +1,28 @@
+// Stand-in of the phone for running the app's shared code on net10.0 (no phone, no emulator): not a rebuilt platform.
+// The one app-specific place: what the phone registers for the app, and which Application it starts.
+using Newtonsoft.Json.Linq;
+using PushNotification.Plugin;
+using PushNotification.Plugin.Abstractions;
+using RenmeTo.Helpers;
+using Xamarin.Forms;
+
+namespace Phone
+{
+    public static class AppStart
+    {
+        /// <summary>
+        /// Called once by Program.Main after the platform is installed: registers the phone's side of
+        /// the app's DependencyService interfaces and its push listener, as the app's Android project
+        /// would, and creates the app.
+        /// </summary>
+        public static Application Create()
+        {
+            DependencyService.Register<IApp, PhoneApp>();
+            DependencyService.Register<IInAppService, PhoneStore>();
+            CrossPushNotification.Initialize<CrossPushNotificationListener>();
+            CrossPushNotification.Current.Register();
+            Commands.PushListener = json => CrossPushNotification.PushNotificationListener.OnMessage(JObject.Parse(json), DeviceType.Android);
+            return new RenmeTo.App();
+        }
+    }
+}

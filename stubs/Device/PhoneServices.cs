@@ -1,0 +1,33 @@
+// Stand-in of the phone for running the app's shared code on net10.0 (no phone, no emulator): not a rebuilt platform.
+// The phone's side of the app's DependencyService interfaces: plain stand-ins that print what the phone would do.
+using System;
+using System.Collections.ObjectModel;
+using System.IO;
+using System.Threading.Tasks;
+using Newtonsoft.Json;
+using RenmeTo.Helpers;
+using RenmeTo.Models.Common;
+
+namespace Phone
+{
+    public sealed class PhoneApp : IApp
+    {
+        /// <summary>The number on the app icon's badge.</summary>
+        public static int Badge { get; private set; }
+
+        public void UpdateBedge(int count) => Badge = count;
+
+        public void Dial(string number) => Console.Out.WriteLine("> call " + number);
+
+        public Task<bool> SetGPSService() => Task.FromResult(true);
+
+        /// <summary>The address book: the JSON list of contacts in the file DEVICE_CONTACTS names; none without it.</summary>
+        public Task<ObservableCollection<ContactsListModel>> GetContacts()
+        {
+            var path = PhoneSettings.Contacts;
+            return Task.FromResult(path != null && File.Exists(path)
+                ? JsonConvert.DeserializeObject<ObservableCollection<ContactsListModel>>(File.ReadAllText(path))
+                : new ObservableCollection<ContactsListModel>());
+        }
+    }
+}

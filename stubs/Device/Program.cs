@@ -1,0 +1,51 @@
+// Stand-in of the phone for running the app's shared code on net10.0 (no phone, no emulator): not a rebuilt platform.
+// Starts the app as the phone would, then shows its screen as text and takes the user's typed commands.
+using System;
+using System.Globalization;
+using System.Text;
+using Xamarin.Forms;
+
+namespace Phone
+{
+    /// <summary>The phone's settings, from environment variables with working defaults.</summary>
+    public static class PhoneSettings
+    {
+        /// <summary>The backend (the app's Keys.BaseServiceUrl); always ends in '/'.</summary>
+        public static string ServiceUrl { get; } = WithSlash(Env("SERVICE_URL") ?? "http://127.0.0.1:5080/");
+        /// <summary>Where the phone is, "lat,lon" (the default lies near the backend stand-in's seed tours).</summary>
+        public static string Location { get; } = Env("DEVICE_LOCATION") ?? "40.7128,-74.0060";
+        public static double Latitude => double.Parse(Location.Split(',')[0], CultureInfo.InvariantCulture);
+        public static double Longitude => double.Parse(Location.Split(',')[1], CultureInfo.InvariantCulture);
+        /// <summary>A folder whose files the camera and the photo picker return, in order; null: none (the user cancels).</summary>
+        public static string Media { get; } = Env("DEVICE_MEDIA");
+        /// <summary>A JSON file holding the phone's address book (a list of contacts); null: an empty address book.</summary>
+        public static string Contacts { get; } = Env("DEVICE_CONTACTS");
+
+        static string Env(string name) => string.IsNullOrWhiteSpace(Environment.GetEnvironmentVariable(name)) ? null : Environment.GetEnvironmentVariable(name).Trim();
+        static string WithSlash(string url) => url.EndsWith("/") ? url : url + "/";
+    }
+
+    public static class Program
+    {
+        public static int Main()
+        {
+            Console.OutputEncoding = Encoding.UTF8;
+            var platform = HeadlessPlatform.Init("Android", TargetIdiom.Phone);
+            Application app;
+            try
+            {
+                app = AppStart.Create(); // <<< the app part: see AppStart.cs
+            }
+            catch (Exception e)
+            {
+                Console.WriteLine($"! error: the app did not start: {e}");
+                return 1;
+            }
+            Console.Out.Write(new Screen().Render(app, platform.Dialogs)); // the first screen, before it shows (the splash)
+            HeadlessRenderer.Attach(app); // as the phone's LoadApplication(app): shows MainPage
+            platform.Loop.Post(app.SendStart); // App.OnStart, on the main loop: what it throws is shown like any error
+            new Commands(app, platform, Console.Out).Run(Console.In, echo: Console.IsInputRedirected);
+            return 0;
+        }
+    }
+}

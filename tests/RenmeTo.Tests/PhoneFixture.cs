@@ -1,0 +1,54 @@
+using System;
+using System.IO;
+using System.Runtime.CompilerServices;
+using Phone;
+using Plugin.Settings;
+using RenmeToServer;
+using Rg.Plugins.Popup.Services;
+using Xamarin.Forms;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace RenmeTo.Tests
+{
+    /// <summary>
+    /// The backend stand-in on a free loopback port, started before any test (the app's own unit
+    /// tests in ClientUnitTest call it too), and the app started on the phone stand-in as
+    /// `bash stubs/start` starts it.
+    /// </summary>
+    public static class PhoneFixture
+    {
+        public static RunningServer Server { get; private set; }
+
+        [ModuleInitializer]
+        internal static void StartServer()
+        {
+            Server = ServerHost.Start("http://127.0.0.1:0", quiet: true);
+            Environment.SetEnvironmentVariable("SERVICE_URL", Server.Url);
+            NewPhone();
+        }
+
+        /// <summary>A phone with nothing saved on it: no signed-in user.</summary>
+        public static void NewPhone()
+        {
+            Environment.SetEnvironmentVariable("DEVICE_DATA", Path.Combine(Path.GetTempPath(), "renmeto-tests-" + Guid.NewGuid().ToString("N")));
+            CrossSettings.Reset();
+        }
+
+        /// <summary>
+        /// Starts the app, does the commands as typed on the phone and returns every screen it printed.
+        /// </summary>
+        public static string Run(string commands)
+        {
+            var platform = HeadlessPlatform.Init("Android", TargetIdiom.Phone);
+            PopupNavigation.Instance.PopAllAsync(false).Wait();
+            var app = AppStart.Create();
+            HeadlessRenderer.Attach(app);
+            app.SendStart();
+            var output = new StringWriter();
+            new Commands(app, platform, output).Run(new StringReader(commands), echo: true);
+            return output.ToString();
+        }
+    }
+}
