@@ -19,6 +19,9 @@ namespace Phone
         {
             DependencyService.Register<IApp, PhoneApp>();
             DependencyService.Register<IInAppService, PhoneStore>();
+            DependencyService.Register<IOrientation, PhoneOrientation>();
+            DependencyService.Register<IFileSystem, PhoneFileSystem>();
+            DependencyService.Register<IMergeVideo, RenmeTo.Droid.Helpers.IMergeVideoAndroid>();
             CrossPushNotification.Initialize<CrossPushNotificationListener>();
             CrossPushNotification.Current.Register();
             Commands.PushListener = json => CrossPushNotification.PushNotificationListener.OnMessage(JObject.Parse(json), DeviceType.Android);

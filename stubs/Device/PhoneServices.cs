@@ -30,4 +30,17 @@ namespace Phone
                 : new ObservableCollection<ContactsListModel>());
         }
     }
+
+    /// <summary>The phone's rotation lock: nothing turns on a text screen.</summary>
+    public sealed class PhoneOrientation : IOrientation
+    {
+        public void LockOrientation(bool isLandscape) { }
+
+        public void UnlockOrientation() { }
+    }
+
+    public sealed class PhoneFileSystem : IFileSystem
+    {
+        public int GetByteCounts(string path) => (int)new FileInfo(path).Length;
+    }
 }

@@ -9,6 +9,8 @@ namespace RenmeTo.Helpers
     {
         // The backend; the SERVICE_URL setting points it at another host. It ends in '/'.
         public static readonly string BaseServiceUrl = Environment.GetEnvironmentVariable("SERVICE_URL") ?? "http://127.0.0.1:5080/";
+        // Vimeo, where tour videos are kept; the VIMEO_URL setting points it elsewhere than the backend.
+        public static readonly string VimeoBaseUrl = Environment.GetEnvironmentVariable("VIMEO_URL") ?? BaseServiceUrl + "vimeo/";
         public static readonly string VimeoToken = Environment.GetEnvironmentVariable("VIMEO_TOKEN") ?? string.Empty;
         public static readonly string PrivacyURL = "https://renmeto.com/privacy-policy/";
         public static readonly string TermsURL = "https://renmeto.com/terms-and-conditions/";

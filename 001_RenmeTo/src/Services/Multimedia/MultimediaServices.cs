@@ -200,7 +200,7 @@ namespace RenmeTo.Services.Multimedia
             try
             {
                 HttpClient client = new HttpClient();
-                client.BaseAddress = new Uri("https://api.vimeo.com/me/");
+                client.BaseAddress = new Uri(Keys.VimeoBaseUrl + "me/");
                 client.DefaultRequestHeaders.Add("Authorization", "Bearer " + Keys.VimeoToken);
                 client.DefaultRequestHeaders.Accept.Add(new MediaTypeWithQualityHeaderValue("application/json"));
                 var Url = $"videos/" + VideoId;
@@ -282,9 +282,9 @@ namespace RenmeTo.Services.Multimedia
                 int byteCounts = DependencyService.Get<IFileSystem>().GetByteCounts(videoData);
 
                 var myClient = new HttpClient();
-                myClient.DefaultRequestHeaders.Add("Authorization", "bearer " + "YOUR_VIMEO_ACCESS_TOKEN");
+                myClient.DefaultRequestHeaders.Add("Authorization", "bearer " + Keys.VimeoToken);
                 myClient.DefaultRequestHeaders.Add("Accept", "application/vnd.vimeo.*+json;version=3.4");
-                string url = $"https://api.vimeo.com/me/videos";
+                string url = Keys.VimeoBaseUrl + "me/videos";
                 VimeoVideoUploadResponse vimeoVideoUploadResponse = new VimeoVideoUploadResponse();
                 Upload upload = new Upload();
                 upload.approach = "tus";
