@@ -84,7 +84,7 @@ static class Misc
         if (Store.Eq(email, by.Email)) return Env.Fail("you cannot refer yourself.");
         var name = string.IsNullOrWhiteSpace(c.Str("FriendsName")) ? "friend" : c.Trim("FriendsName");
         string code;
-        do code = new string(Enumerable.Range(0, 6).Select(_ => "ABCDEFGHJKLMNPQRSTUVWXYZ23456789"[System.Security.Cryptography.RandomNumberGenerator.GetInt32(32)]).ToArray());
+        do code = new string(Enumerable.Range(0, 6).Select(_ => "0123456789"[System.Security.Cryptography.RandomNumberGenerator.GetInt32(10)]).ToArray());
         while (c.S.Referrals.Any(r => r.Code == code));
         c.S.Referrals.Add(new Referral { Code = code, ByUserId = by.UserID, FriendName = name, FriendEmail = email, Created = DateTime.UtcNow });
         c.S.SendMail(email, $"hi {name}, {by.FullName} invites you to RenmeTo: your referral code is {code}");

@@ -23,6 +23,7 @@ static class Users
         Dispatcher.Add("Users/UpdateUserCurrentLocation", UpdateLocation);
         Dispatcher.Add("Users/UserSettings", Settings);
         Dispatcher.Add("Users/InviteAgentLenders", InviteAgentLenders);
+        Dispatcher.Add("Users/InviteAgent", InviteAgent);
         Dispatcher.Add("Users/InviteUsers", InviteUsers);
         Dispatcher.Add("Users/GetScheduleTypeData", c => Env.Ok("schedule types.", c.S.ScheduleType.Select(s => new { ScheduleType = s }).ToList()));
         Dispatcher.Add("Users/GetScheduleCheckIn", GetSchedules);
@@ -193,6 +194,7 @@ static class Users
             if (password.Length < 6) return Env.Fail("a password of at least 6 characters is required.");
             u.Password = password;
         }
+        if (c.Has("IsActive")) u.IsActive = c.Int("IsActive");
         Apply(c, u);
         return Env.Ok("profile updated.", Dto(c, u));
     }
@@ -336,6 +338,20 @@ static class Users
         if (string.IsNullOrEmpty(email) || !email.Contains('@')) return Env.Fail("a valid e-mail is required.");
         var from = string.IsNullOrWhiteSpace(c.Str("FullName")) ? "a RenmeTo user" : c.Trim("FullName");
         c.S.SendMail(email, $"{from} invites you to join RenmeTo, the video home tour app.");
+        return Env.Ok("invitation sent.", email);
+    }
+
+    /// <summary>{UserID, FullName, Mobile, Email}: a buyer invites the buyer's own agent by mail (and text).</summary>
+    static object InviteAgent(Ctx c)
+    {
+        var u = c.S.User(c.Str("UserID") ?? c.Str("UserId"));
+        if (u == null) return Env.Fail("user not found.");
+        var email = c.Trim("Email");
+        if (string.IsNullOrEmpty(email) || !email.Contains('@')) return Env.Fail("a valid e-mail is required.");
+        var name = string.IsNullOrWhiteSpace(c.Str("FullName")) ? "agent" : c.Trim("FullName");
+        var text = $"hi {name}, {u.FullName} invites you to join RenmeTo, the video home tour app.";
+        c.S.SendMail(email, text);
+        if ((c.Str("Mobile") ?? "").Any(char.IsDigit)) c.S.SendText(c.Trim("Mobile"), text);
         return Env.Ok("invitation sent.", email);
     }
 
