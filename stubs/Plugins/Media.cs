@@ -33,16 +33,23 @@ namespace Plugin.Media
     }
 
     // The phone's photo picker: it hands out the files of the DEVICE_MEDIA folder one after
-    // another, in name order; with no folder, or when all are handed out, the user cancels (null).
+    // another, in name order (from the first again when the folder changes); with no folder, or
+    // when all are handed out, the user cancels (null).
     public class MediaImplementation
     {
         int next;
+        string folderSeen;
 
         public Task<MediaFile> PickPhotoAsync()
         {
             var folder = Environment.GetEnvironmentVariable("DEVICE_MEDIA");
             if (string.IsNullOrWhiteSpace(folder) || !Directory.Exists(folder))
                 return Task.FromResult<MediaFile>(null);
+            if (folder != folderSeen)
+            {
+                folderSeen = folder;
+                next = 0;
+            }
             var files = Directory.GetFiles(folder).OrderBy(f => f, StringComparer.Ordinal).ToArray();
             return Task.FromResult(next < files.Length ? new MediaFile(files[next++]) : null);
         }
