@@ -1321,9 +1321,9 @@ namespace RenmeTo.ViewModels.SignUp
 
                         if (resultModel.Result)
                         {
-                            // Only agents move on to the connect-lender screen. Other roles stay
-                            // on the current page and only the progress popup is closed.
-                            if (App.UserType == Helpers.Keys.userTypeAgent)
+                            // Agents and lenders move on to the connect screen, as they do
+                            // without social ids.
+                            if (App.UserType == Helpers.Keys.userTypeAgent || App.UserType == Helpers.Keys.userTypeLender)
                             {
                                 ConnectLenderOrAgentScreen page = new ConnectLenderOrAgentScreen();
                                 ScreenTitle = Keys.titleConnectLender;
@@ -1580,7 +1580,14 @@ namespace RenmeTo.ViewModels.SignUp
                 // The popup is closed before navigating, so the dashboard is not covered by it.
                 await ClosePopup();
 
-                Open_AgentDashboardScreen();
+                if (App.UserType == Keys.userTypeAgent)
+                {
+                    Open_AgentDashboardScreen();
+                }
+                else
+                {
+                    Open_LenderDashbordScreen();
+                }
             }
             catch (Exception)
             {
@@ -1623,9 +1630,8 @@ namespace RenmeTo.ViewModels.SignUp
                 {
                     #region Start Code
 
-                    // The progress popup opened here is closed in the "found" branches before the
-                    // result popup is shown. In the "not found" branches it is not closed before
-                    // ShowPopup, so two popups can be open at once.
+                    // The progress popup opened here is closed in every branch before the result
+                    // popup is shown.
                     Popup.ProgressViewModel.ShowAlert("");
                     string alertMessage = string.Empty;
                     LenderConnectionInputModel input = new LenderConnectionInputModel();
@@ -1708,6 +1714,8 @@ namespace RenmeTo.ViewModels.SignUp
                         }
                         else
                         {
+                            await ClosePopup();
+
                             alertMessage = "Lender is Not Found";
                             viewModel.Title = alertMessage.ToUpper();
                             viewModel.LeftButtonName = "SKIP THIS";
@@ -1788,6 +1796,8 @@ namespace RenmeTo.ViewModels.SignUp
                         }
                         else
                         {
+                            await ClosePopup();
+
                             alertMessage = "Agent Not Found";
                             viewModel.Title = alertMessage.ToUpper();
                             viewModel.LeftButtonName = "SKIP THIS";
@@ -2071,6 +2081,9 @@ namespace RenmeTo.ViewModels.SignUp
                                 else
                                 {
                                     await ClosePopup();
+                                    // The social networks step waits under the refer-friend
+                                    // screen: its back button leads there.
+                                    await Xamarin.Forms.Application.Current.MainPage.Navigation.PushAsync(new SocialNetworksScreen { BindingContext = this }, false);
                                     Open_ReferFriendScreen();
                                 }
 
@@ -2188,8 +2201,9 @@ namespace RenmeTo.ViewModels.SignUp
 
                             // The handler ignores e, so any button leads to the dashboard for the
                             // current role.
-                            viewModel.ConfirmResult += (sender, e) =>
+                            viewModel.ConfirmResult += async (sender, e) =>
                             {
+                                await ClosePopup();
 
                                 if (App.UserType == Keys.userTypeAgent)
                                 {
