@@ -58,6 +58,10 @@ namespace RenmeTo.Models.Users
         public bool IsCompanyAddressEnabled { get; set; }
         public bool IsCheckIn { get; set; }
         public bool IsScheduleCheckIn { get; set; }
+        /// <summary>
+        /// 1 while an agent or lender marks the account active (the sign-up form's checkbox).
+        /// </summary>
+        public int IsActive { get; set; }
 
         // Client-only fields for the agents and lenders lists.
         public bool IsStickerVisible { get; set; }

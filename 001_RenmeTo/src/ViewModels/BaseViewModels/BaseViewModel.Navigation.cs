@@ -215,7 +215,9 @@ namespace RenmeTo.ViewModels.BaseViewModels
                         FacebookId = user.FacebookId,
                         TwitterId = user.TwitterId,
                         LinkedinId = user.LinkedinId,
-                        InstagramId = user.InstagramId
+                        InstagramId = user.InstagramId,
+                        ActiveAgentOrLenderCheckbox = user.IsActive == 1,
+                        ActiveUserDefaultText = Settings.UserTypeId == "1" ? "I AM AN ACTIVE AGENT" : "I AM AN ACTIVE LENDER"
                     };
                     if (!string.IsNullOrEmpty(user.ImageFilePath))
                         signUpModel.UserProfileImageUrl = user.ImageFilePath;
