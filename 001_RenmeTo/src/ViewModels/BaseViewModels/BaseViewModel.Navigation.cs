@@ -124,7 +124,7 @@ namespace RenmeTo.ViewModels.BaseViewModels
         /// </summary>
         public async void Open_PaymentPopup(UserModel user)
         {
-            var popup = new AsyncAlertPopupView(false);
+            var popup = new ConfirmAlertPopupView(false);
             var confirmModel = new ConfirmPopupViewModel("MEMBERSHIP REQUIRED", "Your membership is not active. Buy a membership to continue, or sign out.", "SIGN OUT", "BUY MEMBERSHIP");
             popup.BindingContext = confirmModel;
             await ShowPopup(popup, false, true);
