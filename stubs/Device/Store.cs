@@ -1,11 +1,13 @@
 // Stand-in of the phone for running the app's shared code on net10.0 (no phone, no emulator): not a rebuilt platform.
 // The app store's billing, as a stand-in: it lists the two memberships and answers every purchase unpaid
-// (cancelled). Only a test's own call to ApproveNextPurchase lets one purchase through.
+// (cancelled), the app sleeping while its purchase sheet is up. Only a test's own call to ApproveNextPurchase
+// lets one purchase through.
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using RenmeTo.Helpers;
+using Xamarin.Forms;
 
 namespace Phone
 {
@@ -28,18 +30,27 @@ namespace Phone
         public Task<List<InAppProduct>> QueryInventory(IEnumerable<string> productIds) =>
             Task.FromResult(Catalogue.Where(p => productIds.Contains(p.ProductId)).ToList());
 
+        /// <summary>
+        /// As on the phone, the store's purchase sheet covers the app: it sleeps, resumes when the
+        /// sheet closes, and then gets the answer.
+        /// </summary>
         public void PurchaseProduct(string productId)
         {
             var orderId = approvedOrderId;
             approvedOrderId = null;
-            if (orderId == null)
+            Device.BeginInvokeOnMainThread(() =>
             {
-                Console.Out.WriteLine("> store: purchase of " + productId + " not paid (cancelled)");
-                OnPurchaseProductError?.Invoke(this, "cancelled");
-                return;
-            }
-            var receipt = "{\"OrderId\":\"" + orderId + "\",\"ProductId\":\"" + productId + "\"}";
-            OnPurchaseProduct?.Invoke(this, new InAppPurchaseItem { ProductId = productId, OrderId = orderId, Receipt = receipt });
+                Application.Current.SendSleep();
+                Application.Current.SendResume();
+                if (orderId == null)
+                {
+                    Console.Out.WriteLine("> store: purchase of " + productId + " not paid (cancelled)");
+                    OnPurchaseProductError?.Invoke(this, "cancelled");
+                    return;
+                }
+                var receipt = "{\"OrderId\":\"" + orderId + "\",\"ProductId\":\"" + productId + "\"}";
+                OnPurchaseProduct?.Invoke(this, new InAppPurchaseItem { ProductId = productId, OrderId = orderId, Receipt = receipt });
+            });
         }
 
         public void RestoreProducts() => OnRestoreProducts?.Invoke(this, new List<InAppPurchaseItem>());
