@@ -91,7 +91,12 @@ namespace Phone
 
         public IIsolatedStorageFile GetUserStoreForApplication() => Storage;
 
-        public void OpenUriAction(Uri uri) => OpenedUris.Add(uri);
+        /// <summary>Prints what the phone would open (a web page, a mail) as one line on Console.Out.</summary>
+        public void OpenUriAction(Uri uri)
+        {
+            OpenedUris.Add(uri);
+            Console.Out.WriteLine("> open " + uri.OriginalString);
+        }
         public void QuitApplication() => QuitRequested = true;
     }
 

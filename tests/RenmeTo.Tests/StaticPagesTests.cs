@@ -1,0 +1,34 @@
+using System;
+using System.IO;
+using Xunit;
+
+namespace RenmeTo.Tests
+{
+    public class StaticPagesTests
+    {
+        [Fact]
+        public void GuestMenuOpensAboutPrivacyAndContactSupportWhichHandsTheMailToThePhone()
+        {
+            PhoneFixture.NewPhone();
+            var console = new StringWriter();
+            var previous = Console.Out;
+            Console.SetOut(console);
+            string screens;
+            try
+            {
+                screens = PhoneFixture.Run("tap 1\ntap 13\nback\ntap 1\ntap 15\nback\ntap 1\ntap 17\ntap 6\nback");
+            }
+            finally
+            {
+                Console.SetOut(previous);
+            }
+
+            Assert.Contains("== AboutAgentToursScreen \"ABOUT AGENT TOURS\"", screens);
+            Assert.Contains("== PrivacyScreen \"PRIVACY POLICY\"", screens);
+            Assert.Contains("web \"https://renmeto.com/privacy-policy/\"", screens);
+            Assert.Contains("[6] tap \"support@renmeto.com\"", screens);
+            Assert.Contains("> open mailto:support@renmeto.com", console.ToString());
+            Assert.StartsWith("== HomeScreen \"RENMETO\"", screens.Substring(screens.LastIndexOf("== ")));
+        }
+    }
+}
