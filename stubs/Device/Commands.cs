@@ -92,6 +92,7 @@ namespace Phone
             switch (item.View)
             {
                 case View v when item.Kind == "tap": item.Tap.SendTapped(v); break;
+                case RenmeTo.CustomControls.CustomMap m when item.Kind == "pin": m.ClickPin(m.CustomPins[item.Index].Id); break;
                 case IButtonController b: b.SendPressed(); b.SendReleased(); b.SendClicked(); break;
                 case ListView lv when item.Kind == "row":
                     if (item.Group < 0) lv.NotifyRowTapped(item.Index, item.Cell);
@@ -107,10 +108,22 @@ namespace Phone
 
         static void Type(ScreenItem item, string text)
         {
+            if (item.View is RenmeTo.CustomControls.CustomMap map) { MoveMap(map, text); return; }
             if (!(item.View is InputView input)) throw new UsageException($"this {item.Kind} takes no typing");
             Focus(input, true); // as the keyboard would: focus, type, leave
             input.Text = text;
             Focus(input, false);
+        }
+
+        /// <summary>The user's pan ("lat,lon") or zoom ("miles" shown around the centre) of the app's map.</summary>
+        static void MoveMap(RenmeTo.CustomControls.CustomMap map, string text)
+        {
+            var parts = text.Split(',');
+            var numbers = parts.Select(x => double.TryParse(x.Trim(), NumberStyles.Float, CultureInfo.InvariantCulture, out var d) ? d : double.NaN).ToArray();
+            if (numbers.Any(double.IsNaN) || numbers.Length > 2) throw new UsageException("type N lat,lon (pan) or type N miles (zoom)");
+            var controller = (IElementController)map; // as the map's renderer does: the page's bindings stay
+            if (numbers.Length == 2) controller.SetValueFromRenderer(RenmeTo.CustomControls.CustomMap.LocationProperty, new Xamarin.Forms.Maps.Position(numbers[0], numbers[1]));
+            else controller.SetValueFromRenderer(RenmeTo.CustomControls.CustomMap.DistanceMilesProperty, (int)numbers[0]);
         }
 
         static void Focus(VisualElement e, bool focused) =>

@@ -116,6 +116,8 @@ namespace Phone
                     Add(New("web", v, enabled), indent, Q(wv.Source is UrlWebViewSource u ? u.Url : wv.Source is HtmlWebViewSource ? "(html)" : ""));
                     return true;
                 case ListView lv: ShowList(lv, indent, enabled); return true;
+                case RenmeTo.CustomControls.CustomMap m: ShowMap(m, indent, enabled); return true;
+                case RenmeTo.CustomControls.MyVideoPlayer vp: Add(New("video", v, enabled), indent, $"{Q(vp.FileSource)} {vp.PlayerAction}"); return true;
                 default: return false;
             }
         }
@@ -134,6 +136,15 @@ namespace Phone
                 for (int i = 0; i < groups[g].Count; i++) ShowRow(lv, g, i, groups[g][i], indent + "    ", enabled);
             }
             if (lv.FooterElement != null) Walk(lv.FooterElement, indent, enabled, false);
+        }
+
+        /// <summary>The app's map as its renderer would draw it: centre, radius and pins; a pin is tapped, the map moved by typing.</summary>
+        void ShowMap(RenmeTo.CustomControls.CustomMap m, string indent, bool enabled)
+        {
+            var pins = m.CustomPins?.ToList() ?? new List<RenmeTo.Models.Common.CustomPin>();
+            Add(New("map", m, enabled), indent, $"{Q(string.Format(CultureInfo.InvariantCulture, "{0},{1}", m.Location.Latitude, m.Location.Longitude))} {m.DistanceMiles} mi {m.MapType} {pins.Count} pins");
+            for (int i = 0; i < pins.Count; i++)
+                Add(new ScreenItem { Kind = "pin", View = m, Index = i, Enabled = enabled }, indent + "  ", Q(Join(pins[i].Pin?.Label, pins[i].Pin?.Address, pins[i].Price)));
         }
 
         void ShowRow(ListView lv, int group, int index, Cell cell, string indent, bool enabled)

@@ -34,16 +34,8 @@ namespace RenmeTo.Popup
             }
             else
             {
-                SendSMSToLender(userModel.Mobile);
+                SendSMSToAgent(userModel.Mobile, "");
             }
-        }
-
-        /// <summary>
-        /// Opens the phone's messages to the lender, with no text.
-        /// </summary>
-        private void SendSMSToLender(string mobile)
-        {
-            SendSMSToAgent(mobile, "");
         }
 
         #endregion send text to Agent/Lender

@@ -131,14 +131,6 @@ namespace RenmeTo.Popup
             if (page != null && page.BindingContext == this)
                 NavigationPage.SetHasNavigationBar(page, !isHidden);
         }
-
-        /// <summary>
-        /// Leaves the video screen.
-        /// </summary>
-        async void Back()
-        {
-            await App.Current.MainPage.Navigation.PopAsync(false);
-        }
         #endregion
 
         #region Commands
@@ -153,7 +145,7 @@ namespace RenmeTo.Popup
             {
                 if (App.UserType == Helpers.Keys.userTypeLender || App.UserType == Helpers.Keys.userTypeAgent)
                 {
-                    Back();
+                    BackCommand.Execute(null);
                 }
                 else
                 {
@@ -167,7 +159,7 @@ namespace RenmeTo.Popup
                             // opened.
                             if (App.Current.MainPage.Navigation.NavigationStack[Count - 2].GetType().Name == "PropertyActionsScreen")
                             {
-                                Back();
+                                BackCommand.Execute(null);
                             }
                             else
                             {
@@ -185,7 +177,7 @@ namespace RenmeTo.Popup
                     }
                     else
                     {
-                        Back();
+                        BackCommand.Execute(null);
                     }
                 }
             }

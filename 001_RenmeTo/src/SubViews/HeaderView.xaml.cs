@@ -125,15 +125,13 @@ namespace RenmeTo.SubViews
             propertyChanged: OnHeaderTextChanged);
 
         /// <summary>
-        /// The callback sets HeaderText again with the capitalised text, so it runs a second time.
-        /// For example, "Tours" is stored as "TOURS", and the second pass finds no further change.
-        /// The label is filled by hand because no binding links it to HeaderText.
+        /// The label shows the text capitalised; it is filled by hand because no binding links it
+        /// to HeaderText. HeaderText itself is not set again, which would drop the page's binding.
         /// </summary>
         private static void OnHeaderTextChanged(BindableObject bindable, object oldvalue, object newvalue)
         {
             var control = bindable as HeaderView;
             string newvalString = (string)newvalue;
-            control.HeaderText = (newvalString).ToUpper();
             control.headertext.Text = (newvalString).ToUpper();
         }
 

@@ -503,7 +503,7 @@ namespace RenmeTo.ViewModels.AgentsInYourArea
                         }
                         else
                         {
-                            SendSMSToLender(callorTextVM.AgentPhone);
+                            SendSMSToAgent(callorTextVM.AgentPhone, "");
                         }
                         break;
                 }
@@ -563,6 +563,8 @@ namespace RenmeTo.ViewModels.AgentsInYourArea
                                     {
                                         if (getAgentLenderList.Data != null && getAgentLenderList.Data.Count > 0)
                                         {
+                                            // The first progress overlay is closed too, as when there is no connection.
+                                            await ClosePopup();
                                             ConfirmAlertPopupView confirmAgentConnection = new ConfirmAlertPopupView(false);
                                             ConfirmPopupViewModel confirmVMlist = new ConfirmPopupViewModel();
                                             confirmVMlist.Title = Keys.DeleteExistingAgentMsg;
@@ -1061,15 +1063,7 @@ namespace RenmeTo.ViewModels.AgentsInYourArea
 
         private void btnTextLender_Click(UserModel userModel)
         {
-            SendSMSToLender(userModel.Mobile);
-        }
-
-        /// <summary>
-        /// Opens the phone's messages to the lender, with no text.
-        /// </summary>
-        private void SendSMSToLender(string mobile)
-        {
-            SendSMSToAgent(mobile, "");
+            SendSMSToAgent(userModel.Mobile, "");
         }
 
         public ICommand btnCallLender_ClickCommand => new Command<UserModel>(btnCallLender_Click);

@@ -86,6 +86,13 @@ namespace RenmeTo.ViewModels.BaseViewModels
                     return;
                 }
                 var toursModel = new VirtualToursViewModel { ScreenTitle = Keys.titleVirtualTours, Location = position };
+                // The refine search's property types, as the add-tour form gets them.
+                var masterData = await Services.Tours.TourServices.ListAllMasterDataService();
+                if (masterData != null && masterData.Result && masterData.Data.PropertyType != null)
+                {
+                    toursModel.PropertyTypeOrignalList = masterData.Data.PropertyType;
+                    toursModel.PropertyTypeList = new System.Collections.ObjectModel.ObservableCollection<string>(System.Linq.Enumerable.Select(masterData.Data.PropertyType, p => p.Name));
+                }
                 await CurrentNavigation.PushAsync(new VirtualToursScreen { BindingContext = toursModel }, false);
                 await ClosePopup(false);
             }

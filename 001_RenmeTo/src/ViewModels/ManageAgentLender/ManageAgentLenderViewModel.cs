@@ -504,9 +504,8 @@ namespace RenmeTo.ViewModels.ManageAgentLender
 
                     var obj = new GetConnectedLendersInputModel();
                     obj.UserID = Settings.UserId;
-                    // The list is always loaded with UserTypeID 1, whichever screen calls this
-                    // method.
-                    obj.UserTypeID = 1;
+                    // The type listed: lenders on the manage lenders screen, agents otherwise.
+                    obj.UserTypeID = ScreenTitle == Keys.titleManageLenders ? 2 : 1;
                     var AgentLendersResult = await UserServices.ListConnectedAgentLendersService(obj);
 
                     if (AgentLendersResult != null)
