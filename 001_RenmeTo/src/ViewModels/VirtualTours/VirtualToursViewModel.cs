@@ -812,17 +812,15 @@ namespace RenmeTo.ViewModels.VirtualTours
                                                 main.FavoriteImage = "red_star";
                                             }
                                         }
-                                        // This runs once per favourite, inside the outer loop. So
-                                        // every tour in the result shows its favourite image as
-                                        // soon as the user has at least one favourite, and none do
-                                        // when there are none.
-                                        model.Data.All(m =>
-                                        {
-                                            m.IsVisibleFavoriteImg = true;
-                                            return true;
-                                        });
                                     }
                                 }
+                                // A buyer sees the favourite star of every tour, also before the
+                                // first favourite.
+                                model.Data.All(m =>
+                                {
+                                    m.IsVisibleFavoriteImg = true;
+                                    return true;
+                                });
                             }
                             // Each tour becomes one pin. Latitude and Longitude are strings parsed
                             // with double.Parse, so one unparsable value throws. That abandons the

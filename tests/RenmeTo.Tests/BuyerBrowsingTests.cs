@@ -1,0 +1,134 @@
+using System;
+using System.IO;
+using System.Linq;
+using Xunit;
+
+namespace RenmeTo.Tests
+{
+    /// <summary>
+    /// Jobs 10 to 15 and 25: a guest or a seeded buyer browses the tours near the phone, contacts
+    /// agents, watches tours, keeps favourites and manages agents and lenders.
+    /// </summary>
+    public class BuyerBrowsingTests
+    {
+        const string SignIn = "tap 1\ntap 11\ntype 5 {0}\ntype 7 buyer123\ntap 8\n";
+
+        [Fact]
+        public void ToursNearMeFollowTheRefineAndTheMapsBox()
+        {
+            PhoneFixture.NewPhone();
+            var screens = PhoneFixture.Run("tap 2\ntap 7\ntype 9 100000\ntype 11 1000000\npick 13 Condo\ntap 14\ntype 8 1");
+
+            Assert.Contains("100 Atlantic Avenue", After(screens, "tap 2"));
+            var refined = After(screens, "tap 14");
+            Assert.Contains("45 Warren Street", refined);
+            Assert.DoesNotContain("12 Park Place", refined);
+            var zoomed = After(screens, "type 8 1");
+            Assert.Contains("12 Park Place", zoomed);
+            Assert.DoesNotContain("100 Atlantic Avenue", zoomed);
+        }
+
+        [Fact]
+        public void APinOpensTheCallOrTextPopupThatCallsAndTextsTheAgent()
+        {
+            PhoneFixture.NewPhone();
+            var pin = Item(After(PhoneFixture.Run("tap 2"), "tap 2"), "map ", "100 Atlantic Avenue");
+            var (screens, phone) = RunWithPhone($"tap 2\ntap {pin}\ntap 8\ntap {pin}\ntap 9");
+
+            Assert.Contains("== CallorTextTourAgentPopupView", screens);
+            Assert.Contains("> call 2125550101", phone);
+            Assert.Contains("> sms 2125550101 \"100 Atlantic Avenue, Brooklyn, NY 11201\"", phone);
+        }
+
+        [Fact]
+        public void AWatchedTourLeadsToItsPropertyActions()
+        {
+            PhoneFixture.NewPhone();
+            var (screens, phone) = RunWithPhone(string.Format(SignIn, "buyer@mail.example") + "tap 2\ntap 5\ntap 10\ntap 2\ntap 5\ntap 8\ntap 9");
+
+            Assert.Contains("== PropertyActionsScreen", After(screens, "tap 2"));
+            Assert.Contains("> call 2125550103", phone);
+            Assert.Contains("> share \"RENMETO - SEE THE TOUR NOW\" \"150 NASSAU STREET", phone);
+            Assert.Contains("== SetAnAppointmentScreen", After(screens, "tap 9"));
+        }
+
+        [Fact]
+        public void AFavouritesTourPlaysFullScreenFromTheServersVideo()
+        {
+            PhoneFixture.NewPhone();
+            var screens = PhoneFixture.Run(string.Format(SignIn, "buyer@mail.example") + "tap 7\ntap 6");
+
+            Assert.Matches("== PreviewVideoScreen \"\"\n\\[1\\] video \"http://127.0.0.1:\\d+/uploads/seed-video-\\d.mp4\" PLAY", After(screens, "tap 6"));
+        }
+
+        [Fact]
+        public void FavouritesAddListSurviveARestartAndRemove()
+        {
+            PhoneFixture.NewPhone();
+            var list = After(PhoneFixture.Run(string.Format(SignIn, "buyer2@mail.example") + "tap 2\ntap 5"), "tap 5");
+            PhoneFixture.Run($"tap 2\ntap 5\ntap {Item(list, "row \"30 BEEKMAN STREET", "_star")}\ntap 3");
+
+            var favourites = After(PhoneFixture.Run("tap 7"), "tap 7");
+            Assert.Contains("30 BEEKMAN STREET", favourites);
+            var removed = After(PhoneFixture.Run($"tap 7\ntap {Item(favourites, "row \"30 BEEKMAN STREET", "red_star")}\ntap 3"), "tap 3");
+            Assert.DoesNotContain("30 BEEKMAN STREET", removed);
+        }
+
+        [Fact]
+        public void ABuyerReplacesTheAgentNearByAndManageAgentsShowsIt()
+        {
+            PhoneFixture.NewPhone();
+            var agents = After(PhoneFixture.Run(string.Format(SignIn, "buyer2@mail.example") + "tap 6\ntap 5"), "tap 5");
+            Assert.Contains("2 AGENTS FOUND", agents);
+            // buyer2 starts with Morgan Lee; Avery Stone replaces him, then he comes back.
+            var screens = PhoneFixture.Run($"tap 6\ntap 5\ntap {Item(agents, "row \"AVERY STONE", "SELECT")}\ntap 5\ntap 5\ntap 18");
+            var manage = After(screens, "tap 18");
+            Assert.Contains("AVERY STONE", manage);
+            Assert.DoesNotContain("MORGAN LEE", manage);
+            PhoneFixture.Run($"tap 6\ntap 5\ntap {Item(agents, "row \"MORGAN LEE", "SELECT")}\ntap 5\ntap 5");
+
+            Assert.Contains("1 LENDERS FOUND", After(PhoneFixture.Run("tap 6\ntap 11"), "tap 11"));
+        }
+
+        [Fact]
+        public void ABuyersManageLendersAddsListsAndDeletesLenders()
+        {
+            PhoneFixture.NewPhone();
+            var screens = PhoneFixture.Run(string.Format(SignIn, "buyer2@mail.example") +
+                                           "tap 6\ntap 11\ntap 9\ntype 5 Riley Chen\ntype 7 lender@mail.example\ntap 8\ntap 11\ntap 5");
+
+            Assert.Contains("NO LENDERS FOUND", After(screens, "tap 9"));
+            var added = After(screens, "tap 8");
+            Assert.Contains("RILEY CHEN", added);
+            Assert.DoesNotContain("MORGAN LEE", added);
+            Assert.Contains("NO LENDERS FOUND", After(screens, "tap 5"));
+        }
+
+        /// <summary>The screen printed after the last time the command was typed.</summary>
+        static string After(string screens, string command)
+        {
+            var at = screens.LastIndexOf("> " + command + "\n", StringComparison.Ordinal);
+            Assert.True(at >= 0, screens);
+            var end = screens.IndexOf("\n> ", at + 1, StringComparison.Ordinal);
+            return end < 0 ? screens.Substring(at) : screens.Substring(at, end - at);
+        }
+
+        /// <summary>The number of the first item showing `text` after the line showing `after`.</summary>
+        static int Item(string screen, string after, string text)
+        {
+            var lines = screen.Split('\n').SkipWhile(l => !l.Contains(after)).Skip(1);
+            var line = lines.First(l => l.Contains(text));
+            return int.Parse(line.Substring(1, line.IndexOf(']') - 1));
+        }
+
+        /// <summary>Runs the commands and also returns what the phone itself printed (calls, texts, shares).</summary>
+        static (string screens, string phone) RunWithPhone(string commands)
+        {
+            var console = Console.Out;
+            var phone = new StringWriter();
+            Console.SetOut(phone);
+            try { return (PhoneFixture.Run(commands), phone.ToString()); }
+            finally { Console.SetOut(console); }
+        }
+    }
+}
