@@ -21,13 +21,22 @@ namespace Phone
 
         public Task<bool> SetGPSService() => Task.FromResult(true);
 
-        /// <summary>The address book: the JSON list of contacts in the file DEVICE_CONTACTS names; none without it.</summary>
+        /// <summary>
+        /// The address book: the JSON list of contacts in the file DEVICE_CONTACTS names; none without it.
+        /// As a phone's address book, each contact has an id and an index letter (its first name's).
+        /// </summary>
         public Task<ObservableCollection<ContactsListModel>> GetContacts()
         {
             var path = PhoneSettings.Contacts;
-            return Task.FromResult(path != null && File.Exists(path)
+            var contacts = path != null && File.Exists(path)
                 ? JsonConvert.DeserializeObject<ObservableCollection<ContactsListModel>>(File.ReadAllText(path))
-                : new ObservableCollection<ContactsListModel>());
+                : new ObservableCollection<ContactsListModel>();
+            for (int i = 0; i < contacts.Count; i++)
+            {
+                contacts[i].ContactId ??= (i + 1).ToString();
+                contacts[i].NameSort ??= string.IsNullOrEmpty(contacts[i].FirstName) ? "#" : contacts[i].FirstName.Substring(0, 1).ToUpperInvariant();
+            }
+            return Task.FromResult(contacts);
         }
     }
 

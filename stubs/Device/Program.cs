@@ -19,7 +19,7 @@ namespace Phone
         /// <summary>A folder whose files the camera and the photo picker return, in order; null: none (the user cancels).</summary>
         public static string Media { get; } = Env("DEVICE_MEDIA");
         /// <summary>A JSON file holding the phone's address book (a list of contacts); null: an empty address book.</summary>
-        public static string Contacts { get; } = Env("DEVICE_CONTACTS");
+        public static string Contacts => Env("DEVICE_CONTACTS");
 
         static string Env(string name) => string.IsNullOrWhiteSpace(Environment.GetEnvironmentVariable(name)) ? null : Environment.GetEnvironmentVariable(name).Trim();
         static string WithSlash(string url) => url.EndsWith("/") ? url : url + "/";

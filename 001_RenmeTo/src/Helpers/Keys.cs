@@ -117,7 +117,7 @@ namespace RenmeTo.Helpers
         public static readonly string LenderAlreadyConnectedMsg = "This lender is already connected.";
         public static readonly string ConnectAgentWorningMsg = "Do you want to connect with this agent?";
         public static readonly string ConnectAgentWorningMsg1 = "You are already connected with an agent. Do you want to replace the agent?";
-        public static readonly string ConnectUserWorningMsg1 = "Do you want to connect with this user?";
+        public static readonly string ConnectUserWorningMsg1 = "You want to remove this user.";
         public static readonly string DeleteExistingAgentMsg = "Do you want to remove this agent?";
         public static readonly string LenderDeleteErrorMsg = "Unable to remove the lender, please try again.";
         public static readonly string InvitationSentMsg = "Invitation sent successfully.";

@@ -201,7 +201,7 @@ namespace RenmeTo.ViewModels.Agent
                       {
                           FullName = Name,
                           Email = Email,
-                          UserTypeID = Convert.ToInt32(UserTypeEnum.Agent)
+                          UserTypeID = Convert.ToInt32(UserTypeEnum.Lender)
                       });
 
                       // A null lookup response, a false Result and a null Data all end in the same
@@ -306,9 +306,9 @@ namespace RenmeTo.ViewModels.Agent
 
                           await BaseViewModel.ClosePopup(); // CLOSING CONFIRM BOX
 
-                          // False means the cancel button. The confirm box is already closed, so
+                          // True means the left cancel button. The confirm box is already closed, so
                           // nothing else happens.
-                          if (e) // If user press Ok button
+                          if (!e) // If user press Ok button
                           {
 
                               //Validation

@@ -394,7 +394,7 @@ namespace RenmeTo.ViewModels.Agent
                         // The confirm popup is always closed first, whatever the choice, so that
                         // the progress popup opened next is not stacked on top of it.
                         await BaseViewModel.ClosePopup();
-                        if (e)
+                        if (!e)
                         {
                             if (!App.IsNetworkRechable)
                             {
