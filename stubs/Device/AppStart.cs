@@ -25,6 +25,13 @@ namespace Phone
             CrossPushNotification.Initialize<CrossPushNotificationListener>();
             CrossPushNotification.Current.Register();
             Commands.PushListener = json => CrossPushNotification.PushNotificationListener.OnMessage(JObject.Parse(json), DeviceType.Android);
+            // Started by a tap on a push notification: as the app's Android activity does with the launch
+            // intent's extras, the app is told it starts from a notification of that type (AutoLogin routes by it).
+            if (PhoneSettings.LaunchPush != null)
+            {
+                RenmeTo.App.IsFromNotification = true;
+                RenmeTo.App.NotificationType = (int)JObject.Parse(PhoneSettings.LaunchPush)["aps"]["type"];
+            }
             return new RenmeTo.App();
         }
     }

@@ -20,6 +20,8 @@ namespace Phone
         public static string Media { get; } = Env("DEVICE_MEDIA");
         /// <summary>A JSON file holding the phone's address book (a list of contacts); null: an empty address book.</summary>
         public static string Contacts => Env("DEVICE_CONTACTS");
+        /// <summary>The push notification (JSON) whose tap in the notification tray starts the app; null: started from its icon.</summary>
+        public static string LaunchPush => Env("DEVICE_LAUNCH_PUSH");
 
         static string Env(string name) => string.IsNullOrWhiteSpace(Environment.GetEnvironmentVariable(name)) ? null : Environment.GetEnvironmentVariable(name).Trim();
         static string WithSlash(string url) => url.EndsWith("/") ? url : url + "/";

@@ -115,7 +115,7 @@ namespace RenmeTo.Helpers
                                         ((BaseViewModel)currentPage.BindingContext).Open_AppointmentsScreen();
                                     }
                                 }
-                                ((BaseViewModel)currentPage.BindingContext).AppointmentCount = Settings.TotalAppointments++;
+                                ((BaseViewModel)currentPage.BindingContext).AppointmentCount = ++Settings.TotalAppointments;
                             }
                             else if (NotiType == 2)
                             {
@@ -126,7 +126,7 @@ namespace RenmeTo.Helpers
                                 {
                                     ((AppointmentsViewModel)currentPage.BindingContext).RefreshAppointment();
                                 }
-                                ((BaseViewModel)currentPage.BindingContext).AppointmentCount = Settings.TotalAppointments--;
+                                ((BaseViewModel)currentPage.BindingContext).AppointmentCount = --Settings.TotalAppointments;
                             }
                             else if (NotiType == 4)
                             {
@@ -243,7 +243,7 @@ namespace RenmeTo.Helpers
                                 {
                                     ((AppointmentsViewModel)currentPage.BindingContext).RefreshAppointment();
                                 }
-                                ((BaseViewModel)currentPage.BindingContext).AppointmentCount = Settings.TotalAppointments--;
+                                ((BaseViewModel)currentPage.BindingContext).AppointmentCount = --Settings.TotalAppointments;
                             }
                             else if (NotiType == 12)
                             {
