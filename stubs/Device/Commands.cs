@@ -129,10 +129,12 @@ namespace Phone
                     if (!DateTime.TryParseExact(value, "yyyy-MM-dd", CultureInfo.InvariantCulture, DateTimeStyles.None, out var date))
                         throw new UsageException("pick N yyyy-MM-dd");
                     d.Date = date;
+                    Focus(d, false); // its dialog closes
                     break;
                 case TimePicker t:
                     if (!TimeSpan.TryParseExact(value, @"h\:mm", CultureInfo.InvariantCulture, out var time)) throw new UsageException("pick N HH:mm");
                     t.Time = time;
+                    Focus(t, false);
                     break;
                 default: throw new UsageException($"this {item.Kind} has nothing to pick");
             }

@@ -66,7 +66,7 @@ namespace Phone
         {
             if (e is VisualElement ve)
             {
-                if (!ve.IsVisible) return;
+                if (!ve.IsVisible && !(ve.IsFocused && (ve is DatePicker || ve is TimePicker))) return; // a focused picker's dialog is open
                 enabled &= ve.IsEnabled;
             }
             if (e is View v && Show(v, indent, enabled, inRow)) return;

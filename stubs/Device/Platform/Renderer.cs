@@ -45,10 +45,18 @@ namespace Phone
         {
             if (root is VisualElement ve && !ve.IsPlatformEnabled) ve.IsPlatformEnabled = true;
             if (root is NavigationPage np) Current?.Hook(np);
+            if (root is DatePicker || root is TimePicker) { ((VisualElement)root).FocusChangeRequested -= OnPickerFocus; ((VisualElement)root).FocusChangeRequested += OnPickerFocus; }
             foreach (var child in Children(root)) Enable(child);
         }
 
         static HeadlessRenderer Current;
+
+        /// <summary>Focus() on a date or time picker opens its dialog, as on the phone, even when the picker is hidden.</summary>
+        static void OnPickerFocus(object sender, VisualElement.FocusRequestArgs e)
+        {
+            ((IVisualElementController)sender).SetValueFromRenderer(VisualElement.IsFocusedPropertyKey, e.Focus);
+            e.Result = true;
+        }
 
         static IEnumerable<Element> Children(Element e)
         {
