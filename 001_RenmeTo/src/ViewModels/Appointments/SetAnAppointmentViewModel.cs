@@ -428,11 +428,11 @@ namespace RenmeTo.ViewModels.Appointments
 
         /// <summary>
         /// Yes opens the sign-up screen with everything entered so far carried across. No registers
-        /// the visitor quietly and books.
+        /// the visitor quietly and books. The popup reports its left (No) button as true.
         /// </summary>
         async void ConfirmResultEvent(object sender, bool e)
         {
-            if (e)
+            if (!e)
             {
                 Views.PublicSignUp.PublicSignUpScreen publicsignupscreen = new Views.PublicSignUp.PublicSignUpScreen();
                 publicsignupscreen.BindingContext = new PublicSignUpViewModel { ScreenTitle =Keys.titlePublicSignUp, FullName = this.FullName, Email = this.Email, Mobile = this.Mobile, date = this.date, FormatedDate = this.FormatedDate, ScheduleTime = this.ScheduleTime, Time = this.Time, toursModel = this.toursModel };
