@@ -47,7 +47,8 @@ namespace RenmeTo.ViewModels.BaseViewModels
         }
         public bool NotificationBadgeCountIsVisible => NotificationBadgeCount > 0;
 
-        int _AppointmentCount;
+        // A screen's badge starts at the upcoming appointments stored at sign-in or by the last list.
+        int _AppointmentCount = RenmeTo.Helpers.Settings.TotalAppointments;
         public int AppointmentCount
         {
             get { return _AppointmentCount; }
