@@ -366,9 +366,9 @@ namespace RenmeTo.Droid.Helpers
             // the large first-branch values, img1 is scaled to 800x400 and placed at
             // x=main_w/2-400, y=main_h/2-200. The store badges use y=main_h/2-(200-400-200), which
             // is main_h/2+400, and they sit 50 either side of centre. The red drawbox has
-            // thickness max, which fills the whole frame before the images are laid on top.
+            // thickness fill, which fills the whole frame before the images are laid on top.
             string cmd = "-i " + CuttedVideoPath + @" -i " + avt_logo + @" -i " + apple_Link + @" -i " + android_Link + @" -i " + avt_text +
-                         @" -filter_complex '[1:v] scale='" + landscape_imagelink_height + "':'" + landscape_imagelink_width + @"' [img1]; [2:v] scale='" + landscape_img_link_width + "':'" + landscape_avt_text_width + @"' [img2]; [3:v] scale='" + landscape_img_link_width + "':'" + landscape_avt_text_width + @"' [img3]; [4:v] scale='" + landscape_avt_logo_width + "':'" + landscape_layout_height + @"' [img4]; [0:v]null,drawbox=x=0:y=0:w=iw:h=ih:color=red:t=max[clip]; [clip][img1] overlay=(main_w/2)-" + (landscape_imagelink_height / 2) + ":(main_h/2)-" + (landscape_imagelink_height / 4) + @" [bkg]; [bkg][img2] overlay=(main_w/2)-" + (landscape_img_link_width + 50) + ":(main_h/2)-(" + ((landscape_imagelink_height / 4) - landscape_imagelink_width - landscape_img_gap) + @") [bkg1]; [bkg1][img3] overlay=(main_w/2)+50:(main_h/2)-(" + ((landscape_imagelink_height / 4) - landscape_imagelink_width - landscape_img_gap) + @") [bkg2]; [bkg2][img4] overlay=(main_w-" + landscape_avt_logo_width + @")/2:((main_h-" + landscape_imagelink_height / 4 + @")/2)-(" + (landscape_layout_height + landscape_text_to_link_gap) + @")'" +
+                         @" -filter_complex '[1:v] scale='" + landscape_imagelink_height + "':'" + landscape_imagelink_width + @"' [img1]; [2:v] scale='" + landscape_img_link_width + "':'" + landscape_avt_text_width + @"' [img2]; [3:v] scale='" + landscape_img_link_width + "':'" + landscape_avt_text_width + @"' [img3]; [4:v] scale='" + landscape_avt_logo_width + "':'" + landscape_layout_height + @"' [img4]; [0:v]null,drawbox=x=0:y=0:w=iw:h=ih:color=red:t=fill[clip]; [clip][img1] overlay=(main_w/2)-" + (landscape_imagelink_height / 2) + ":(main_h/2)-" + (landscape_imagelink_height / 4) + @" [bkg]; [bkg][img2] overlay=(main_w/2)-" + (landscape_img_link_width + 50) + ":(main_h/2)-(" + ((landscape_imagelink_height / 4) - landscape_imagelink_width - landscape_img_gap) + @") [bkg1]; [bkg1][img3] overlay=(main_w/2)+50:(main_h/2)-(" + ((landscape_imagelink_height / 4) - landscape_imagelink_width - landscape_img_gap) + @") [bkg2]; [bkg2][img4] overlay=(main_w-" + landscape_avt_logo_width + @")/2:((main_h-" + landscape_imagelink_height / 4 + @")/2)-(" + (landscape_layout_height + landscape_text_to_link_gap) + @")'" +
                          @" -c:a copy -threads 5 -preset ultrafast -y " + BumberVideoPath;
 
             await FFMpeg.Xamarin.FFmpegLibrary.Run(Xamarin.Forms.Forms.Context, cmd, obj =>
@@ -679,7 +679,7 @@ namespace RenmeTo.Droid.Helpers
 
                 for (int i = 0; i < VList.Count; i++)
                 {
-                    cmd = cmd + "[" + i + ":v" + i + "]";
+                    cmd = cmd + "[" + i + ":v:0]";
                 }
 
                 cmd = cmd +
