@@ -124,6 +124,7 @@ namespace Phone
                     var index = p.Items.IndexOf(value);
                     if (index < 0) throw new UsageException($"no item \"{value}\"; items: {string.Join("|", p.Items)}");
                     p.SelectedIndex = index;
+                    if (p.IsFocused) Focus(p, false); // picking closes an open picker's list
                     break;
                 case DatePicker d:
                     if (!DateTime.TryParseExact(value, "yyyy-MM-dd", CultureInfo.InvariantCulture, DateTimeStyles.None, out var date))

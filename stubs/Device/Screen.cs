@@ -66,7 +66,7 @@ namespace Phone
         {
             if (e is VisualElement ve)
             {
-                if (!ve.IsVisible) return;
+                if (!ve.IsVisible && !(ve is Picker && ve.IsFocused)) return; // an open picker shows, hidden or not
                 enabled &= ve.IsEnabled;
             }
             if (e is View v && Show(v, indent, enabled, inRow)) return;

@@ -43,12 +43,26 @@ namespace Phone
         /// <summary>Marks an element and everything under it (including realised ListView cells) as having a platform.</summary>
         public static void Enable(Element root)
         {
-            if (root is VisualElement ve && !ve.IsPlatformEnabled) ve.IsPlatformEnabled = true;
+            if (root is VisualElement ve && !ve.IsPlatformEnabled)
+            {
+                ve.IsPlatformEnabled = true;
+                if (ve is Picker picker) picker.FocusChangeRequested += OpenPicker;
+            }
             if (root is NavigationPage np) Current?.Hook(np);
             foreach (var child in Children(root)) Enable(child);
         }
 
         static HeadlessRenderer Current;
+
+        /// <summary>
+        /// Focusing a picker opens its list, as Android's picker dialog opens even for a hidden picker: the
+        /// screen shows a focused picker to pick from, and picking closes it.
+        /// </summary>
+        static void OpenPicker(object sender, VisualElement.FocusRequestArgs e)
+        {
+            ((IVisualElementController)sender).SetValueFromRenderer(VisualElement.IsFocusedPropertyKey, e.Focus);
+            e.Result = true;
+        }
 
         static IEnumerable<Element> Children(Element e)
         {
