@@ -1,13 +1,22 @@
+using RenmeTo.CustomControls;
 using RenmeTo.Helpers;
 using RenmeTo.Models.Agent;
+using RenmeTo.Models.Common;
+using RenmeTo.Popup;
 using RenmeTo.Popups;
+using RenmeTo.Services.Multimedia;
 using RenmeTo.Services.Tours;
 using RenmeTo.ViewModels.BaseViewModels;
 using RenmeTo.ViewModels.Popup;
 using RenmeTo.Views.Agent.AddTours;
+using RenmeTo.Views.PreviewVideo;
+using Plugin.Media;
+using Plugin.Media.Abstractions;
 using System;
 using System.Collections.ObjectModel;
+using System.IO;
 using System.Linq;
+using System.Threading.Tasks;
 using System.Windows.Input;
 using Xamarin.Forms;
 
@@ -361,6 +370,7 @@ namespace RenmeTo.ViewModels.Agent
             {
                 _SelectedRoomsList = value;
                 SetPropertyChanged(nameof(SelectedRoomsList));
+                RoomVideosChanged();
             }
         }
 
@@ -503,6 +513,70 @@ namespace RenmeTo.ViewModels.Agent
             get { return new Command(btnDeleteTour_Click); }
         }
 
+        public ICommand UploadFeaturedImage_ClickCommand
+        {
+            get { return new Command(UploadFeaturedImage_Click); }
+        }
+
+        public ICommand TakeVideo_ClickCommand
+        {
+            get { return new Command(TakeVideo_Click); }
+        }
+
+        public ICommand TakeVideoPopupDone_ClickCommand
+        {
+            get { return new Command(() => TakeVideoPopupIsVisible = false); }
+        }
+
+        public ICommand TakeVideoPopupPreview_ClickCommand
+        {
+            get { return new Command(() => PreviewVideo(SavedVideo?.VideoLocalPath)); }
+        }
+
+        public ICommand TakeVideoPopupRetake_ClickCommand
+        {
+            get { return new Command(() => RetakeVideo(SavedVideo)); }
+        }
+
+        public ICommand PreviewLocalVideo_ClickCommand
+        {
+            get { return new Command<string>(PreviewVideo); }
+        }
+
+        public ICommand btnRetake_ClickCommand
+        {
+            get { return new Command<TypesOfRoomsModel>(RetakeVideo); }
+        }
+
+        public ICommand btnDeleteTourVideo_ClickCommand
+        {
+            get { return new Command<TypesOfRoomsModel>(btnDeleteTourVideo_Click); }
+        }
+
+        public ICommand btnAddTourMediaNext_ClickCommand
+        {
+            get { return new Command(btnAddTourMediaNext_Click); }
+        }
+
+        /// <summary>
+        /// Plays the tour video of the tour's status: the MLS video for an MLS tour, else the
+        /// branded one, as My tours does.
+        /// </summary>
+        public ICommand btnFinalVideo_PlayCommand
+        {
+            get { return new Command(() => PreviewVideo(TourStatus == Keys.tabMLS ? FeaturedVideoURL : BrandedVideoURL)); }
+        }
+
+        public ICommand btnFinalVideoRetake_ClickCommand
+        {
+            get { return new Command(async () => await App.Current.MainPage.Navigation.PopAsync(false)); }
+        }
+
+        public ICommand btnUpdateTourMedia_ClickCommand
+        {
+            get { return new Command(btnUpdateTourMedia_Click); }
+        }
+
         #endregion
 
         #region Button Actions
@@ -575,37 +649,7 @@ namespace RenmeTo.ViewModels.Agent
 
                 ProgressViewModel.ShowAlert("");
 
-                InsertUpdateDeleteToursResultModel Data = await TourServices.InsertUpdateDeleteToursService(new ToursModel()
-                {
-                    Mode = string.IsNullOrEmpty(TourId) ? 1 : 2,
-                    TourId = TourId,
-                    UserID = Settings.UserId,
-                    AgentName = Settings.UserName,
-                    SellerName = SellerName,
-                    Email = SellerEmail,
-                    IsAuthorised = AllowSellerAuth,
-                    Notify = AllowNotification,
-                    PropertyTypeID = PropertyTypeOrignalList?.Where(p => p.Name == PropertyType).FirstOrDefault()?.ID,
-                    StatusTypeID = StatusTypeList?.Where(s => s.Name == TourStatus).FirstOrDefault()?.ID,
-                    Status = TourStatus,
-                    Address = TourAddress,
-                    Address2 = TourAddressOptional,
-                    ShortAddress = $"{HouseOfficeNo}, {StreetName}",
-                    City = TourCity,
-                    State = TourState,
-                    Zip = TourZip,
-                    MLS = TourMLS,
-                    Bed = (int)ToNumber(TourPropertyBedrooms),
-                    Bath = (int)ToNumber(TourPropertyBaths),
-                    Price = ToNumber(TourPropertyPrice),
-                    Latitude = Latitude,
-                    Longitude = Longitude,
-                    FeaturedImage = FeaturedImage,
-                    FeaturedVideo = FeaturedVideo,
-                    FeaturedVideoThumb = FeaturedVideoThumb,
-                    BrandedVideo = BrandedVideo,
-                    BrandedVideoThumb = BrandedVideoThumb
-                });
+                InsertUpdateDeleteToursResultModel Data = await TourServices.InsertUpdateDeleteToursService(TourInput());
 
                 await ClosePopup(false);
 
@@ -688,6 +732,395 @@ namespace RenmeTo.ViewModels.Agent
             {
                 await ClosePopup(false);
             }
+        }
+
+        /// <summary>
+        /// The room video the take-video popup is about: the one just recorded or retaken.
+        /// </summary>
+        TypesOfRoomsModel SavedVideo { get; set; }
+
+        /// <summary>
+        /// The finish button shows once a room video is recorded, MIN NOT REACHED while none is;
+        /// on Android the screen sizes its room list to the rows.
+        /// </summary>
+        void RoomVideosChanged()
+        {
+            btnFinishTourIsVisible = SelectedRoomsList.Count > 0;
+            MinNotReachedTextIsVisible = SelectedRoomsList.Count == 0;
+            TakeVideoPopupMaxReachTextIsVisible = SelectedRoomsList.Count == MaxVideoLimite;
+            AddTourMediaScreen.SelectedRoomsListChangedEvent?.Invoke(this, EventArgs.Empty);
+        }
+
+        /// <summary>
+        /// Picks the featured image, keeps a copy on the phone (found again when the tour is edited)
+        /// and uploads it; the tour gets it when its media is saved.
+        /// </summary>
+        public void UploadFeaturedImage_Click()
+        {
+            try
+            {
+                ImagePicker(async (file) =>
+                {
+                    if (string.IsNullOrEmpty(file))
+                        return;
+
+                    if (!App.IsNetworkRechable)
+                    {
+                        AlertPopupViewModel.Alert(Keys.NoInternetConnectionMsg.ToUpper(), Keys.OkCapsText, TextAlignment.Center);
+                        return;
+                    }
+
+                    var MediaService = DependencyService.Get<IMergeVideo>();
+                    string localImage = MediaService?.SaveImageInLocal(File.ReadAllBytes(file), TourId + "_featuredimage.jpg");
+                    if (string.IsNullOrEmpty(localImage))
+                        localImage = file;
+
+                    ProgressViewModel.ShowAlert("");
+                    CommonResponseModel fileUploadModel = await MultimediaServices.UploadImageService(localImage, "featured");
+                    await ClosePopup(false);
+
+                    if (fileUploadModel != null && fileUploadModel.Result)
+                    {
+                        FeaturedImage = fileUploadModel.Data;
+                        FeaturedImageMediaFile = localImage;
+                        FeaturedImageUrl = ImageSource.FromFile(localImage);
+                    }
+                    else
+                    {
+                        AlertPopupViewModel.Alert("FAILED TO UPLOAD FEATURE IMAGE.", Keys.OkCapsText, TextAlignment.Center);
+                    }
+                });
+            }
+            catch (Exception ex)
+            {
+            }
+        }
+
+        /// <summary>
+        /// Records a video of the room chosen in the room picker. The camera saves it in the phone's
+        /// videos folder as "{VideoID}_{TourId}_{room type ID}_{time}.mp4", the name the edit
+        /// screens read the room videos back by.
+        /// </summary>
+        public async void TakeVideo_Click()
+        {
+            try
+            {
+                RoomType room = RoomTypeList?.Where(r => r.Name == RoomType).FirstOrDefault();
+                if (room == null)
+                    return;
+
+                int videoID = SelectedRoomsList.Count > 0 ? SelectedRoomsList.Max(v => v.VideoID) + 1 : 1;
+                MediaFile video = await CrossMedia.Current.TakeVideoAsync(new StoreVideoOptions { Name = VideoFileName(videoID, room.ID) });
+
+                // The picker is cleared so that the same room can be chosen again for another video.
+                RoomType = null;
+                if (video == null)
+                    return;
+
+                SavedVideo = new TypesOfRoomsModel()
+                {
+                    VideoID = videoID,
+                    PropertyRoomTypeID = room.ID,
+                    PropertyRoomType = room.Name,
+                    VideoLocalPath = video.Path
+                };
+                SelectedRoomsList.Add(SavedVideo);
+                // The list shows or hides with its rows.
+                SetPropertyChanged(nameof(SelectedRoomsList));
+                RoomVideosChanged();
+                TakeVideoPopupIsVisible = true;
+            }
+            catch (Exception ex)
+            {
+            }
+        }
+
+        string VideoFileName(int videoID, string roomTypeID)
+        {
+            return $"{videoID}_{TourId}_{roomTypeID}_{DateTime.Now:yyyyMMddHHmmss}.mp4";
+        }
+
+        /// <summary>
+        /// Records the room's video again; the new video replaces the old one, which is deleted.
+        /// Cancelling the camera keeps the old one.
+        /// </summary>
+        public async void RetakeVideo(TypesOfRoomsModel item)
+        {
+            try
+            {
+                int index = item == null ? -1 : SelectedRoomsList.IndexOf(item);
+                if (index < 0)
+                    return;
+
+                MediaFile video = await CrossMedia.Current.TakeVideoAsync(new StoreVideoOptions { Name = VideoFileName(item.VideoID, item.PropertyRoomTypeID) });
+                if (video == null)
+                    return;
+
+                if (video.Path != item.VideoLocalPath)
+                    DependencyService.Get<IMergeVideo>()?.RemoveLocalVideos(new ObservableCollection<string>() { item.VideoLocalPath });
+
+                SavedVideo = new TypesOfRoomsModel()
+                {
+                    VideoID = item.VideoID,
+                    PropertyRoomTypeID = item.PropertyRoomTypeID,
+                    PropertyRoomType = item.PropertyRoomType,
+                    VideoLocalPath = video.Path
+                };
+                SelectedRoomsList[index] = SavedVideo;
+                TakeVideoPopupIsVisible = true;
+            }
+            catch (Exception ex)
+            {
+            }
+        }
+
+        /// <summary>
+        /// Plays a video of the phone full screen.
+        /// </summary>
+        public async void PreviewVideo(string videoPath)
+        {
+            try
+            {
+                if (string.IsNullOrEmpty(videoPath))
+                    return;
+
+                PreviewVideoScreen previewVideoScreen = new PreviewVideoScreen();
+                PreviewVideoPopupViewModel preview = new PreviewVideoPopupViewModel();
+                preview.VideoUrl = videoPath;
+                preview.VideoPlayerAction = VideoState.PLAY;
+                previewVideoScreen.BindingContext = preview;
+                await App.Current.MainPage.Navigation.PushAsync(previewVideoScreen, false);
+            }
+            catch (Exception ex)
+            {
+            }
+        }
+
+        /// <summary>
+        /// Deletes a room video from the tour and from the phone once the user confirms.
+        /// </summary>
+        public async void btnDeleteTourVideo_Click(TypesOfRoomsModel item)
+        {
+            try
+            {
+                ConfirmAlertPopupView showconfirm = new ConfirmAlertPopupView();
+                ConfirmPopupViewModel confirm = new ConfirmPopupViewModel(Keys.DeleteCapsText, "ARE YOU SURE YOU WANT TO DELETE THIS VIDEO?", Keys.CancelCapsText, Keys.DeleteCapsText);
+                showconfirm.BindingContext = confirm;
+
+                await ShowPopup(showconfirm);
+
+                // A true result is the left Cancel button.
+                confirm.ConfirmResult = async (sender, e) =>
+                {
+                    await ClosePopup(false);
+
+                    if (e || item == null)
+                        return;
+
+                    DependencyService.Get<IMergeVideo>()?.RemoveLocalVideos(new ObservableCollection<string>() { item.VideoLocalPath });
+                    SelectedRoomsList.Remove(item);
+                    // The list shows or hides with its rows.
+                    SetPropertyChanged(nameof(SelectedRoomsList));
+                    RoomVideosChanged();
+                };
+            }
+            catch (Exception ex)
+            {
+                await ClosePopup(false);
+            }
+        }
+
+        /// <summary>
+        /// Finishes the tour on the phone: writes the address, beds and baths and the room name on
+        /// each room video, joins them into the MLS video, makes the branded video from it (the
+        /// agent's footer and the bumper), then shows the final video.
+        /// </summary>
+        public async void btnAddTourMediaNext_Click()
+        {
+            ProgressBarPopupViewModel progress = null;
+            try
+            {
+                if (string.IsNullOrEmpty(FeaturedImage))
+                {
+                    AlertPopupViewModel.Alert("PLEASE ADD A FEATURE IMAGE.", Keys.OkCapsText, TextAlignment.Center);
+                    return;
+                }
+
+                if (SelectedRoomsList.Count == 0)
+                {
+                    MinNotReachedTextIsVisible = true;
+                    return;
+                }
+
+                var MediaService = DependencyService.Get<IMergeVideo>();
+
+                progress = new ProgressBarPopupViewModel() { Title = "CREATING TOUR VIDEO", IsAutoProgress = true };
+                ProgressBarPopupViewModel.ShowProgress(progress);
+
+                // A new tour's form has not loaded the agent's photo and logo for the branded video.
+                if (string.IsNullOrEmpty(UserProfileBase64) && !string.IsNullOrEmpty(Settings.UserProfile))
+                {
+                    UserProfileBase64 = await Utility.GetBase64Image(Settings.UserProfile);
+                }
+
+                if (string.IsNullOrEmpty(CompanyLogoBase64) && !string.IsNullOrEmpty(Settings.CompanyLogo))
+                {
+                    CompanyLogoBase64 = await Utility.GetBase64Image(Settings.CompanyLogo);
+                }
+
+                WatermarkModel detail = new WatermarkModel()
+                {
+                    Address = TourAddress,
+                    Bed = (int)ToNumber(TourPropertyBedrooms),
+                    Bath = (int)ToNumber(TourPropertyBaths),
+                    userProfileBase64 = UserProfileBase64,
+                    CompanyLogoBase64 = CompanyLogoBase64
+                };
+
+                // The merge deletes the videos it joins, so it gets the watermarked copies and the
+                // recorded room videos stay on the phone.
+                ObservableCollection<TypesOfRoomsModel> editedVideos = new ObservableCollection<TypesOfRoomsModel>();
+                foreach (var room in SelectedRoomsList)
+                {
+                    editedVideos.Add(new TypesOfRoomsModel()
+                    {
+                        VideoID = room.VideoID,
+                        PropertyRoomTypeID = room.PropertyRoomTypeID,
+                        PropertyRoomType = room.PropertyRoomType,
+                        VideoLocalPath = await MediaService.AddWatermarkInVideos(room, detail)
+                    });
+                }
+
+                var merged = new TaskCompletionSource<MergeVideosResultModel>();
+                MediaService.MergeVideos(editedVideos, detail, false, result => merged.TrySetResult(result));
+                MergeVideosResultModel mlsVideo = await merged.Task;
+
+                MergeVideosResultModel brandedVideo = null;
+                if (mlsVideo != null)
+                {
+                    var branded = new TaskCompletionSource<MergeVideosResultModel>();
+                    MediaService.CreateBrandedVideo(mlsVideo.FileURL, detail, result => branded.TrySetResult(result));
+                    brandedVideo = await branded.Task;
+                }
+
+                progress.IsProgressRunig = false;
+                await ClosePopup(false);
+
+                if (brandedVideo == null || string.IsNullOrEmpty(brandedVideo.BrandedVideoFileURL))
+                {
+                    AlertPopupViewModel.Alert("FAILED TO CREATE TOUR VIDEO.", Keys.OkCapsText, TextAlignment.Center);
+                    return;
+                }
+
+                FeaturedVideoURL = mlsVideo.FileURL;
+                BrandedVideoURL = brandedVideo.BrandedVideoFileURL;
+
+                await App.Current.MainPage.Navigation.PushAsync(new AddTourMediaNextScreen { BindingContext = this }, false);
+            }
+            catch (Exception ex)
+            {
+                if (progress != null)
+                    progress.IsProgressRunig = false;
+                await ClosePopup(false);
+            }
+        }
+
+        /// <summary>
+        /// Uploads the MLS and the branded video to Vimeo, showing each upload's progress, then
+        /// saves the tour with their Vimeo IDs and the featured image and shows My tours.
+        /// </summary>
+        public async void btnUpdateTourMedia_Click()
+        {
+            try
+            {
+                if (!App.IsNetworkRechable)
+                {
+                    AlertPopupViewModel.Alert(Keys.NoInternetConnectionMsg.ToUpper(), Keys.OkCapsText, TextAlignment.Center);
+                    return;
+                }
+
+                ProgressBarPopupViewModel progress = new ProgressBarPopupViewModel() { Title = "UPLOADING TOUR VIDEO", TotalSteps = 2 };
+                ProgressBarPopupViewModel.ShowProgress(progress);
+                MultimediaServices.ChangeFileUploadProgressEvent = (percentage) => progress.Progress = percentage;
+
+                CommonResponseModel mlsVideo = await MultimediaServices.UploadTourVideoOnVimeoService(FeaturedVideoURL, TourAddress);
+                CommonResponseModel brandedVideo = null;
+                if (mlsVideo != null && mlsVideo.Result)
+                {
+                    progress.CurrentStep = 2;
+                    progress.Progress = 0;
+                    brandedVideo = await MultimediaServices.UploadTourVideoOnVimeoService(BrandedVideoURL, TourAddress);
+                }
+
+                MultimediaServices.ChangeFileUploadProgressEvent = null;
+                await ClosePopup(false);
+
+                if (brandedVideo == null || !brandedVideo.Result)
+                {
+                    AlertPopupViewModel.Alert("FAILED TO UPLOAD TOUR VIDEO.", Keys.OkCapsText, TextAlignment.Center);
+                    return;
+                }
+
+                FeaturedVideo = mlsVideo.Data;
+                BrandedVideo = brandedVideo.Data;
+
+                ProgressViewModel.ShowAlert("");
+                InsertUpdateDeleteToursResultModel Data = await TourServices.InsertUpdateDeleteToursService(TourInput());
+                await ClosePopup(false);
+
+                if (Data != null && Data.Result)
+                {
+                    await App.Current.MainPage.Navigation.PopToRootAsync(false);
+                    Open_MyToursScreen();
+                }
+                else if (Data != null)
+                {
+                    AlertPopupViewModel.Alert(Data.Message.ToUpper(), Keys.OkCapsText, TextAlignment.Center);
+                }
+            }
+            catch (Exception ex)
+            {
+                MultimediaServices.ChangeFileUploadProgressEvent = null;
+                await ClosePopup(false);
+            }
+        }
+
+        /// <summary>
+        /// The tour as the form holds it, Mode 1 for a new one and Mode 2 for an existing one.
+        /// </summary>
+        ToursModel TourInput()
+        {
+            return new ToursModel()
+            {
+                Mode = string.IsNullOrEmpty(TourId) ? 1 : 2,
+                TourId = TourId,
+                UserID = Settings.UserId,
+                AgentName = Settings.UserName,
+                SellerName = SellerName,
+                Email = SellerEmail,
+                IsAuthorised = AllowSellerAuth,
+                Notify = AllowNotification,
+                PropertyTypeID = PropertyTypeOrignalList?.Where(p => p.Name == PropertyType).FirstOrDefault()?.ID,
+                StatusTypeID = StatusTypeList?.Where(s => s.Name == TourStatus).FirstOrDefault()?.ID,
+                Status = TourStatus,
+                Address = TourAddress,
+                Address2 = TourAddressOptional,
+                ShortAddress = $"{HouseOfficeNo}, {StreetName}",
+                City = TourCity,
+                State = TourState,
+                Zip = TourZip,
+                MLS = TourMLS,
+                Bed = (int)ToNumber(TourPropertyBedrooms),
+                Bath = (int)ToNumber(TourPropertyBaths),
+                Price = ToNumber(TourPropertyPrice),
+                Latitude = Latitude,
+                Longitude = Longitude,
+                FeaturedImage = FeaturedImage,
+                FeaturedVideo = FeaturedVideo,
+                FeaturedVideoThumb = FeaturedVideoThumb,
+                BrandedVideo = BrandedVideo,
+                BrandedVideoThumb = BrandedVideoThumb
+            };
         }
 
         /// <summary>
