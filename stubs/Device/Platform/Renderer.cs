@@ -43,16 +43,22 @@ namespace Phone
         /// <summary>Marks an element and everything under it (including realised ListView cells) as having a platform.</summary>
         public static void Enable(Element root)
         {
-            if (root is VisualElement ve && !ve.IsPlatformEnabled) ve.IsPlatformEnabled = true;
+            if (root is VisualElement ve && !ve.IsPlatformEnabled)
+            {
+                ve.IsPlatformEnabled = true;
+                if (ve is Picker || ve is DatePicker || ve is TimePicker) ve.FocusChangeRequested += OpenPicker;
+            }
             if (root is NavigationPage np) Current?.Hook(np);
-            if (root is DatePicker || root is TimePicker) { ((VisualElement)root).FocusChangeRequested -= OnPickerFocus; ((VisualElement)root).FocusChangeRequested += OnPickerFocus; }
             foreach (var child in Children(root)) Enable(child);
         }
 
         static HeadlessRenderer Current;
 
-        /// <summary>Focus() on a date or time picker opens its dialog, as on the phone, even when the picker is hidden.</summary>
-        static void OnPickerFocus(object sender, VisualElement.FocusRequestArgs e)
+        /// <summary>
+        /// Focusing a picker opens its list, as Android's picker dialog opens even for a hidden picker: the
+        /// screen shows a focused picker to pick from, and picking closes it.
+        /// </summary>
+        static void OpenPicker(object sender, VisualElement.FocusRequestArgs e)
         {
             ((IVisualElementController)sender).SetValueFromRenderer(VisualElement.IsFocusedPropertyKey, e.Focus);
             e.Result = true;
