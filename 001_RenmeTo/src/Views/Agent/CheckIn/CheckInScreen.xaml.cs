@@ -39,6 +39,25 @@ namespace RenmeTo.Views.Agent.CheckIn
 			ctrl.setFocus();
 		}
 
+		/// <summary>
+		/// The check-in address is picked the same way as the company address.
+		/// </summary>
+		async void CheckInAddress_Tapped(object sender, EventArgs e)
+		{
+			AutoCompleteLocationPopup.SelectAddressEvent = (s, selectedAddress) =>
+			{
+				var viewModel = (CheckInViewModel)BindingContext;
+				viewModel.CheckInAddress = selectedAddress.Address;
+				viewModel.CheckInState = selectedAddress.State;
+				viewModel.CheckInZip = selectedAddress.ZipCode;
+				viewModel.CheckInLatitude = selectedAddress.Latitude.ToString();
+				viewModel.CheckInLongitude = selectedAddress.Longitude.ToString();
+			};
+			var ctrl = new AutoCompleteLocationPopup();
+			await BaseViewModel.ShowPopup(ctrl, false, true);
+			ctrl.setFocus();
+		}
+
 		private sealed partial class mx
 		{
 			/// <summary>
