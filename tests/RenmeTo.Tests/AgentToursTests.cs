@@ -21,11 +21,15 @@ namespace RenmeTo.Tests
         public void DashboardTutorialClosesAndEachTileOpensItsScreen()
         {
             PhoneFixture.NewPhone();
-            var screens = PhoneFixture.Run(string.Format(SignIn, "a@mail.example", "YOUR_PASSWORD")
-                + "tap 16\ntap 4\nback\ntap 5\nback\ntap 6\nback\ntap 7\nback\ntap 8\nback\ntap 10\nback");
+            var dashboard = PhoneFixture.Run(string.Format(SignIn, "a@mail.example", "YOUR_PASSWORD"));
+            int Tile(string text) => Number(dashboard, "", "tap \"" + text + "\"");
+            // The scheduled tours tile shows the appointment badge, whose text is the tile's first.
+            var scheduled = dashboard.Contains("tap \"SCHEDULED\\nTOURS\"") ? Tile("SCHEDULED\\nTOURS") : Number(dashboard, "", "label \"SCHEDULED\\nTOURS\"") - 1;
+            var screens = PhoneFixture.Run($"tap {Tile("agent_dashboard_tutorial")}\ntap {Tile("MY\\nTOURS")}\nback\ntap {Tile("NEW\\nTOURS")}\nback\n" +
+                $"tap {Tile("MY\\nLEADS")}\nback\ntap {scheduled}\nback\ntap {Tile("MY\\nPROFILE")}\nback\ntap {Tile("REFER A FRIEND AND GET 1 YEAR FREE")}\nback");
 
-            var afterTutorial = screens.Substring(screens.IndexOf("> tap 16"));
-            Assert.DoesNotContain("agent_dashboard_tutorial", afterTutorial.Substring(0, afterTutorial.IndexOf("> tap 4")));
+            var afterTutorial = screens.Substring(screens.IndexOf("> tap "));
+            Assert.DoesNotContain("agent_dashboard_tutorial", afterTutorial.Substring(0, afterTutorial.IndexOf("> tap ", 2)));
             foreach (var screen in new[] { "MyToursScreen", "AddToursScreen", "MyLeadsScreen", "AppointmentsScreen", "SignUpFormScreen", "ReferFriendScreen" })
                 Assert.Contains("== " + screen, screens);
         }

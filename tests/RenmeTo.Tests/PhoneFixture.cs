@@ -9,6 +9,7 @@ using Xamarin.Forms;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
+[assembly: RenmeTo.Tests.NewBackendEachTest]
 
 namespace RenmeTo.Tests
 {
@@ -29,11 +30,21 @@ namespace RenmeTo.Tests
             NewPhone();
         }
 
-        /// <summary>A phone with nothing saved on it: no signed-in user.</summary>
+        /// <summary>A phone with nothing saved on it: no signed-in user, the app's process new.</summary>
         public static void NewPhone()
         {
             Environment.SetEnvironmentVariable("DEVICE_DATA", Path.Combine(Path.GetTempPath(), "renmeto-tests-" + Guid.NewGuid().ToString("N")));
             CrossSettings.Reset();
+            App.UserType = string.Empty;
+            App.SubscriptionViewModel = null;
+        }
+
+        /// <summary>The backend started again from its seed before each test, so a test does not depend on what others did.</summary>
+        internal static void NewBackend()
+        {
+            var url = Server.Url;
+            Server.Dispose();
+            Server = ServerHost.Start(url, quiet: true);
         }
 
         /// <summary>
@@ -50,5 +61,11 @@ namespace RenmeTo.Tests
             new Commands(app, platform, output).Run(new StringReader(commands), echo: true);
             return output.ToString();
         }
+    }
+
+    [AttributeUsage(AttributeTargets.Assembly)]
+    public sealed class NewBackendEachTest : Xunit.Sdk.BeforeAfterTestAttribute
+    {
+        public override void Before(System.Reflection.MethodInfo methodUnderTest) => PhoneFixture.NewBackend();
     }
 }
