@@ -58,7 +58,7 @@ namespace RenmeTo.ViewModels.BaseViewModels
         /// </summary>
         public async void Open_RequiredLoginPopup()
         {
-            var popup = new AsyncAlertPopupView(true);
+            var popup = new ConfirmAlertPopupView(true);
             var confirmModel = new ConfirmPopupViewModel("LOGIN REQUIRED", "Please login to continue.", Keys.CancelCapsText, "LOGIN");
             popup.BindingContext = confirmModel;
             await ShowPopup(popup, false, true);
@@ -124,7 +124,7 @@ namespace RenmeTo.ViewModels.BaseViewModels
         /// </summary>
         public async void Open_PaymentPopup(UserModel user)
         {
-            var popup = new AsyncAlertPopupView(false);
+            var popup = new ConfirmAlertPopupView(false);
             var confirmModel = new ConfirmPopupViewModel("MEMBERSHIP REQUIRED", "Your membership is not active. Buy a membership to continue, or sign out.", "SIGN OUT", "BUY MEMBERSHIP");
             popup.BindingContext = confirmModel;
             await ShowPopup(popup, false, true);
@@ -233,7 +233,7 @@ namespace RenmeTo.ViewModels.BaseViewModels
 
         public async void SignOut_Click()
         {
-            var popup = new AsyncAlertPopupView(true);
+            var popup = new ConfirmAlertPopupView(true);
             var confirmModel = new ConfirmPopupViewModel("SIGN OUT", "Are you sure you want to sign out?", Keys.NoCapsText, Keys.YesCapsText);
             popup.BindingContext = confirmModel;
             await ShowPopup(popup, false, true);
@@ -246,9 +246,9 @@ namespace RenmeTo.ViewModels.BaseViewModels
         }
 
         /// <summary>
-        /// Forgets the signed-in user and starts again from the guest home screen.
+        /// Forgets the signed-in user and opens the login over the guest home screen.
         /// </summary>
-        public void BaseSignOut()
+        public async void BaseSignOut()
         {
             App.IsLoggingOut = true;
             DependencyService.Get<IApp>().UpdateBedge(0);
@@ -268,8 +268,9 @@ namespace RenmeTo.ViewModels.BaseViewModels
             App.CurrentMenuTitle = string.Empty;
             NotificationBadgeCount = Settings.NotificationBadge = 0;
             AppointmentCount = Settings.TotalAppointments = 0;
-            Open_HomeScreen();
+            await RemovePagesFromStackAndNavigate(new HomeScreen { BindingContext = new HomeViewModel { ScreenTitle = Keys.titleRenmeTo } });
             App.IsLoggingOut = false;
+            Open_LoginScreen();
         }
     }
 }
