@@ -50,5 +50,21 @@ namespace RenmeTo.Tests
             new Commands(app, platform, output).Run(new StringReader(commands), echo: true);
             return output.ToString();
         }
+
+        /// <summary>
+        /// Run, with each command line read only when the app is ready for it, so a line can use what
+        /// the earlier ones caused (a mailed code).
+        /// </summary>
+        public static string Run(TextReader commands)
+        {
+            var platform = HeadlessPlatform.Init("Android", TargetIdiom.Phone);
+            PopupNavigation.Instance.PopAllAsync(false).Wait();
+            var app = AppStart.Create();
+            HeadlessRenderer.Attach(app);
+            app.SendStart();
+            var output = new StringWriter();
+            new Commands(app, platform, output).Run(commands, echo: true);
+            return output.ToString();
+        }
     }
 }

@@ -1,0 +1,114 @@
+using System;
+using System.IO;
+using System.Linq;
+using RenmeToServer;
+using Xunit;
+
+namespace RenmeTo.Tests
+{
+    /// <summary>
+    /// Issue 4's jobs from the app's start: resume the session, sign in, recover the password,
+    /// settings and sign out, through the header's menu. The accounts these change are made here.
+    /// </summary>
+    public class SignInTests
+    {
+        [Fact]
+        public void ASignedInLenderIsSignedInAgainOnTheNextStart()
+        {
+            PhoneFixture.NewPhone();
+            PhoneFixture.Run("tap 5\ntap 6\ntype 5 lender@mail.example\ntype 7 lender123\ntap 8");
+
+            Assert.StartsWith("== ManageAgentsScreen \"MANAGE AGENTS\"", PhoneFixture.Run(""));
+        }
+
+        [Fact]
+        public void ABuyerSignsInFromTheGuestMenuToHomeAndTheMenuThenOffersSignOut()
+        {
+            PhoneFixture.NewPhone();
+            var screens = PhoneFixture.Run(SignIn("buyer@mail.example", "buyer123") + "tap 1");
+
+            Assert.Contains("> tap 8\n== HomeScreen \"RENMETO\"", screens);
+            Assert.Contains("tap \"SIGN OUT\"", LastScreen(screens));
+        }
+
+        [Fact]
+        public void AForgottenPasswordIsResetWithTheMailedCodeAndTheNewOneSignsIn()
+        {
+            var email = NewBuyer("oldpass1");
+            PhoneFixture.NewPhone();
+            var screens = PhoneFixture.Run(new FilledLines(
+                $"tap 1\ntap 11\ntap 9\ntype 5 {email}\ntap 6\ntype 6 {{code}}\ntap 7\n" +
+                "type 5 newpass1\ntype 7 newpass1\ntap 8\ntap 3\ntype 7 newpass1\ntap 8",
+                line => line.Replace("{code}", CodeMailedTo(email))));
+
+            Assert.Contains("YOUR PASSWORD HAS BEEN CHANGED", screens);
+            Assert.StartsWith("== HomeScreen \"RENMETO\"", LastScreen(screens));
+        }
+
+        [Fact]
+        public void SavedSettingsReadBackAfterARestart()
+        {
+            var email = NewBuyer("buyer123");
+            PhoneFixture.NewPhone();
+            Assert.Contains("SETTINGS UPDATED", PhoneFixture.Run(SignIn(email, "buyer123") + "tap 1\ntap 11\ntap 10\ntap 11"));
+
+            var settings = PhoneFixture.Run("tap 1\ntap 11");
+            Assert.Contains("switch \"MAIL\" on", settings);
+            Assert.Contains("switch \"SMS\" off", settings);
+        }
+
+        [Fact]
+        public void SignOutEndsOnTheLoginAndTheNextStartIsAGuest()
+        {
+            var email = NewBuyer("buyer123");
+            PhoneFixture.NewPhone();
+            var screens = PhoneFixture.Run(SignIn(email, "buyer123") + "tap 1\ntap 19\ntap 5");
+
+            Assert.StartsWith("== LoginScreen \"LOGIN\"", LastScreen(screens));
+            Assert.Contains("tap \"SIGN IN\"", PhoneFixture.Run("tap 1"));
+        }
+
+        /// <summary>Home's menu, SIGN IN, then the login's email, password and SIGN IN.</summary>
+        static string SignIn(string email, string password) => $"tap 1\ntap 11\ntype 5 {email}\ntype 7 {password}\ntap 8\n";
+
+        static string LastScreen(string screens) => screens.Substring(screens.LastIndexOf("== "));
+
+        static string NewBuyer(string password)
+        {
+            var store = PhoneFixture.Server.Store;
+            lock (store)
+            {
+                var user = new User { UserID = store.NewUserId(), UserTypeID = 3, Password = password, FullName = "Sam Tester", CreatedDate = DateTime.UtcNow };
+                user.Email = $"buyer{user.UserID}@mail.example";
+                store.Users.Add(user);
+                return user.Email;
+            }
+        }
+
+        static string CodeMailedTo(string email)
+        {
+            var store = PhoneFixture.Server.Store;
+            lock (store)
+                return store.Outbox.LastOrDefault(m => m.To == email)?.Text.Split(' ').Last();
+        }
+
+        /// <summary>The lines of the commands, each filled in when the phone reads it.</summary>
+        sealed class FilledLines : TextReader
+        {
+            readonly StringReader lines;
+            readonly Func<string, string> fill;
+
+            public FilledLines(string commands, Func<string, string> fill)
+            {
+                lines = new StringReader(commands);
+                this.fill = fill;
+            }
+
+            public override string ReadLine()
+            {
+                var line = lines.ReadLine();
+                return line == null ? null : fill(line);
+            }
+        }
+    }
+}
