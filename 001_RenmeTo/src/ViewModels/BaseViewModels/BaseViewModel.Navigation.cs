@@ -58,7 +58,7 @@ namespace RenmeTo.ViewModels.BaseViewModels
         /// </summary>
         public async void Open_RequiredLoginPopup()
         {
-            var popup = new AsyncAlertPopupView(true);
+            var popup = new ConfirmAlertPopupView(true);
             var confirmModel = new ConfirmPopupViewModel("LOGIN REQUIRED", "Please login to continue.", Keys.CancelCapsText, "LOGIN");
             popup.BindingContext = confirmModel;
             await ShowPopup(popup, false, true);
@@ -242,7 +242,7 @@ namespace RenmeTo.ViewModels.BaseViewModels
 
         public async void SignOut_Click()
         {
-            var popup = new AsyncAlertPopupView(true);
+            var popup = new ConfirmAlertPopupView(true);
             var confirmModel = new ConfirmPopupViewModel("SIGN OUT", "Are you sure you want to sign out?", Keys.NoCapsText, Keys.YesCapsText);
             popup.BindingContext = confirmModel;
             await ShowPopup(popup, false, true);
@@ -255,9 +255,9 @@ namespace RenmeTo.ViewModels.BaseViewModels
         }
 
         /// <summary>
-        /// Forgets the signed-in user and starts again from the guest home screen.
+        /// Forgets the signed-in user and opens the login over the guest home screen.
         /// </summary>
-        public void BaseSignOut()
+        public async void BaseSignOut()
         {
             App.IsLoggingOut = true;
             DependencyService.Get<IApp>().UpdateBedge(0);
@@ -277,8 +277,9 @@ namespace RenmeTo.ViewModels.BaseViewModels
             App.CurrentMenuTitle = string.Empty;
             NotificationBadgeCount = Settings.NotificationBadge = 0;
             AppointmentCount = Settings.TotalAppointments = 0;
-            Open_HomeScreen();
+            await RemovePagesFromStackAndNavigate(new HomeScreen { BindingContext = new HomeViewModel { ScreenTitle = Keys.titleRenmeTo } });
             App.IsLoggingOut = false;
+            Open_LoginScreen();
         }
     }
 }
