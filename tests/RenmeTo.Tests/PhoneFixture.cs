@@ -50,17 +50,7 @@ namespace RenmeTo.Tests
         /// <summary>
         /// Starts the app, does the commands as typed on the phone and returns every screen it printed.
         /// </summary>
-        public static string Run(string commands)
-        {
-            var platform = HeadlessPlatform.Init("Android", TargetIdiom.Phone);
-            PopupNavigation.Instance.PopAllAsync(false).Wait();
-            var app = AppStart.Create();
-            HeadlessRenderer.Attach(app);
-            app.SendStart();
-            var output = new StringWriter();
-            new Commands(app, platform, output).Run(new StringReader(commands), echo: true);
-            return output.ToString();
-        }
+        public static string Run(string commands) => Run(new StringReader(commands));
 
         /// <summary>
         /// Run, with each command line read only when the app is ready for it, so a line can use what

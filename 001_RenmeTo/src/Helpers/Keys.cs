@@ -81,7 +81,7 @@ namespace RenmeTo.Helpers
         public static readonly string NoInternetConnectionTitle = "NO INTERNET CONNECTION";
         public static readonly string NoInternetConnectionMsg = "Please check your internet connection and try again.";
         public static readonly string ServerErrorMsg = "Something went wrong, please try again later.";
-        public static readonly string UnauthenticatedUserMsg = "Your session has expired, please login again.";
+        public static readonly string UnauthenticatedUserMsg = "Invalid login details, please login again.";
         public static readonly string CheckLocationMsg = "Unable to get your location, please turn on location services.";
         public static readonly string EmailValidationMsg = "Please enter email.";
         public static readonly string InvalidEmailMsg = "Please enter a valid email.";
