@@ -34,7 +34,8 @@ namespace RenmeTo.ViewModels.BaseViewModels
         /// </summary>
         public bool IsButtonClicked { get; set; }
 
-        int _NotificationBadgeCount;
+        // A screen's badge starts at the unread notifications stored at sign-in or by the last push.
+        int _NotificationBadgeCount = RenmeTo.Helpers.Settings.NotificationBadge;
         public int NotificationBadgeCount
         {
             get { return _NotificationBadgeCount; }
