@@ -64,7 +64,7 @@ namespace RenmeTo.Tests
                 finally { Console.SetOut(console); }
                 Assert.Contains("> share \"RENMETO - SEE THE TOUR NOW\" \"https://VIMEO.COM/300001\"", printed.ToString());
                 Assert.Contains("> clipboard \"https://vimeo.com/300001\"", printed.ToString());
-                Assert.Contains("== PreviewVideoScreen", Last(screens));
+                Assert.Contains("== PreviewVideoScreen", PhoneFixture.LastScreen(screens));
                 var preview = (PreviewVideoPopupViewModel)Application.Current.MainPage.Navigation.NavigationStack.Last().BindingContext;
                 Assert.EndsWith("uploads/seed-video-1.mp4", preview.VideoUrl);
             }
@@ -79,10 +79,10 @@ namespace RenmeTo.Tests
                 var screens = PhoneFixture.Run(string.Format(SignIn, agent.Email, agent.Password)
                     + "tap 5\ntype 6 Sam Seller\ntap 7\ntype 9 sam.seller@mail.example\ntap 10\npick 6 Condo\npick 9 Branded\n"
                     + "type 16 30 Hudson Street, Jersey City, NJ 07302, USA\ntype 20 NJ\ntype 22 07302\ntype 26 2\ntype 28 1\ntype 30 720000\ntap 31");
-                Assert.Contains("== AddTourMediaScreen \"ADD TOUR MEDIA\"", Last(screens));
+                Assert.Contains("== AddTourMediaScreen \"ADD TOUR MEDIA\"", PhoneFixture.LastScreen(screens));
 
                 screens = PhoneFixture.Run("tap 4");
-                Assert.Contains("row \"30 HUDSON STREET, JERSEY CITY, NJ 07302, USA | BEDROOM : 2 | BATH : 1 | PRICE : $720,000 | BRANDED\"", Last(screens));
+                Assert.Contains("row \"30 HUDSON STREET, JERSEY CITY, NJ 07302, USA | BEDROOM : 2 | BATH : 1 | PRICE : $720,000 | BRANDED\"", PhoneFixture.LastScreen(screens));
             });
         }
 
@@ -97,10 +97,10 @@ namespace RenmeTo.Tests
                 var screens = PhoneFixture.Run(string.Format(SignIn, agent.Email, agent.Password) + "tap 4\ntap 11\ntap 10\ntype 30 450000\ntap 31");
                 Assert.Contains("entry \"Enter house or office no..\" = \"12\"", screens);
                 Assert.Contains("tap \"DELETE TOUR\"", screens);
-                Assert.Contains("== AddTourMediaScreen \"EDIT TOURS\"", Last(screens));
+                Assert.Contains("== AddTourMediaScreen \"EDIT TOURS\"", PhoneFixture.LastScreen(screens));
 
                 screens = PhoneFixture.Run("tap 4");
-                Assert.Contains("PRICE : $450,000", Last(screens));
+                Assert.Contains("PRICE : $450,000", PhoneFixture.LastScreen(screens));
             });
         }
 
@@ -110,20 +110,20 @@ namespace RenmeTo.Tests
             WithAgent("agent.checkin@mail.example", agent =>
             {
                 var screens = PhoneFixture.Run(string.Format(SignIn, agent.Email, agent.Password) + "tap 9\ntap 6\ntap 12");
-                Assert.Contains("label \"COMPANY ADDRESS UPDATED\"", Last(screens));
+                Assert.Contains("label \"COMPANY ADDRESS UPDATED\"", PhoneFixture.LastScreen(screens));
 
                 screens = PhoneFixture.Run("tap 9\ntap 5\ntap 14\ntap 15\npick 21 09:00\npick 23 17:30\ntap 24");
                 Assert.Contains("tap \"CHECK\\nOUT\"", screens);
                 Assert.Contains("tap \"350 Fifth Avenue, New York, NY 10118, USA\"", screens);
-                Assert.Contains("label \"REAL TIME LOCATION CHECK-IN SAVED\"", Last(screens));
+                Assert.Contains("label \"REAL TIME LOCATION CHECK-IN SAVED\"", PhoneFixture.LastScreen(screens));
 
                 screens = PhoneFixture.Run("tap 9\npick 7 ALL DAY\ntap 13");
                 Assert.Contains("row \"DAYS :   | Mon | Tue | 09:00 AM | - | 05:30 PM\"", screens);
-                Assert.Contains("label \"REAL TIME LOCATION CHECK-IN SAVED\"", Last(screens));
+                Assert.Contains("label \"REAL TIME LOCATION CHECK-IN SAVED\"", PhoneFixture.LastScreen(screens));
 
                 screens = PhoneFixture.Run("tap 9");
-                Assert.Contains("picker \"CHECK IN\" = \"ALL DAY\"", Last(screens));
-                Assert.DoesNotContain("row \"DAYS", Last(screens));
+                Assert.Contains("picker \"CHECK IN\" = \"ALL DAY\"", PhoneFixture.LastScreen(screens));
+                Assert.DoesNotContain("row \"DAYS", PhoneFixture.LastScreen(screens));
             });
         }
 
@@ -156,12 +156,11 @@ namespace RenmeTo.Tests
             }
         }
 
-        static string Last(string screens) => screens.Substring(screens.LastIndexOf("== "));
 
         /// <summary>The number of the first element after the row holding rowText whose line ends with element.</summary>
         static int Number(string screens, string rowText, string element)
         {
-            var last = Last(screens);
+            var last = PhoneFixture.LastScreen(screens);
             var line = last.Substring(last.IndexOf(rowText)).Split('\n').First(l => l.TrimEnd().EndsWith(element));
             return int.Parse(Regex.Match(line, @"\[(\d+)\]").Groups[1].Value);
         }

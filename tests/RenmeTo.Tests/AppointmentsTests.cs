@@ -14,7 +14,7 @@ namespace RenmeTo.Tests
         // list, which other tests' tours may reorder), SCHEDULE SHOWING.
         static string ToGuestBooking()
         {
-            var list = LastScreen(PhoneFixture.Run("tap 2\ntap 5"));
+            var list = PhoneFixture.LastScreen(PhoneFixture.Run("tap 2\ntap 5"));
             var m = Regex.Match(list, @"\[(\d+)\] *tap " + Regex.Escape("\"" + Tour + "\""));
             Assert.True(m.Success, list);
             return $"tap 2\ntap 5\ntap {m.Groups[1].Value}\ntap 9\n";
@@ -32,7 +32,6 @@ namespace RenmeTo.Tests
             RenmeTo.App.UserType = null;
         }
 
-        static string LastScreen(string screens) => screens.Substring(screens.LastIndexOf("== "));
 
         static string Mail() => "appt" + Guid.NewGuid().ToString("N").Substring(0, 8) + "@mail.example";
 
@@ -47,13 +46,13 @@ namespace RenmeTo.Tests
                 + Guest("Gus Guest", Mail()) + "tap 3");
 
             Assert.Contains("CREATE FREE ACCOUNT WITH THIS INFORMATION FOR FUTURE SHOWINGS?", screens);
-            var list = LastScreen(screens);
+            var list = PhoneFixture.LastScreen(screens);
             Assert.StartsWith("== AppointmentsScreen", list);
             Assert.Contains($"row \"AVERY STONE | {Shown(day)} | 10:05 AM | ADD : {Tour}", list);
             Assert.Contains("tap \"1\"", list);
 
             // Started again, the phone keeps the new user signed in and the badge shows the booking.
-            var home = LastScreen(PhoneFixture.Run("show"));
+            var home = PhoneFixture.LastScreen(PhoneFixture.Run("show"));
             Assert.StartsWith("== HomeScreen", home);
             Assert.Contains("tap \"1\"", home);
         }
@@ -66,7 +65,7 @@ namespace RenmeTo.Tests
             var screens = PhoneFixture.Run(ToGuestBooking()
                 + When(DateTime.Now.Date.AddDays(21), "10:05") + Guest("Yves Yes", email) + "tap 4");
 
-            var signUp = LastScreen(screens);
+            var signUp = PhoneFixture.LastScreen(screens);
             Assert.StartsWith("== PublicSignUpScreen", signUp);
             Assert.Contains("= \"Yves Yes\"", signUp);
             Assert.Contains($"= \"{email}\"", signUp);
@@ -81,10 +80,10 @@ namespace RenmeTo.Tests
 
             NewPhone();
             var list = PhoneFixture.Run("tap 4\ntap 6\ntype 5 a@mail.example\ntype 7 YOUR_PASSWORD\ntap 8\ntap 7");
-            var row = Regex.Match(LastScreen(list), $"\\[\\d+\\] +row \"BEA BUYER \\| {Shown(day)} \\| 11:35 AM \\| ADD : {Regex.Escape(Tour)}\"\\n\\[(\\d+)\\]");
+            var row = Regex.Match(PhoneFixture.LastScreen(list), $"\\[\\d+\\] +row \"BEA BUYER \\| {Shown(day)} \\| 11:35 AM \\| ADD : {Regex.Escape(Tour)}\"\\n\\[(\\d+)\\]");
             Assert.True(row.Success, list);
 
-            var popup = LastScreen(PhoneFixture.Run("tap 7\ntap " + row.Groups[1].Value));
+            var popup = PhoneFixture.LastScreen(PhoneFixture.Run("tap 7\ntap " + row.Groups[1].Value));
             Assert.StartsWith("== CallorTextAgentPopupView", popup);
             Assert.Contains("NAME : BEA BUYER", popup);
         }
@@ -99,12 +98,12 @@ namespace RenmeTo.Tests
                 + Guest("Rae Resched", Mail()) + "tap 3\ntap 9\n" + When(later, "16:40") + "tap 9\ntap 10\ntap 5");
 
             var cancel = screens.LastIndexOf("> tap 10");
-            var moved = LastScreen(screens.Substring(0, cancel));
+            var moved = PhoneFixture.LastScreen(screens.Substring(0, cancel));
             Assert.Contains($"row \"AVERY STONE | {Shown(later)} | 04:40 PM | ADD : {Tour}", moved);
             Assert.DoesNotContain(Shown(day), moved);
             Assert.Contains("YOU WANT TO CANCEL THIS APPOINTMENT.", screens.Substring(cancel));
-            Assert.Contains("list 0 rows", LastScreen(screens));
-            Assert.Contains("tap \"calendar\"", LastScreen(screens));
+            Assert.Contains("list 0 rows", PhoneFixture.LastScreen(screens));
+            Assert.Contains("tap \"calendar\"", PhoneFixture.LastScreen(screens));
         }
     }
 }

@@ -14,10 +14,6 @@ namespace RenmeTo.Tests
             Assert.EndsWith("== AgentDashboardScreen \"AGENT DASHBOARD\"", FirstLineOfLastScreen(screens));
         }
 
-        static string FirstLineOfLastScreen(string screens)
-        {
-            var last = screens.LastIndexOf("== ");
-            return screens.Substring(last, screens.IndexOf('\n', last) - last).TrimEnd();
-        }
+        static string FirstLineOfLastScreen(string screens) => PhoneFixture.LastScreen(screens).Split('\n')[0].TrimEnd();
     }
 }

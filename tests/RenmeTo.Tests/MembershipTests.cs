@@ -26,7 +26,7 @@ namespace RenmeTo.Tests
             var screens = PhoneFixture.Run(string.Format(SignInAsAgent, agent.Email) + "tap 5");
 
             Assert.Contains("[5] tap \"BUY MEMBERSHIP\"", screens);
-            Assert.StartsWith("== LoginScreen \"LOGIN\"", screens.Substring(screens.LastIndexOf("== ")));
+            Assert.StartsWith("== LoginScreen \"LOGIN\"", PhoneFixture.LastScreen(screens));
             Assert.False(agent.IsSubscribed);
         }
 

@@ -52,6 +52,9 @@ namespace RenmeTo.Tests
         /// </summary>
         public static string Run(string commands) => Run(new StringReader(commands));
 
+        /// <summary>The last screen the phone printed.</summary>
+        public static string LastScreen(string screens) => screens.Substring(screens.LastIndexOf("== "));
+
         /// <summary>
         /// Run, with each command line read only when the app is ready for it, so a line can use what
         /// the earlier ones caused (a mailed code).

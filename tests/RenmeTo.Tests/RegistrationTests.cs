@@ -21,7 +21,6 @@ namespace RenmeTo.Tests
 
         static string BuyerSignUp(string email) => $"tap 1\ntap 9\ntype 6 Bo Buyer\ntype 8 5559876543\ntype 10 {email}\ntype 12 buyer1\ntap 13\n";
 
-        static string LastScreen(string screens) => screens.Substring(screens.LastIndexOf("== "));
 
         static RenmeToServer.User User(string email) => PhoneFixture.Server.Store.Users.Single(u => u.Email == email);
 
@@ -38,7 +37,7 @@ namespace RenmeTo.Tests
             Environment.SetEnvironmentVariable("DEVICE_MEDIA", null);
 
             Assert.Contains("THIS EMAIL IS ALREADY REGISTERED.", screens);
-            Assert.StartsWith("== ReferFriendScreen \"REFER A FRIEND\"", LastScreen(screens));
+            Assert.StartsWith("== ReferFriendScreen \"REFER A FRIEND\"", PhoneFixture.LastScreen(screens));
             Assert.StartsWith("profile-", User(email).Image);
         }
 
@@ -53,8 +52,8 @@ namespace RenmeTo.Tests
 
             Assert.Contains("AGENT NOT FOUND", screens);
             Assert.Contains("AGENT FOUND!", screens);
-            Assert.StartsWith("== ManageAgentsScreen \"MANAGE AGENTS\"", LastScreen(screens));
-            Assert.Contains("row \"AVERY STONE", LastScreen(screens));
+            Assert.StartsWith("== ManageAgentsScreen \"MANAGE AGENTS\"", PhoneFixture.LastScreen(screens));
+            Assert.Contains("row \"AVERY STONE", PhoneFixture.LastScreen(screens));
             Assert.Equal("fb.com/pat", User(email).FacebookId);
         }
 
@@ -67,7 +66,7 @@ namespace RenmeTo.Tests
 
             var screens = PhoneFixture.Run(LenderFree + SignUpForm(NewEmail()) + "back\ntap 14\n" + connectStep);
 
-            Assert.StartsWith("== ManageAgentsScreen \"MANAGE AGENTS\"", LastScreen(screens));
+            Assert.StartsWith("== ManageAgentsScreen \"MANAGE AGENTS\"", PhoneFixture.LastScreen(screens));
         }
 
         [Fact]
@@ -79,7 +78,7 @@ namespace RenmeTo.Tests
             var screens = PhoneFixture.Run(BuyerSignUp(NewEmail()) + $"type 6 Avery Stone\ntype 8 5551234567\ntype 10 {agentEmail}\ntap 11\ntap 3");
 
             Assert.Contains("== InviteAgentScreen \"INVITE AGENT\"", screens);
-            Assert.StartsWith("== HomeScreen \"RENMETO\"", LastScreen(screens));
+            Assert.StartsWith("== HomeScreen \"RENMETO\"", PhoneFixture.LastScreen(screens));
             Assert.Contains(PhoneFixture.Server.Store.Outbox, m => m.To == agentEmail && m.Text.Contains("Bo Buyer invites you"));
         }
 
@@ -91,7 +90,7 @@ namespace RenmeTo.Tests
 
             var screens = PhoneFixture.Run("tap 1\ntap 5");
 
-            Assert.StartsWith("== PublicProfileScreen \"EDIT PROFILE\"", LastScreen(screens));
+            Assert.StartsWith("== PublicProfileScreen \"EDIT PROFILE\"", PhoneFixture.LastScreen(screens));
             Assert.Contains("entry \"Enter full name\" = \"Bo Edited\"", screens);
         }
 
@@ -104,7 +103,7 @@ namespace RenmeTo.Tests
             var screens = PhoneFixture.Run(AgentFree + SignUpForm(email) + "back\ntap 14\ntap 13\ntap 8\ntype 13 secret1\ntap 29");
 
             Assert.Contains("[28] tap \"I AM AN ACTIVE AGENT\"", screens);
-            Assert.Contains("PROFILE UPDATED SUCCESSFULLY.", LastScreen(screens));
+            Assert.Contains("PROFILE UPDATED SUCCESSFULLY.", PhoneFixture.LastScreen(screens));
             Assert.Equal(1, User(email).IsActive);
         }
 
@@ -123,7 +122,7 @@ namespace RenmeTo.Tests
             var screens = PhoneFixture.Run(AgentPaid + SignUpForm(friend) + $"back\ntype 6 {code}\ntap 7\ntap 3");
 
             Assert.Contains("== VerificationReferFriendScreen", screens);
-            Assert.StartsWith("== AgentDashboardScreen \"AGENT DASHBOARD\"", LastScreen(screens));
+            Assert.StartsWith("== AgentDashboardScreen \"AGENT DASHBOARD\"", PhoneFixture.LastScreen(screens));
             Assert.Equal(code, User(friend).ReferralCodeUsed);
         }
     }

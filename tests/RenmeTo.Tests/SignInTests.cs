@@ -28,7 +28,7 @@ namespace RenmeTo.Tests
             var screens = PhoneFixture.Run(SignIn("buyer@mail.example", "buyer123") + "tap 1");
 
             Assert.Contains("> tap 8\n== HomeScreen \"RENMETO\"", screens);
-            Assert.Contains("tap \"SIGN OUT\"", LastScreen(screens));
+            Assert.Contains("tap \"SIGN OUT\"", PhoneFixture.LastScreen(screens));
         }
 
         [Fact]
@@ -42,7 +42,7 @@ namespace RenmeTo.Tests
                 line => line.Replace("{code}", CodeMailedTo(email))));
 
             Assert.Contains("YOUR PASSWORD HAS BEEN CHANGED", screens);
-            Assert.StartsWith("== HomeScreen \"RENMETO\"", LastScreen(screens));
+            Assert.StartsWith("== HomeScreen \"RENMETO\"", PhoneFixture.LastScreen(screens));
         }
 
         [Fact]
@@ -64,14 +64,13 @@ namespace RenmeTo.Tests
             PhoneFixture.NewPhone();
             var screens = PhoneFixture.Run(SignIn(email, "buyer123") + "tap 1\ntap 19\ntap 5");
 
-            Assert.StartsWith("== LoginScreen \"LOGIN\"", LastScreen(screens));
+            Assert.StartsWith("== LoginScreen \"LOGIN\"", PhoneFixture.LastScreen(screens));
             Assert.Contains("tap \"SIGN IN\"", PhoneFixture.Run("tap 1"));
         }
 
         /// <summary>Home's menu, SIGN IN, then the login's email, password and SIGN IN.</summary>
         static string SignIn(string email, string password) => $"tap 1\ntap 11\ntype 5 {email}\ntype 7 {password}\ntap 8\n";
 
-        static string LastScreen(string screens) => screens.Substring(screens.LastIndexOf("== "));
 
         static string NewBuyer(string password)
         {

@@ -28,7 +28,7 @@ namespace RenmeTo.Tests
             Assert.Contains("web \"https://renmeto.com/privacy-policy/\"", screens);
             Assert.Contains("[6] tap \"support@renmeto.com\"", screens);
             Assert.Contains("> open mailto:support@renmeto.com", console.ToString());
-            Assert.StartsWith("== HomeScreen \"RENMETO\"", screens.Substring(screens.LastIndexOf("== ")));
+            Assert.StartsWith("== HomeScreen \"RENMETO\"", PhoneFixture.LastScreen(screens));
         }
     }
 }
