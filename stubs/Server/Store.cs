@@ -19,7 +19,9 @@ public class User
     public int UserTypeID, DeviceType, IsActive = 1, CreatedDaysAgo;
     public double Latitude, Longitude;
     public double? CurrentLatitude, CurrentLongitude;
-    public bool IsSubscribed, IsCheckIn, IsScheduleCheckIn, IsCompanyAddressEnabled;
+    /// <summary>Set only by Subscription/Subscribe: no seed file can make a user a member.</summary>
+    [JsonIgnore] public bool IsSubscribed;
+    public bool IsCheckIn, IsScheduleCheckIn, IsCompanyAddressEnabled;
     public bool IsNotificationEnabled = true, IsMailEnabled = true, IsMessageEnabled = true;
     public Addr CompanyAddress, CheckInAddress;
     public string ReferralCodeUsed;

@@ -84,7 +84,6 @@ static class Tours
             return Env.Ok("tour deleted.", dto);
         }
         if (mode != 1 && mode != 2) return Env.Fail("unknown mode.");
-        if (!agent.IsSubscribed) return Env.Fail("a subscription is required to publish tours.");
 
         Tour tour;
         if (mode == 2)

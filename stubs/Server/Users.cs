@@ -291,7 +291,7 @@ static class Users
         DateTime? when = DateTime.TryParseExact(c.Trim("DateTime"), "yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture, DateTimeStyles.None, out var t) ? t : null;
         if (!box && lat == 0 && lng == 0) return Env.Fail("a location is required.");
         var list = new List<(double km, Dictionary<string, object> dto)>();
-        foreach (var u in c.S.Users.Where(x => x.UserTypeID == type && x.IsSubscribed && x.IsActive == 1 && x.UserID != viewer))
+        foreach (var u in c.S.Users.Where(x => x.UserTypeID == type && x.IsActive == 1 && x.UserID != viewer))
         {
             if (Position(c.S, u, when) is not { } p) continue;
             bool inside = box

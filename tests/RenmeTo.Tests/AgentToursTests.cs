@@ -21,6 +21,7 @@ namespace RenmeTo.Tests
         public void DashboardTutorialClosesAndEachTileOpensItsScreen()
         {
             PhoneFixture.NewPhone();
+            PhoneFixture.Subscribe("a@mail.example");
             var dashboard = PhoneFixture.Run(string.Format(SignIn, "a@mail.example", "YOUR_PASSWORD"));
             int Tile(string text) => Number(dashboard, "", "tap \"" + text + "\"");
             // The scheduled tours tile shows the appointment badge, whose text is the tile's first.
@@ -43,6 +44,7 @@ namespace RenmeTo.Tests
             try
             {
                 PhoneFixture.NewPhone();
+                PhoneFixture.Subscribe("a@mail.example");
                 var screens = PhoneFixture.Run(string.Format(SignIn, "a@mail.example", "YOUR_PASSWORD") + "tap 4\ntap 5\ntap 6\ntap 7");
                 Assert.Contains("45 WARREN STREET", screens);
                 Assert.Contains("20 THOMAS STREET", screens);
@@ -127,7 +129,7 @@ namespace RenmeTo.Tests
             });
         }
 
-        /// <summary>A subscribed agent of the test's own, with a company and a check-in address (not in use), on a fresh phone.</summary>
+        /// <summary>A member agent of the test's own, with a company and a check-in address (not in use), on a fresh phone.</summary>
         static void WithAgent(string email, Action<User> test)
         {
             var store = PhoneFixture.Server.Store;
@@ -135,11 +137,12 @@ namespace RenmeTo.Tests
             lock (store) agent = new User
             {
                 UserID = store.NewUserId(), UserTypeID = 1, Email = email, Password = "agent123", FullName = "Test Agent", Mobile = "2125550999",
-                Address = "1 Centre Street, New York, NY 10007", Latitude = 40.713, Longitude = -74.0042, IsSubscribed = true, CreatedDate = DateTime.UtcNow,
+                Address = "1 Centre Street, New York, NY 10007", Latitude = 40.713, Longitude = -74.0042, CreatedDate = DateTime.UtcNow,
                 CompanyAddress = new Addr { Address = "350 Fifth Avenue, New York, NY 10118, USA", State = "NY", Zip = "10118", Latitude = "40.7484", Longitude = "-73.9857" },
                 CheckInAddress = new Addr { Address = "1 Centre Street", State = "NY", Zip = "10007", Latitude = "40.713", Longitude = "-74.0042" },
             };
             lock (store) store.Users.Add(agent);
+            PhoneFixture.Subscribe(email);
             try
             {
                 PhoneFixture.NewPhone();

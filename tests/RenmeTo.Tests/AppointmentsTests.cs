@@ -79,6 +79,7 @@ namespace RenmeTo.Tests
             PhoneFixture.Run(ToGuestBooking() + When(day, "11:35") + Guest("Bea Buyer", Mail()) + "tap 3");
 
             NewPhone();
+            PhoneFixture.Subscribe("a@mail.example");
             var list = PhoneFixture.Run("tap 4\ntap 6\ntype 5 a@mail.example\ntype 7 YOUR_PASSWORD\ntap 8\ntap 7");
             var row = Regex.Match(PhoneFixture.LastScreen(list), $"\\[\\d+\\] +row \"BEA BUYER \\| {Shown(day)} \\| 11:35 AM \\| ADD : {Regex.Escape(Tour)}\"\\n\\[(\\d+)\\]");
             Assert.True(row.Success, list);

@@ -79,15 +79,15 @@ namespace RenmeTo.Tests
         {
             PhoneFixture.NewPhone();
             var agents = After(PhoneFixture.Run(string.Format(SignIn, "buyer2@mail.example") + "tap 6\ntap 5"), "tap 5");
-            Assert.Contains("2 AGENTS FOUND", agents);
+            Assert.Contains("3 AGENTS FOUND", agents);
             // buyer2 starts with Morgan Lee; Avery Stone replaces him, then he comes back.
-            var screens = PhoneFixture.Run($"tap 6\ntap 5\ntap {Item(agents, "row \"AVERY STONE", "SELECT")}\ntap 5\ntap 5\ntap 18");
-            var manage = After(screens, "tap 18");
+            var screens = PhoneFixture.Run($"tap 6\ntap 5\ntap {Item(agents, "row \"AVERY STONE", "SELECT")}\ntap 5\ntap 5\ntap {Item(agents, "LIST", "ALREADY HAVE AN AGENT")}");
+            var manage = PhoneFixture.LastScreen(screens);
             Assert.Contains("AVERY STONE", manage);
             Assert.DoesNotContain("MORGAN LEE", manage);
             PhoneFixture.Run($"tap 6\ntap 5\ntap {Item(agents, "row \"MORGAN LEE", "SELECT")}\ntap 5\ntap 5");
 
-            Assert.Contains("1 LENDERS FOUND", After(PhoneFixture.Run("tap 6\ntap 11"), "tap 11"));
+            Assert.Contains("2 LENDERS FOUND", After(PhoneFixture.Run("tap 6\ntap 12"), "tap 12"));
         }
 
         [Fact]
@@ -95,9 +95,9 @@ namespace RenmeTo.Tests
         {
             PhoneFixture.NewPhone();
             var screens = PhoneFixture.Run(string.Format(SignIn, "buyer2@mail.example") +
-                                           "tap 6\ntap 11\ntap 9\ntype 5 Riley Chen\ntype 7 lender@mail.example\ntap 8\ntap 11\ntap 5");
+                                           "tap 6\ntap 12\ntap 10\ntype 5 Riley Chen\ntype 7 lender@mail.example\ntap 8\ntap 11\ntap 5");
 
-            Assert.Contains("NO LENDERS FOUND", After(screens, "tap 9"));
+            Assert.Contains("NO LENDERS FOUND", After(screens, "tap 10"));
             var added = After(screens, "tap 8");
             Assert.Contains("RILEY CHEN", added);
             Assert.DoesNotContain("MORGAN LEE", added);

@@ -11,21 +11,9 @@ namespace RenmeTo.Tests
     {
         static Store Store => PhoneFixture.Server.Store;
 
-        static User NewUser(int type, string name)
-        {
-            var user = new User
-            {
-                UserID = Store.NewUserId(), UserTypeID = type, FullName = name, State = "NY", Password = "secret1",
-                Email = name.Replace(" ", ".").ToLowerInvariant() + "." + Guid.NewGuid().ToString("N").Substring(0, 6) + "@mail.example",
-                IsSubscribed = true, CreatedDate = DateTime.UtcNow
-            };
-            Store.Users.Add(user);
-            return user;
-        }
+        static User NewUser(int type, string name) => PhoneFixture.NewUser(type, name, member: type != 3);
 
-        /// <summary>Signs in on a fresh phone from the home screen: its AGENTS (4) or LENDERS (5) link.</summary>
-        static string SignIn(User user) =>
-            $"tap {(user.UserTypeID == 1 ? 4 : 5)}\ntap 6\ntype 5 {user.Email}\ntype 7 {user.Password}\ntap 8\n";
+        static string SignIn(User user) => PhoneFixture.SignIn(user);
 
         /// <summary>The screens printed after each command, in order.</summary>
         static string[] Screens(string output) => output.Split("\n> ");

@@ -9,18 +9,9 @@ namespace RenmeTo.Tests
     {
         static Store Store => PhoneFixture.Server.Store;
 
-        static User NewAgent(string name)
-        {
-            var agent = new User
-            {
-                UserID = Store.NewUserId(), UserTypeID = 1, FullName = name, Password = "secret1", IsSubscribed = true,
-                Email = "notify." + Guid.NewGuid().ToString("N").Substring(0, 8) + "@mail.example", CreatedDate = DateTime.UtcNow
-            };
-            Store.Users.Add(agent);
-            return agent;
-        }
+        static User NewAgent(string name) => PhoneFixture.NewUser(1, name, member: true);
 
-        static string SignIn(User agent) => $"tap 4\ntap 6\ntype 5 {agent.Email}\ntype 7 {agent.Password}\ntap 8\n";
+        static string SignIn(User agent) => PhoneFixture.SignIn(agent);
 
         [Fact]
         public void AgentInboxListsNotificationsWithTheBadgeAndATapOpensItsScreen()

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Runtime.CompilerServices;
 using Phone;
 using Plugin.Settings;
@@ -37,6 +38,51 @@ namespace RenmeTo.Tests
             CrossSettings.Reset();
             App.UserType = string.Empty;
             App.SubscriptionViewModel = null;
+            PhoneStore.ApproveNextPurchase(null);
+        }
+
+        /// <summary>
+        /// The test's own step behind the membership gate: marks the user a member in the running
+        /// backend's state, as Subscription/Subscribe does after the store approved a purchase.
+        /// </summary>
+        public static void Subscribe(string email)
+        {
+            var store = Server.Store;
+            lock (store) store.Users.Single(u => u.Email == email).IsSubscribed = true;
+        }
+
+        /// <summary>A user of the test's own in the running backend (password secret1), a member only if asked.</summary>
+        public static User NewUser(int type, string name, bool member = false)
+        {
+            var store = Server.Store;
+            var user = new User
+            {
+                UserTypeID = type, FullName = name, State = "NY", Password = "secret1", CreatedDate = DateTime.UtcNow,
+                Email = name.Replace(" ", ".").ToLowerInvariant() + "." + Guid.NewGuid().ToString("N").Substring(0, 6) + "@mail.example",
+            };
+            lock (store)
+            {
+                user.UserID = store.NewUserId();
+                store.Users.Add(user);
+            }
+            if (member) Subscribe(user.Email);
+            return user;
+        }
+
+        /// <summary>Signs in from the guest home: an agent through AGENTS (4), a lender through LENDERS (5), a buyer through the menu.</summary>
+        public static string SignIn(string email, string password, int type = 1) =>
+            (type == 1 ? "tap 4\ntap 6\n" : type == 2 ? "tap 5\ntap 6\n" : "tap 1\ntap 11\n") + $"type 5 {email}\ntype 7 {password}\ntap 8\n";
+
+        public static string SignIn(User user) => SignIn(user.Email, user.Password, user.UserTypeID);
+
+        /// <summary>Runs the commands and also returns what the phone itself printed (calls, texts, shares, mails it opens).</summary>
+        public static (string screens, string phone) RunWithPhone(string commands)
+        {
+            var console = Console.Out;
+            var phone = new StringWriter();
+            Console.SetOut(phone);
+            try { return (Run(commands), phone.ToString()); }
+            finally { Console.SetOut(console); }
         }
 
         /// <summary>The backend started again from its seed before each test, so a test does not depend on what others did.</summary>

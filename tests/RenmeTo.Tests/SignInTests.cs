@@ -16,6 +16,7 @@ namespace RenmeTo.Tests
         public void ASignedInLenderIsSignedInAgainOnTheNextStart()
         {
             PhoneFixture.NewPhone();
+            PhoneFixture.Subscribe("lender@mail.example");
             PhoneFixture.Run("tap 5\ntap 6\ntype 5 lender@mail.example\ntype 7 lender123\ntap 8");
 
             Assert.StartsWith("== ManageAgentsScreen \"MANAGE AGENTS\"", PhoneFixture.Run(""));

@@ -25,6 +25,7 @@ namespace RenmeTo.Tests
             try
             {
                 PhoneFixture.NewPhone();
+                PhoneFixture.Subscribe("a@mail.example");
                 var screens = PhoneFixture.Run(
                     "tap 4\ntap 6\ntype 5 a@mail.example\ntype 7 YOUR_PASSWORD\ntap 8\ntap 5\ntype 6 Sam Seller\ntap 10\n" +
                     "pick 6 House\npick 9 Branded\ntype 11 12\ntype 13 Main St\ntype 16 1 Centre Street, New York, NY 10007\n" +

@@ -127,15 +127,18 @@ namespace RenmeTo.ViewModels.BaseViewModels
         }
 
         /// <summary>
-        /// An agent or lender without a membership buys one, or signs out.
+        /// An agent or lender without a membership buys one, or signs out; closing the popup
+        /// any other way (the back key) signs out too.
         /// </summary>
         public async void Open_PaymentPopup(UserModel user)
         {
             var popup = new ConfirmAlertPopupView(false);
             var confirmModel = new ConfirmPopupViewModel("MEMBERSHIP REQUIRED", "Your membership is not active. Buy a membership to continue, or sign out.", "SIGN OUT", "BUY MEMBERSHIP");
             popup.BindingContext = confirmModel;
+            bool answered = false;
+            popup.Disappearing += (sender, e) => { if (!answered) BaseSignOut(); };
             await ShowPopup(popup, false, true);
-            confirmModel.ConfirmResult = (sender, isSignOut) => BaseSignOutOrPurchase(isSignOut);
+            confirmModel.ConfirmResult = (sender, isSignOut) => { answered = true; BaseSignOutOrPurchase(isSignOut); };
         }
 
         public async void Open_PrivacyScreen()
