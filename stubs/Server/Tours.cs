@@ -127,7 +127,9 @@ static class Tours
         tour.FeaturedImage = file("FeaturedImage", tour.FeaturedImage);
         tour.FeaturedVideo = file("FeaturedVideo", tour.FeaturedVideo); tour.FeaturedVideoThumb = file("FeaturedVideoThumb", tour.FeaturedVideoThumb);
         tour.BrandedVideo = file("BrandedVideo", tour.BrandedVideo); tour.BrandedVideoThumb = file("BrandedVideoThumb", tour.BrandedVideoThumb);
-        tour.TourVideoPath = file("TourVideoPath", tour.TourVideoPath); tour.TourVideoThumb = file("TourVideoThumbPath", tour.TourVideoThumb);
+        // The tour video's link is that of its uploaded video (the branded one, else the featured one), as the seeded tours have.
+        var video = c.S.VimeoVideos.FirstOrDefault(v => v.Id == (string.IsNullOrEmpty(tour.BrandedVideo) ? tour.FeaturedVideo : tour.BrandedVideo));
+        tour.TourVideoPath = file("TourVideoPath", video != null ? Vimeo.Link(video.Id) : tour.TourVideoPath); tour.TourVideoThumb = file("TourVideoThumbPath", tour.TourVideoThumb);
 
         var buyers = c.S.ConnectedUsers(agent.UserID).Select(x => x.user).Where(u => u.UserTypeID == 3)
                       .Union(c.S.Favourites.Where(f => f.TourID == tour.TourId).Select(f => c.S.User(f.UserID)).Where(u => u != null)).ToList();

@@ -128,6 +128,9 @@ static class Vimeo
 {
     static Task Json(HttpContext http, object o, int status = 200) => Dispatcher.WriteJson(http, o, status);
 
+    /// <summary>A video's page, the link a tour shares.</summary>
+    public static string Link(string id) => "https://vimeo.com/" + id;
+
     public static async Task Handle(HttpContext http, Store store, string[] segs)
     {
         var method = http.Request.Method.ToUpperInvariant();
@@ -187,7 +190,7 @@ static class Vimeo
         bool done = v.Received >= v.Size && v.Size > 0;
         var d = new Dictionary<string, object>
         {
-            ["uri"] = "/videos/" + v.Id, ["name"] = v.Name, ["link"] = baseUrl + "vimeo/videos/" + v.Id,
+            ["uri"] = "/videos/" + v.Id, ["name"] = v.Name, ["link"] = Link(v.Id),
             ["status"] = done ? "available" : "uploading", ["duration"] = done ? 1 : 0, ["created_time"] = v.Created,
             ["upload"] = new Dictionary<string, object>
             {

@@ -96,13 +96,11 @@ namespace RenmeTo.Tests
                 var store = PhoneFixture.Server.Store;
                 lock (store) store.Tours.Add(new Tour { TourId = Guid.NewGuid().ToString(), UserID = agent.UserID, Address = "12 Park Place, New York, NY 10007", ShortAddress = "12, Park Place", StatusTypeID = store.StatusType.First(s => s.Name == "Branded").ID, Status = "Branded", PropertyTypeID = store.PropertyType[0].ID, Bed = 3, Bath = 2, Price = 500000, Latitude = 40.7133, Longitude = -74.0087, CreatedDate = DateTime.UtcNow });
 
-                var screens = PhoneFixture.Run(string.Format(SignIn, agent.Email, agent.Password) + "tap 4\ntap 11\ntap 10\ntype 30 450000\ntap 31");
+                var screens = PhoneFixture.Run(string.Format(SignIn, agent.Email, agent.Password) + "tap 4\ntap 11\ntap 10\ntype 26 5\ntype 30 450000\ntap 31\nback\nback\nback");
                 Assert.Contains("entry \"Enter house or office no..\" = \"12\"", screens);
                 Assert.Contains("tap \"DELETE TOUR\"", screens);
-                Assert.Contains("== AddTourMediaScreen \"EDIT TOURS\"", PhoneFixture.LastScreen(screens));
-
-                screens = PhoneFixture.Run("tap 4");
-                Assert.Contains("PRICE : $450,000", PhoneFixture.LastScreen(screens));
+                Assert.Contains("> tap 31\n== AddTourMediaScreen \"EDIT TOURS\"", screens);
+                Assert.Contains("BEDROOM : 5 | BATH : 2 | PRICE : $450,000", PhoneFixture.LastScreen(screens));
             });
         }
 

@@ -66,12 +66,16 @@ namespace RenmeTo.Tests
         {
             PhoneFixture.NewPhone();
             var list = After(PhoneFixture.Run(string.Format(SignIn, "buyer2@mail.example") + "tap 2\ntap 5"), "tap 5");
-            PhoneFixture.Run($"tap 2\ntap 5\ntap {Item(list, "row \"30 BEEKMAN STREET", "_star")}\ntap 3");
+            PhoneFixture.Run($"tap 2\ntap 5\ntap {Item(list, "row \"30 BEEKMAN STREET", "_star")}\ntap 3\ntap {Item(list, "row \"150 NASSAU STREET", "_star")}\ntap 3");
 
             var favourites = After(PhoneFixture.Run("tap 7"), "tap 7");
             Assert.Contains("30 BEEKMAN STREET", favourites);
-            var removed = After(PhoneFixture.Run($"tap 7\ntap {Item(favourites, "row \"30 BEEKMAN STREET", "red_star")}\ntap 3"), "tap 3");
-            Assert.DoesNotContain("30 BEEKMAN STREET", removed);
+            // One leaves through its PropertyActions, then the one left (its star is [8]) through its row's star.
+            var screens = PhoneFixture.Run($"tap 7\ntap {Item(favourites, "row \"30 BEEKMAN STREET", "30 BEEKMAN STREET")}\ntap 10\ntap 3\nback\ntap 8\ntap 3");
+            Assert.Contains("list 1 rows", After(screens, "back"));
+            Assert.DoesNotContain("30 BEEKMAN STREET", After(screens, "back"));
+            var removed = PhoneFixture.LastScreen(screens);
+            Assert.Contains("NO FAVORITES TOURS FOUND", removed);
         }
 
         [Fact]
@@ -85,6 +89,7 @@ namespace RenmeTo.Tests
             var manage = PhoneFixture.LastScreen(screens);
             Assert.Contains("AVERY STONE", manage);
             Assert.DoesNotContain("MORGAN LEE", manage);
+            Assert.DoesNotContain("lender_dashboard_tutorial", manage);
             PhoneFixture.Run($"tap 6\ntap 5\ntap {Item(agents, "row \"MORGAN LEE", "SELECT")}\ntap 5\ntap 5");
 
             Assert.Contains("2 LENDERS FOUND", After(PhoneFixture.Run("tap 6\ntap 12"), "tap 12"));

@@ -47,6 +47,9 @@ namespace RenmeTo.Tests
             try
             {
                 Assert.Contains("== MyLeadsScreen \"MY LEADS\"", PhoneFixture.Run(""));
+                // A type the start does not route (a lender's) opens the agent's own start.
+                Environment.SetEnvironmentVariable("DEVICE_LAUNCH_PUSH", "{\"aps\":{\"alert\":\"an agent connected\",\"badge\":1,\"type\":6}}");
+                Assert.StartsWith("== AgentDashboardScreen", PhoneFixture.LastScreen(PhoneFixture.Run("")));
             }
             finally
             {

@@ -95,16 +95,17 @@ namespace RenmeTo.Tests
         }
 
         [Fact]
-        public void AgentsProfileEditKeepsTheAccountActive()
+        public void SeededAgentsProfileEditSavesAndKeepsTheAccountActive()
         {
             PhoneFixture.NewPhone();
-            var email = NewEmail();
+            PhoneFixture.Subscribe("a@mail.example");
 
-            var screens = PhoneFixture.Run(AgentFree + SignUpForm(email) + "back\ntap 14\ntap 13\ntap 8\ntype 13 secret1\ntap 29");
+            // The dashboard's tutorial, MY PROFILE, the password again, SAVE.
+            var screens = PhoneFixture.Run(PhoneFixture.SignIn("a@mail.example", "YOUR_PASSWORD") + "tap 17\ntap 9\ntype 13 YOUR_PASSWORD\ntap 29");
 
             Assert.Contains("[28] tap \"I AM AN ACTIVE AGENT\"", screens);
             Assert.Contains("PROFILE UPDATED SUCCESSFULLY.", PhoneFixture.LastScreen(screens));
-            Assert.Equal(1, User(email).IsActive);
+            Assert.Equal(1, User("a@mail.example").IsActive);
         }
 
         [Fact]

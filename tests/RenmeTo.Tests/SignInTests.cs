@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Text.RegularExpressions;
 using RenmeToServer;
 using Xunit;
 
@@ -59,13 +60,16 @@ namespace RenmeTo.Tests
         }
 
         [Fact]
-        public void SignOutEndsOnTheLoginAndTheNextStartIsAGuest()
+        public void SignOutEndsOnTheUsersOwnLoginWhichSignsInAgainAndTheNextStartIsAGuest()
         {
-            var email = NewBuyer("buyer123");
             PhoneFixture.NewPhone();
-            var screens = PhoneFixture.Run(SignIn(email, "buyer123") + "tap 1\ntap 19\ntap 5");
+            PhoneFixture.Subscribe("a@mail.example");
+            const string signOut = "tap 3\ntap 17\ntap 5\n";
+            var screens = PhoneFixture.Run(PhoneFixture.SignIn("a@mail.example", "YOUR_PASSWORD") + "tap 17\n" + signOut +
+                "type 5 a@mail.example\ntype 7 YOUR_PASSWORD\ntap 8\n" + signOut);
 
-            Assert.StartsWith("== LoginScreen \"LOGIN\"", PhoneFixture.LastScreen(screens));
+            Assert.Equal(2, Regex.Matches(screens, "> tap 5\n== LoginScreen \"AGENT LOGIN\"").Count);
+            Assert.Equal(2, Regex.Matches(screens, "> tap 8\n== AgentDashboardScreen").Count);
             Assert.Contains("tap \"SIGN IN\"", PhoneFixture.Run("tap 1"));
         }
 

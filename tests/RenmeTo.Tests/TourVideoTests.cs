@@ -37,6 +37,9 @@ namespace RenmeTo.Tests
 
                 Assert.Contains("== AddTourMediaNextScreen", screens);
                 Assert.Contains("== MyToursScreen", screens);
+                // The new tour shares the link of its uploaded video.
+                var saved = PhoneFixture.Server.Store.Tours.Single(t => t.SellerName == "Sam Seller");
+                Assert.Contains($"| URL :  | https://vimeo.com/{saved.BrandedVideo} |", screens);
                 var preview = Application.Current.MainPage.Navigation.NavigationStack.Last().BindingContext as PreviewVideoPopupViewModel;
                 Assert.NotNull(preview);
 

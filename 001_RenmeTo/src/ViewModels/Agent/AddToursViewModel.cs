@@ -666,6 +666,10 @@ namespace RenmeTo.ViewModels.Agent
                     }
 
                     await App.Current.MainPage.Navigation.PushAsync(new AddTourMediaScreen { BindingContext = this }, false);
+
+                    // My tours underneath reads its tab again, so it shows the saved values.
+                    var myTours = App.Current.MainPage.Navigation.NavigationStack.Select(page => page.BindingContext).OfType<MyToursViewModel>().FirstOrDefault();
+                    myTours?.getToursData(Array.IndexOf(new[] { Keys.tabBranded, Keys.tabMLS, Keys.tabPending, Keys.tabSold }, myTours.CurrentTab) + 1);
                 }
                 else if (Data != null)
                 {

@@ -92,7 +92,7 @@ namespace RenmeTo.ViewModels.BaseViewModels
         }
 
         public bool IsAgentsTutorialVisible => !Settings.IsAgentsTutorialSeen;
-        public bool IsLendersTutorialVisible => !Settings.IsLendersTutorialSeen;
+        public bool IsLendersTutorialVisible => !Settings.IsLendersTutorialSeen && Settings.UserTypeId == "2";
         public bool IsUserTutorialVisible => !Settings.IsUserTutorialSeen;
 
         /// <summary>

@@ -258,10 +258,11 @@ namespace RenmeTo.ViewModels.BaseViewModels
         }
 
         /// <summary>
-        /// Forgets the signed-in user and opens the login over the guest home screen.
+        /// Forgets the signed-in user and opens the user's login over the guest home screen.
         /// </summary>
         public async void BaseSignOut()
         {
+            var userType = App.UserType;
             App.IsLoggingOut = true;
             DependencyService.Get<IApp>().UpdateBedge(0);
             App.IsFooterNavigationbarActive = true;
@@ -282,6 +283,8 @@ namespace RenmeTo.ViewModels.BaseViewModels
             AppointmentCount = Settings.TotalAppointments = 0;
             await RemovePagesFromStackAndNavigate(new HomeScreen { BindingContext = new HomeViewModel { ScreenTitle = Keys.titleRenmeTo } });
             App.IsLoggingOut = false;
+            // The login that opens is the signed-out user's own (agent, lender or buyer).
+            App.UserType = userType;
             Open_LoginScreen();
         }
     }

@@ -552,6 +552,10 @@ namespace RenmeTo.ViewModels.Login
                                     {
                                         Open_MyToursScreen();
                                     }
+                                    else
+                                    {
+                                        Open_AgentDashboardScreen();
+                                    }
                                 }
                                 else
                                 {
@@ -598,6 +602,10 @@ namespace RenmeTo.ViewModels.Login
                                     {
                                         Open_LenderDashbordScreen();
                                     }
+                                    else
+                                    {
+                                        Open_LenderDashbordScreen();
+                                    }
                                 }
                                 else
                                 {
@@ -619,8 +627,8 @@ namespace RenmeTo.ViewModels.Login
                             #region ON LOGIN CLICK APP NOTIFICATION NAVIGATION
                             if (App.IsFromNotification == true)
                             {
-                                // The type is copied before the flag is cleared. Only types 3 and
-                                // 12 navigate; any other leaves the current page as is.
+                                // The type is copied before the flag is cleared. Types 3 and 12
+                                // have their own screen; any other opens home, as a start without one.
                                 int notificationType = App.NotificationType;
 
                                 App.IsFromNotification = false;
@@ -634,6 +642,10 @@ namespace RenmeTo.ViewModels.Login
                                 else if (notificationType == 12)
                                 {
                                     Open_VirtualToursScreen();
+                                }
+                                else
+                                {
+                                    Open_HomeScreen();
                                 }
                             }
                             else

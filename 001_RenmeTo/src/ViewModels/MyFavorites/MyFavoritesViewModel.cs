@@ -11,6 +11,7 @@ using RenmeTo.Services.Multimedia;
 using RenmeTo.Services.Tours;
 using RenmeTo.ViewModels.BaseViewModels;
 using RenmeTo.ViewModels.Popup;
+using RenmeTo.Views.MyFavorites;
 using RenmeTo.Views.PreviewVideo;
 using Xamarin.Forms;
 
@@ -26,7 +27,7 @@ namespace RenmeTo.ViewModels.MyFavorites
         #region Constructor
         public MyFavoritesViewModel()
         {
-
+            MyFavoritesScreen.FavoriteToursListViewChangedEvent += Reload_FavoriteTours;
         }
         #endregion
 
@@ -50,6 +51,23 @@ namespace RenmeTo.ViewModels.MyFavorites
         #endregion
 
         #region Methods
+
+        /// <summary>
+        /// A favourite was added or removed (here or on PropertyActions): the screen's handler shows
+        /// the reloaded tours itself, and this list follows them, so the "no favorites" text does.
+        /// </summary>
+        async void Reload_FavoriteTours(object sender, string tourId)
+        {
+            try
+            {
+                var result = await TourServices.FavouriteToursService(new FavoriteTourInputModel() { UserID = Settings.UserId, Mode = 2 });
+                if (result != null)
+                    FavoriteToursList = result.Result && result.GetRecords && result.Data != null ? result.Data : new ObservableCollection<ToursModel>();
+            }
+            catch (Exception)
+            {
+            }
+        }
 
         /// <summary>
         /// The number to call or text for a tour: the tour's own mobile when it has one, else its
@@ -157,7 +175,8 @@ namespace RenmeTo.ViewModels.MyFavorites
         }
 
         /// <summary>
-        /// Takes the star off the tour (Mode 3); once the server agrees, the row leaves the list.
+        /// Takes the star off the tour (Mode 3); once the server agrees, the favourites reload as
+        /// after a change on PropertyActions, so the row leaves the list.
         /// </summary>
         public async void RemoveFavoriteTour_Click(ToursModel tour)
         {
@@ -189,7 +208,7 @@ namespace RenmeTo.ViewModels.MyFavorites
                 if (result.Result)
                 {
                     tour.FavoriteImage = "gray_star";
-                    FavoriteToursList = new ObservableCollection<ToursModel>((FavoriteToursList ?? new ObservableCollection<ToursModel>()).Where(item => item.TourId != tour.TourId));
+                    MyFavoritesScreen.FavoriteToursListViewChangedEvent?.Invoke(this, tour.TourId);
                     AlertPopupViewModel.Alert(Keys.RemoveFromFavoritesMsg.ToUpper(), Keys.OkCapsText);
                 }
                 else
