@@ -13,8 +13,11 @@ using Plugin.Geolocator.Abstractions;
 using Plugin.Permissions;
 using Plugin.Permissions.Abstractions;
 
+using PushNotification.Plugin;
 
 using Xamarin.Forms;
+using Xamarin.Forms.Maps;
+using Xamarin.Forms.Xaml;
 
 namespace RenmeTo
 {

@@ -1,10 +1,15 @@
 using System;
+using Plugin.Connectivity.Abstractions;
 using Xamarin.Forms;
 using RenmeTo.Helpers;
 using RenmeTo.ViewModels.Popup;
 using System.Threading.Tasks;
 using RenmeTo.Views.Login;
 using RenmeTo.ViewModels.Login;
+using PushNotification.Plugin;
+using PushNotification.Plugin.Abstractions;
+using Plugin.Connectivity;
+using Xamarin.Forms.Maps;
 using RenmeTo.ViewModels.InAppPurchase;
 
 namespace RenmeTo
@@ -116,7 +121,9 @@ namespace RenmeTo
         {
             if (IsFromInAppPurchasePopup)
             {
-                ClosePopupEvent?.Invoke(this, EventArgs.Empty);
+                // Invoke is called directly, so with no subscriber attached this throws
+                // NullReferenceException while the app goes to sleep.
+                ClosePopupEvent.Invoke(this, EventArgs.Empty);
             }
 
             // Skipped when no subscription view model has been set; Current.Properties is the

@@ -12,10 +12,8 @@ namespace Phone
 {
     public sealed class PhoneApp : IApp
     {
-        /// <summary>The number on the app icon's badge.</summary>
-        public static int Badge { get; private set; }
-
-        public void UpdateBedge(int count) => Badge = count;
+        /// <summary>The number on the app icon's badge: no icon is drawn here.</summary>
+        public void UpdateBedge(int count) { }
 
         public void Dial(string number) => Console.Out.WriteLine("> call " + number);
 

@@ -1,7 +1,6 @@
 // Stand-in of the phone for running the app's shared code on net10.0 (no phone, no emulator): not a rebuilt platform.
 // Starts the app as the phone would, then shows its screen as text and takes the user's typed commands.
 using System;
-using System.Globalization;
 using System.Text;
 using Xamarin.Forms;
 
@@ -10,21 +9,12 @@ namespace Phone
     /// <summary>The phone's settings, from environment variables with working defaults.</summary>
     public static class PhoneSettings
     {
-        /// <summary>The backend (the app's Keys.BaseServiceUrl); always ends in '/'.</summary>
-        public static string ServiceUrl { get; } = WithSlash(Env("SERVICE_URL") ?? "http://127.0.0.1:5080/");
-        /// <summary>Where the phone is, "lat,lon" (the default lies near the backend stand-in's seed tours).</summary>
-        public static string Location { get; } = Env("DEVICE_LOCATION") ?? "40.7128,-74.0060";
-        public static double Latitude => double.Parse(Location.Split(',')[0], CultureInfo.InvariantCulture);
-        public static double Longitude => double.Parse(Location.Split(',')[1], CultureInfo.InvariantCulture);
-        /// <summary>A folder whose files the camera and the photo picker return, in order; null: none (the user cancels).</summary>
-        public static string Media { get; } = Env("DEVICE_MEDIA");
         /// <summary>A JSON file holding the phone's address book (a list of contacts); null: an empty address book.</summary>
         public static string Contacts => Env("DEVICE_CONTACTS");
         /// <summary>The push notification (JSON) whose tap in the notification tray starts the app; null: started from its icon.</summary>
         public static string LaunchPush => Env("DEVICE_LAUNCH_PUSH");
 
         static string Env(string name) => string.IsNullOrWhiteSpace(Environment.GetEnvironmentVariable(name)) ? null : Environment.GetEnvironmentVariable(name).Trim();
-        static string WithSlash(string url) => url.EndsWith("/") ? url : url + "/";
     }
 
     public static class Program

@@ -9,24 +9,14 @@ namespace Plugin.Connectivity
         public static ConnectivityImplementation Current { get; } = new ConnectivityImplementation();
     }
 
-    // The phone is online; the device stand-in may set IsConnected, which raises ConnectivityChanged.
+    // The phone is always online, so ConnectivityChanged is never raised.
     public class ConnectivityImplementation
     {
-        bool isConnected = true;
-
+#pragma warning disable CS0067
         public event EventHandler<ConnectivityChangedEventArgs> ConnectivityChanged;
+#pragma warning restore CS0067
 
-        public bool IsConnected
-        {
-            get { return isConnected; }
-            set
-            {
-                if (isConnected == value)
-                    return;
-                isConnected = value;
-                ConnectivityChanged?.Invoke(this, new ConnectivityChangedEventArgs { IsConnected = value });
-            }
-        }
+        public bool IsConnected => true;
     }
 }
 

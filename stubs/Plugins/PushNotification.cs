@@ -28,11 +28,6 @@ namespace PushNotification.Plugin
         {
             CrossPushNotification.PushNotificationListener?.OnRegistered(token, DeviceType.Android);
         }
-
-        public void Unregister()
-        {
-            CrossPushNotification.PushNotificationListener?.OnUnregistered(DeviceType.Android);
-        }
     }
 }
 

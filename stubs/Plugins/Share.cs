@@ -13,12 +13,8 @@ namespace Plugin.Share
     // Prints what the phone would share or copy as one line on Console.Out.
     public class ShareImplementation
     {
-        // The last text copied to the clipboard.
-        public string ClipboardText { get; private set; }
-
         public Task<bool> SetClipboardText(string text, string label)
         {
-            ClipboardText = text;
             Console.Out.WriteLine("> clipboard " + Quote(text));
             return Task.FromResult(true);
         }

@@ -13,11 +13,6 @@ static class Misc
     {
         Dispatcher.Add("PlanPricing/PlanpricingData_v1", PlanPricing);
         Dispatcher.Add("Subscription/Subscribe", Subscribe);
-        Dispatcher.Add("Subscription/GetInAppPurchaseProduct", c =>
-            Env.Ok("products.", c.S.Plans.Where(p => !string.IsNullOrEmpty(p.ProductType)).Select(p => new
-            {
-                ProductId = p.ProductType, p.ProductType, UserTypeID = p.Mode, p.Price, Title = p.Text1 ?? "", p.Description
-            }).ToList()));
         Dispatcher.Add("Users/ReferAFriend_v1", Refer);
         Dispatcher.Add("Users/VerifyFriendReferralCode", VerifyReferral);
         Dispatcher.Add("Users/ForgotPassword", ForgotPassword);
@@ -199,18 +194,7 @@ static class Places
             var words = Regex.Split(input.ToLowerInvariant(), @"[\s,]+").Where(w => w.Length > 0).ToArray();
             var found = places.Select(p => (p, d: Describe(p))).Where(x => words.All(w => x.d.ToLowerInvariant().Contains(w)))
                 .OrderBy(x => x.d.StartsWith(input, StringComparison.OrdinalIgnoreCase) ? 0 : 1).ThenBy(x => x.d).Take(5)
-                .Select(x =>
-                {
-                    int at = x.d.IndexOf(words[0], StringComparison.OrdinalIgnoreCase);
-                    return new
-                    {
-                        description = x.d, place_id = x.p.PlaceId, id = x.p.PlaceId, reference = x.p.PlaceId,
-                        types = new[] { "street_address", "geocode" },
-                        matched_substrings = new[] { new { offset = Math.Max(at, 0), length = words[0].Length } },
-                        terms = x.d.Split(", ").Select((t, i) => new { offset = x.d.IndexOf(t, StringComparison.Ordinal), value = t }).ToArray(),
-                        structured_formatting = new { main_text = x.p.Street, secondary_text = x.d.Substring(x.p.Street.Length).TrimStart(',', ' ') },
-                    };
-                }).ToList();
+                .Select(x => new { description = x.d, place_id = x.p.PlaceId }).ToList();
             return Dispatcher.WriteJson(http, new { status = found.Count > 0 ? "OK" : "ZERO_RESULTS", predictions = found });
         }
         if (kind.StartsWith("place/details"))
@@ -221,30 +205,17 @@ static class Places
             if (p == null) return Dispatcher.WriteJson(http, new { status = "NOT_FOUND" });
             var m = Regex.Match(p.Street ?? "", @"^(\S*\d\S*)\s+(.+)$");
             var comps = new List<object>();
-            void add(string value, string shortValue, params string[] types) { if (!string.IsNullOrEmpty(value)) comps.Add(new { long_name = value, short_name = shortValue ?? value, types }); }
-            if (m.Success) { add(m.Groups[1].Value, null, "street_number"); add(m.Groups[2].Value, null, "route"); }
-            else add(p.Street, null, "route");
-            add(p.City, null, "locality", "political");
-            add(states.TryGetValue(p.State ?? "", out var stateName) ? stateName : p.State, p.State, "administrative_area_level_1", "political");
-            add("United States", "US", "country", "political");
-            add(p.Zip, null, "postal_code");
+            void add(string value, params string[] types) { if (!string.IsNullOrEmpty(value)) comps.Add(new { long_name = value, types }); }
+            if (m.Success) { add(m.Groups[1].Value, "street_number"); add(m.Groups[2].Value, "route"); }
+            else add(p.Street, "route");
+            add(p.City, "locality", "political");
+            add(states.TryGetValue(p.State ?? "", out var stateName) ? stateName : p.State, "administrative_area_level_1", "political");
+            add("United States", "country", "political");
+            add(p.Zip, "postal_code");
             return Dispatcher.WriteJson(http, new
             {
                 status = "OK",
-                result = new
-                {
-                    place_id = p.PlaceId, name = p.Street, formatted_address = Describe(p), address_components = comps,
-                    geometry = new
-                    {
-                        location = new { lat = p.Lat, lng = p.Lng },
-                        viewport = new
-                        {
-                            northeast = new { lat = Math.Round(p.Lat + 0.0013, 6), lng = Math.Round(p.Lng + 0.0013, 6) },
-                            southwest = new { lat = Math.Round(p.Lat - 0.0013, 6), lng = Math.Round(p.Lng - 0.0013, 6) },
-                        },
-                    },
-                    types = new[] { "street_address" },
-                },
+                result = new { formatted_address = Describe(p), address_components = comps, geometry = new { location = new { lat = p.Lat, lng = p.Lng } } },
             });
         }
         return Dispatcher.WriteJson(http, new { status = "INVALID_REQUEST", error_message = $"maps/api/{kind} is not answered here" });

@@ -1,5 +1,5 @@
 // Backend stand-in (the app's real backend can't be had here): Notification/* — the list the
-// notifications screen shows (and the badge counts) and deleting one. Notifications are made by the
+// notifications screen shows (and the badge counts). Notifications are made by the
 // events of the other areas (Store.Notify), with the app's type numbers.
 namespace RenmeToServer;
 
@@ -8,7 +8,6 @@ static class Notifications
     public static void Register()
     {
         Dispatcher.Add("Notification/ListNotification", List, token: true);
-        Dispatcher.Add("Notification/DeleteNotification", Delete, token: true);
     }
 
     static object List(Ctx c)
@@ -19,15 +18,5 @@ static class Notifications
             .Select(n => new { n.NotificationID, n.UserID, n.Name, n.type, n.Message, Res = true, n.TourId, CreatedDate = n.Created }).ToList();
         // Result stays true when there are none: the notifications screen opens only on true.
         return Env.Make(true, list.Count > 0 ? $"{list.Count} notifications." : "no notifications.", list, list.Count, list.Count > 0);
-    }
-
-    static object Delete(Ctx c)
-    {
-        int id = c.Int("NotificationID");
-        var n = c.S.Notifications.FirstOrDefault(x => x.NotificationID == id);
-        if (n == null) return Env.Fail("notification not found.");
-        if (n.UserID != c.Caller.UserID) return Env.Fail("this notification belongs to someone else.");
-        c.S.Notifications.Remove(n);
-        return Env.Ok("notification deleted.", id.ToString());
     }
 }

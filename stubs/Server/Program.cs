@@ -52,13 +52,12 @@ public static class ServerHost
 {
     public const string DefaultUrl = "http://127.0.0.1:5080";
 
-    /// <param name="url">One or more URLs separated by ';'. Hosts other than loopback are replaced by 127.0.0.1;
-    /// port 0 picks a free port (read it back from <see cref="RunningServer.Url"/>).</param>
+    /// <param name="url">The address; only its port is used, on 127.0.0.1. Port 0 picks a free port (read it
+    /// back from <see cref="RunningServer.Url"/>).</param>
     /// <param name="seedPath">A seed file; null uses SERVER_SEED or the built-in stubs/Server/seed.json.</param>
     public static RunningServer Start(string url = DefaultUrl, string seedPath = null, bool quiet = false)
     {
-        var urls = (url ?? DefaultUrl).Split(';', StringSplitOptions.RemoveEmptyEntries | StringSplitOptions.TrimEntries)
-                                     .Select(Loopback).ToArray();
+        int port = Uri.TryCreate(url, UriKind.Absolute, out var uri) ? uri.Port : 5080;
         seedPath ??= Environment.GetEnvironmentVariable("SERVER_SEED");
         if (string.IsNullOrWhiteSpace(seedPath)) seedPath = null;
         var uploads = Environment.GetEnvironmentVariable("SERVER_UPLOADS");
@@ -70,24 +69,14 @@ public static class ServerHost
 
         var builder = WebApplication.CreateBuilder(new WebApplicationOptions { ContentRootPath = AppContext.BaseDirectory, Args = Array.Empty<string>() });
         builder.Logging.ClearProviders();
-        builder.WebHost.UseUrls(urls);
-        builder.WebHost.ConfigureKestrel(k => k.Limits.MaxRequestBodySize = null);
+        builder.WebHost.ConfigureKestrel(k => { k.Listen(System.Net.IPAddress.Loopback, port); k.Limits.MaxRequestBodySize = null; });
         builder.Services.Configure<FormOptions>(o => { o.MultipartBodyLengthLimit = long.MaxValue; o.ValueLengthLimit = int.MaxValue; });
         var app = builder.Build();
         app.Run(http => Dispatcher.Handle(http, store));
         app.StartAsync().GetAwaiter().GetResult();
 
-        var bound = app.Services.GetRequiredService<IServer>().Features.Get<IServerAddressesFeature>()?.Addresses.FirstOrDefault() ?? urls[0];
-        bound = bound.Replace("://[::]", "://127.0.0.1").Replace("://localhost", "://127.0.0.1");
+        var bound = app.Services.GetRequiredService<IServer>().Features.Get<IServerAddressesFeature>().Addresses.First();
         return new RunningServer { App = app, Store = store, Url = bound.TrimEnd('/') + "/", OwnsUploadDir = temporary };
-    }
-
-    static string Loopback(string u)
-    {
-        if (!Uri.TryCreate(u, UriKind.Absolute, out var uri)) return DefaultUrl;
-        if (uri.Host == "127.0.0.1" || uri.Host == "[::1]") return u;
-        if (uri.Host != "localhost") Console.Error.WriteLine($"backend stand-in: {uri.Host} is not loopback, binding 127.0.0.1 instead");
-        return $"{uri.Scheme}://127.0.0.1:{uri.Port}";
     }
 }
 

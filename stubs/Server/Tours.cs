@@ -25,7 +25,6 @@ static class Tours
         Dispatcher.Add("Tours/FavouriteTours_v1", Favourites, token: true);
         // Two calls the app makes with no path in its code yet (backend-endpoints.md M20, M21).
         Dispatcher.Add("Tours/ListSubOptions", SubOptions);
-        Dispatcher.Add("Tours/ListRoomTypes", c => Env.Ok($"{c.S.RoomType.Count} room types.", c.S.RoomType.Select(x => new { x.ID, x.Name }).ToList()));
     }
 
     /// <summary>A tour as the app's ToursModel reads it. FavoriteImage is left to the app.</summary>

@@ -1,7 +1,6 @@
 // Backend stand-in (the app's real backend can't be had here): multipart uploads (profile image and
-// logo, tour images, tour videos, the video merge), the files they store served back by URL, and the
+// logo, tour images, tour videos), the files they store served back by URL, and the
 // Vimeo calls the app makes (answered under "vimeo/", the same paths as api.vimeo.com).
-using System.Diagnostics;
 using Microsoft.AspNetCore.StaticFiles;
 using Newtonsoft.Json.Linq;
 
@@ -18,10 +17,7 @@ static class Uploads
         Dispatcher.Add("Users/UploadUserProfileImage", c => Save(c, "profile", false));
         Dispatcher.Add("Users/UploadUserProfileLogo", c => Save(c, "logo", false));
         Dispatcher.Add("Tours/UploadFeaturedImage", c => Save(c, "featured", false));
-        Dispatcher.Add("Tours/UploadSignatureImage", c => Save(c, "signature", false));
-        Dispatcher.Add("Tours/UploadTourMediaVideo", c => Save(c, "media", true));
         Dispatcher.Add("Tours/UploadTourVideoOnVimeo_v1", VideoToVimeo, token: true);
-        Dispatcher.Add("Tours/MergeUploadedVideos", Merge);
     }
 
     static bool LooksLikeImage(byte[] h) =>
@@ -66,40 +62,6 @@ static class Uploads
         return Env.Ok("video uploaded.", v.Id).With("FilePath", c.Url(stored)).With("ThumbPath", c.Url("seed-video-thumb.png"));
     }
 
-    /// <summary>
-    /// Joins uploaded videos (names from UploadTourMediaVideo, in order) into one, with Debian's
-    /// ffmpeg. Input: {VideoNames: [..] or "a,b", TourId?}. Data: the merged file's name.
-    /// </summary>
-    static object Merge(Ctx c)
-    {
-        var tok = c.Tok("VideoNames") ?? c.Tok("Videos") ?? c.Tok("VideoList");
-        var names = tok is JArray arr ? arr.Select(x => x.ToString()).ToList()
-                  : (tok?.ToString() ?? "").Split(',', StringSplitOptions.RemoveEmptyEntries | StringSplitOptions.TrimEntries).ToList();
-        names = names.Select(Ctx.FileName).ToList();
-        if (names.Count == 0) return Env.Fail("no videos to merge.");
-        var paths = names.Select(n => Path.Combine(c.S.UploadDir, Path.GetFileName(n))).ToList();
-        var missing = paths.FirstOrDefault(p => !File.Exists(p));
-        if (missing != null) return Env.Fail($"video not found: {Path.GetFileName(missing)}.");
-        var name = $"merged-{Guid.NewGuid():N}.mp4";
-        var output = Path.Combine(c.S.UploadDir, name);
-        if (paths.Count == 1) File.Copy(paths[0], output);
-        else
-        {
-            var list = Path.Combine(c.S.UploadDir, name + ".txt");
-            File.WriteAllLines(list, paths.Select(p => $"file '{p.Replace("'", "'\\''")}'"));
-            try
-            {
-                using var p = Process.Start(new ProcessStartInfo("ffmpeg", $"-y -loglevel error -f concat -safe 0 -i \"{list}\" -c copy \"{output}\"")
-                { RedirectStandardError = true, RedirectStandardOutput = true });
-                p.StandardError.ReadToEnd();
-                if (!p.WaitForExit(600_000) || p.ExitCode != 0 || !File.Exists(output)) return Env.Fail("the videos could not be merged.");
-            }
-            catch (System.ComponentModel.Win32Exception) { return Env.Fail("merging videos needs ffmpeg on this machine."); }
-            finally { File.Delete(list); }
-        }
-        return Env.Ok("videos merged.", name).With("FilePath", c.Url(name)).With("FileURL", c.Url(name));
-    }
-
     public static string ContentType(string name) => types.TryGetContentType(name, out var t) ? t : "application/octet-stream";
 
     /// <summary>GET uploads/{name}: a stored upload, or the placeholder PNG/MP4 for the seed's "seed-*" names.</summary>
@@ -120,9 +82,9 @@ static class Uploads
 }
 
 /// <summary>
-/// The Vimeo API paths the app uses, under "vimeo/": GET me/videos/{id} (and videos/{id}),
+/// The Vimeo API paths the app uses, under "vimeo/": GET me/videos/{id},
 /// POST me/videos (tus create, {name, upload:{approach, size}}), and the upload_link it hands out,
-/// vimeo/upload/{id}, which takes PATCH (tus, Upload-Offset), HEAD, or a POST of the whole file.
+/// vimeo/upload/{id}, which takes PATCH (tus, Upload-Offset) or a POST of the whole file.
 /// </summary>
 static class Vimeo
 {
@@ -171,17 +133,11 @@ static class Vimeo
             await Json(http, Describe(v, baseUrl, true));
             return;
         }
-        string id = path.Length == 3 && path[0] == "me" && path[1] == "videos" ? segs[2] : path.Length == 2 && path[0] == "videos" ? segs[1] : null;
+        string id = path.Length == 3 && path[0] == "me" && path[1] == "videos" ? segs[2] : null;
         Video video;
         lock (store) video = id == null ? null : store.VimeoVideos.FirstOrDefault(x => x.Id == id);
         if (id != null && video == null) { await Json(http, new { error = "The requested video couldn't be found.", error_code = 5000 }, 404); return; }
         if (video != null && method == "GET") { await Json(http, Describe(video, baseUrl, false)); return; }
-        if (video != null && method == "DELETE")
-        {
-            lock (store) store.VimeoVideos.Remove(video);
-            http.Response.StatusCode = 204;
-            return;
-        }
         await Json(http, new { error = $"{method} vimeo/{string.Join('/', segs)} is not a Vimeo call this server answers.", error_code = 2000 }, 404);
     }
 
@@ -213,13 +169,6 @@ static class Vimeo
         http.Response.Headers["Tus-Resumable"] = "1.0.0";
         if (v == null) { http.Response.StatusCode = 404; return; }
         var path = Path.Combine(store.UploadDir, v.File);
-        if (method == "HEAD" || method == "OPTIONS")
-        {
-            http.Response.Headers["Upload-Offset"] = v.Received.ToString();
-            http.Response.Headers["Upload-Length"] = v.Size.ToString();
-            http.Response.StatusCode = 200;
-            return;
-        }
         if (method == "PATCH")
         {
             if (!long.TryParse(http.Request.Headers["Upload-Offset"].ToString(), out var offset) || offset != v.Received)
@@ -238,7 +187,7 @@ static class Vimeo
             http.Response.StatusCode = 204;
             return;
         }
-        if (method == "POST" || method == "PUT")
+        if (method == "POST")
         {
             // A whole-file upload (the app's FileUploader posts a multipart form, or a raw body).
             await using (var o = File.Create(path))

@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
 using RenmeTo.Popup;
@@ -11,18 +10,16 @@ namespace RenmeTo.Tests
 {
     /// <summary>
     /// The agent's dashboard, listings, new and edited tours and check-in (jobs 19 to 23), signed in
-    /// through the app. Tests that change data do it as an agent of their own, removed at the end.
+    /// through the app.
     /// </summary>
     public class AgentToursTests
     {
-        const string SignIn = "tap 4\ntap 6\ntype 5 {0}\ntype 7 {1}\ntap 8\n";
-
         [Fact]
         public void DashboardTutorialClosesAndEachTileOpensItsScreen()
         {
             PhoneFixture.NewPhone();
             PhoneFixture.Subscribe("a@mail.example");
-            var dashboard = PhoneFixture.Run(string.Format(SignIn, "a@mail.example", "YOUR_PASSWORD"));
+            var dashboard = PhoneFixture.Run(PhoneFixture.SignIn("a@mail.example", "YOUR_PASSWORD"));
             int Tile(string text) => Number(dashboard, "", "tap \"" + text + "\"");
             // The scheduled tours tile shows the appointment badge, whose text is the tile's first.
             var scheduled = dashboard.Contains("tap \"SCHEDULED\\nTOURS\"") ? Tile("SCHEDULED\\nTOURS") : Number(dashboard, "", "label \"SCHEDULED\\nTOURS\"") - 1;
@@ -39,46 +36,37 @@ namespace RenmeTo.Tests
         public void MyToursListsEachTabPlaysSharesCopiesAndDeletes()
         {
             var store = PhoneFixture.Server.Store;
-            var sold = new Tour { TourId = Guid.NewGuid().ToString(), UserID = "1001", Address = "9 Test Lane, New York, NY 10007", ShortAddress = "9, Test Lane", StatusTypeID = store.StatusType.First(s => s.Name == "Sold").ID, PropertyTypeID = store.PropertyType[0].ID, CreatedDate = DateTime.UtcNow };
-            lock (store) store.Tours.Add(sold);
-            try
-            {
-                PhoneFixture.NewPhone();
-                PhoneFixture.Subscribe("a@mail.example");
-                var screens = PhoneFixture.Run(string.Format(SignIn, "a@mail.example", "YOUR_PASSWORD") + "tap 4\ntap 5\ntap 6\ntap 7");
-                Assert.Contains("45 WARREN STREET", screens);
-                Assert.Contains("20 THOMAS STREET", screens);
-                Assert.Contains("8 SPRUCE STREET", screens);
-                Assert.Contains("9 TEST LANE", screens);
-                int delete = Number(screens, "9 TEST LANE", "tap \"delete\"");
+            lock (store) store.Tours.Add(new Tour { TourId = Guid.NewGuid().ToString(), UserID = "1001", Address = "9 Test Lane, New York, NY 10007", ShortAddress = "9, Test Lane", StatusTypeID = store.StatusType.First(s => s.Name == "Sold").ID, PropertyTypeID = store.PropertyType[0].ID, CreatedDate = DateTime.UtcNow });
+            PhoneFixture.NewPhone();
+            PhoneFixture.Subscribe("a@mail.example");
+            var screens = PhoneFixture.Run(PhoneFixture.SignIn("a@mail.example", "YOUR_PASSWORD") + "tap 4\ntap 5\ntap 6\ntap 7");
+            Assert.Contains("45 WARREN STREET", screens);
+            Assert.Contains("20 THOMAS STREET", screens);
+            Assert.Contains("8 SPRUCE STREET", screens);
+            Assert.Contains("9 TEST LANE", screens);
+            int delete = Number(screens, "9 TEST LANE", "tap \"delete\"");
 
-                screens = PhoneFixture.Run($"tap 4\ntap 7\ntap {delete}\ntap 5\nshow\ntap 4");
-                var soldAfterDelete = screens.Substring(screens.IndexOf("> show"));
-                Assert.Contains("8 SPRUCE STREET", soldAfterDelete.Substring(0, soldAfterDelete.IndexOf("> tap 4")));
-                Assert.DoesNotContain("9 TEST LANE", soldAfterDelete);
-                int share = Number(screens, "12 PARK PLACE", "tap \"sharing\""), copy = Number(screens, "12 PARK PLACE", "tap \"URL : \""),
-                    play = Number(screens, "12 PARK PLACE", "tap \"seed-tour-1.png\"");
+            screens = PhoneFixture.Run($"tap 4\ntap 7\ntap {delete}\ntap 5\nshow\ntap 4");
+            var soldAfterDelete = screens.Substring(screens.IndexOf("> show"));
+            Assert.Contains("8 SPRUCE STREET", soldAfterDelete.Substring(0, soldAfterDelete.IndexOf("> tap 4")));
+            Assert.DoesNotContain("9 TEST LANE", soldAfterDelete);
+            int share = Number(screens, "12 PARK PLACE", "tap \"sharing\""), copy = Number(screens, "12 PARK PLACE", "tap \"URL : \""),
+                play = Number(screens, "12 PARK PLACE", "tap \"seed-tour-1.png\"");
 
-                var printed = new StringWriter();
-                var console = Console.Out;
-                Console.SetOut(printed);
-                try { screens = PhoneFixture.Run($"tap 4\ntap {share}\ntap {copy}\ntap 3\ntap {play}"); }
-                finally { Console.SetOut(console); }
-                Assert.Contains("> share \"RENMETO - SEE THE TOUR NOW\" \"https://VIMEO.COM/300001\"", printed.ToString());
-                Assert.Contains("> clipboard \"https://vimeo.com/300001\"", printed.ToString());
-                Assert.Contains("== PreviewVideoScreen", PhoneFixture.LastScreen(screens));
-                var preview = (PreviewVideoPopupViewModel)Application.Current.MainPage.Navigation.NavigationStack.Last().BindingContext;
-                Assert.EndsWith("uploads/seed-video-1.mp4", preview.VideoUrl);
-            }
-            finally { lock (store) store.Tours.Remove(sold); }
+            var (played, phone) = PhoneFixture.RunWithPhone($"tap 4\ntap {share}\ntap {copy}\ntap 3\ntap {play}");
+            Assert.Contains("> share \"RENMETO - SEE THE TOUR NOW\" \"https://VIMEO.COM/300001\"", phone);
+            Assert.Contains("> clipboard \"https://vimeo.com/300001\"", phone);
+            Assert.Contains("== PreviewVideoScreen", PhoneFixture.LastScreen(played));
+            var preview = (PreviewVideoPopupViewModel)Application.Current.MainPage.Navigation.NavigationStack.Last().BindingContext;
+            Assert.EndsWith("uploads/seed-video-1.mp4", preview.VideoUrl);
         }
 
         [Fact]
         public void NewTourWithSellerPropertyAndPriceShowsInMyTours()
         {
-            WithAgent("agent.tours@mail.example", agent =>
+            WithAgent(agent =>
             {
-                var screens = PhoneFixture.Run(string.Format(SignIn, agent.Email, agent.Password)
+                var screens = PhoneFixture.Run(PhoneFixture.SignIn(agent)
                     + "tap 5\ntype 6 Sam Seller\ntap 7\ntype 9 sam.seller@mail.example\ntap 10\npick 6 Condo\npick 9 Branded\n"
                     + "type 16 30 Hudson Street, Jersey City, NJ 07302, USA\ntype 20 NJ\ntype 22 07302\ntype 26 2\ntype 28 1\ntype 30 720000\ntap 31");
                 Assert.Contains("== AddTourMediaScreen \"ADD TOUR MEDIA\"", PhoneFixture.LastScreen(screens));
@@ -91,12 +79,12 @@ namespace RenmeTo.Tests
         [Fact]
         public void EditedTourShowsItsNewPriceInMyTours()
         {
-            WithAgent("agent.edit@mail.example", agent =>
+            WithAgent(agent =>
             {
                 var store = PhoneFixture.Server.Store;
                 lock (store) store.Tours.Add(new Tour { TourId = Guid.NewGuid().ToString(), UserID = agent.UserID, Address = "12 Park Place, New York, NY 10007", ShortAddress = "12, Park Place", StatusTypeID = store.StatusType.First(s => s.Name == "Branded").ID, Status = "Branded", PropertyTypeID = store.PropertyType[0].ID, Bed = 3, Bath = 2, Price = 500000, Latitude = 40.7133, Longitude = -74.0087, CreatedDate = DateTime.UtcNow });
 
-                var screens = PhoneFixture.Run(string.Format(SignIn, agent.Email, agent.Password) + "tap 4\ntap 11\ntap 10\ntype 26 5\ntype 30 450000\ntap 31\nback\nback\nback");
+                var screens = PhoneFixture.Run(PhoneFixture.SignIn(agent) + "tap 4\ntap 11\ntap 10\ntype 26 5\ntype 30 450000\ntap 31\nback\nback\nback");
                 Assert.Contains("entry \"Enter house or office no..\" = \"12\"", screens);
                 Assert.Contains("tap \"DELETE TOUR\"", screens);
                 Assert.Contains("> tap 31\n== AddTourMediaScreen \"EDIT TOURS\"", screens);
@@ -107,9 +95,9 @@ namespace RenmeTo.Tests
         [Fact]
         public void CompanyAddressScheduledAndAllDayCheckInsSaveAndReadBack()
         {
-            WithAgent("agent.checkin@mail.example", agent =>
+            WithAgent(agent =>
             {
-                var screens = PhoneFixture.Run(string.Format(SignIn, agent.Email, agent.Password) + "tap 9\ntap 6\ntap 12");
+                var screens = PhoneFixture.Run(PhoneFixture.SignIn(agent) + "tap 9\ntap 6\ntap 12");
                 Assert.Contains("label \"COMPANY ADDRESS UPDATED\"", PhoneFixture.LastScreen(screens));
 
                 screens = PhoneFixture.Run("tap 9\ntap 5\ntap 14\ntap 15\npick 21 09:00\npick 23 17:30\ntap 24");
@@ -128,35 +116,15 @@ namespace RenmeTo.Tests
         }
 
         /// <summary>A member agent of the test's own, with a company and a check-in address (not in use), on a fresh phone.</summary>
-        static void WithAgent(string email, Action<User> test)
+        static void WithAgent(Action<User> test)
         {
-            var store = PhoneFixture.Server.Store;
-            User agent;
-            lock (store) agent = new User
-            {
-                UserID = store.NewUserId(), UserTypeID = 1, Email = email, Password = "agent123", FullName = "Test Agent", Mobile = "2125550999",
-                Address = "1 Centre Street, New York, NY 10007", Latitude = 40.713, Longitude = -74.0042, CreatedDate = DateTime.UtcNow,
-                CompanyAddress = new Addr { Address = "350 Fifth Avenue, New York, NY 10118, USA", State = "NY", Zip = "10118", Latitude = "40.7484", Longitude = "-73.9857" },
-                CheckInAddress = new Addr { Address = "1 Centre Street", State = "NY", Zip = "10007", Latitude = "40.713", Longitude = "-74.0042" },
-            };
-            lock (store) store.Users.Add(agent);
-            PhoneFixture.Subscribe(email);
-            try
-            {
-                PhoneFixture.NewPhone();
-                test(agent);
-            }
-            finally
-            {
-                lock (store)
-                {
-                    store.Users.Remove(agent);
-                    store.Tours.RemoveAll(t => t.UserID == agent.UserID);
-                    store.Schedules.RemoveAll(s => s.UserId == agent.UserID);
-                }
-            }
+            var agent = PhoneFixture.NewUser(1, "Test Agent", member: true);
+            agent.Mobile = "2125550999"; agent.Address = "1 Centre Street, New York, NY 10007"; agent.Latitude = 40.713; agent.Longitude = -74.0042;
+            agent.CompanyAddress = new Addr { Address = "350 Fifth Avenue, New York, NY 10118, USA", State = "NY", Zip = "10118", Latitude = "40.7484", Longitude = "-73.9857" };
+            agent.CheckInAddress = new Addr { Address = "1 Centre Street", State = "NY", Zip = "10007", Latitude = "40.713", Longitude = "-74.0042" };
+            PhoneFixture.NewPhone();
+            test(agent);
         }
-
 
         /// <summary>The number of the first element after the row holding rowText whose line ends with element.</summary>
         static int Number(string screens, string rowText, string element)

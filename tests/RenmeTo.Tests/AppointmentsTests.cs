@@ -10,8 +10,7 @@ namespace RenmeTo.Tests
         // A seeded tour of a@mail.example (Avery Stone) with no video, so its address opens PropertyActions directly.
         const string Tour = "100 ATLANTIC AVENUE, BROOKLYN, NY 11201";
 
-        // A guest on the tour's PropertyActions: Home, VIEW TOURS, LIST, the tour's address (its number is read from the
-        // list, which other tests' tours may reorder), SCHEDULE SHOWING.
+        // A guest on the tour's PropertyActions: Home, VIEW TOURS, LIST, the tour's address, SCHEDULE SHOWING.
         static string ToGuestBooking()
         {
             var list = PhoneFixture.LastScreen(PhoneFixture.Run("tap 2\ntap 5"));
@@ -25,13 +24,6 @@ namespace RenmeTo.Tests
 
         static string Guest(string name, string email) => $"type 10 {name}\ntype 12 {email}\ntype 14 2125550123\ntap 15\n";
 
-        // A fresh phone is a fresh process: the role an earlier test's sign-in left in App's statics is gone too.
-        static void NewPhone()
-        {
-            PhoneFixture.NewPhone();
-            RenmeTo.App.UserType = null;
-        }
-
 
         static string Mail() => "appt" + Guid.NewGuid().ToString("N").Substring(0, 8) + "@mail.example";
 
@@ -40,7 +32,7 @@ namespace RenmeTo.Tests
         [Fact]
         public void GuestBooksAFutureShowingWithoutAnAccountAndSeesItUnderUpcoming()
         {
-            NewPhone();
+            PhoneFixture.NewPhone();
             var day = DateTime.Now.Date.AddDays(20);
             var screens = PhoneFixture.Run(ToGuestBooking() + When(day, "10:05")
                 + Guest("Gus Guest", Mail()) + "tap 3");
@@ -60,7 +52,7 @@ namespace RenmeTo.Tests
         [Fact]
         public void GuestWhoWantsAFreeAccountGoesToSignUpWithTheDetailsCarried()
         {
-            NewPhone();
+            PhoneFixture.NewPhone();
             var email = Mail();
             var screens = PhoneFixture.Run(ToGuestBooking()
                 + When(DateTime.Now.Date.AddDays(21), "10:05") + Guest("Yves Yes", email) + "tap 4");
@@ -74,13 +66,13 @@ namespace RenmeTo.Tests
         [Fact]
         public void AgentSeesTheBuyersShowingUnderUpcomingAndCanContactTheBuyer()
         {
-            NewPhone();
+            PhoneFixture.NewPhone();
             var day = DateTime.Now.Date.AddDays(22);
             PhoneFixture.Run(ToGuestBooking() + When(day, "11:35") + Guest("Bea Buyer", Mail()) + "tap 3");
 
-            NewPhone();
+            PhoneFixture.NewPhone();
             PhoneFixture.Subscribe("a@mail.example");
-            var list = PhoneFixture.Run("tap 4\ntap 6\ntype 5 a@mail.example\ntype 7 YOUR_PASSWORD\ntap 8\ntap 7");
+            var list = PhoneFixture.Run(PhoneFixture.SignIn("a@mail.example", "YOUR_PASSWORD") + "tap 7");
             var row = Regex.Match(PhoneFixture.LastScreen(list), $"\\[\\d+\\] +row \"BEA BUYER \\| {Shown(day)} \\| 11:35 AM \\| ADD : {Regex.Escape(Tour)}\"\\n\\[(\\d+)\\]");
             Assert.True(row.Success, list);
 
@@ -92,7 +84,7 @@ namespace RenmeTo.Tests
         [Fact]
         public void BuyerReschedulesAShowingThenCancelsIt()
         {
-            NewPhone();
+            PhoneFixture.NewPhone();
             var day = DateTime.Now.Date.AddDays(23);
             var later = day.AddDays(1);
             var screens = PhoneFixture.Run(ToGuestBooking() + When(day, "09:10")

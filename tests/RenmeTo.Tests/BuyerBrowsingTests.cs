@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using System.Linq;
 using Xunit;
 
@@ -11,8 +10,6 @@ namespace RenmeTo.Tests
     /// </summary>
     public class BuyerBrowsingTests
     {
-        const string SignIn = "tap 1\ntap 11\ntype 5 {0}\ntype 7 buyer123\ntap 8\n";
-
         [Fact]
         public void ToursNearMeFollowTheRefineAndTheMapsBox()
         {
@@ -33,7 +30,7 @@ namespace RenmeTo.Tests
         {
             PhoneFixture.NewPhone();
             var pin = Item(After(PhoneFixture.Run("tap 2"), "tap 2"), "map ", "100 Atlantic Avenue");
-            var (screens, phone) = RunWithPhone($"tap 2\ntap {pin}\ntap 8\ntap {pin}\ntap 9");
+            var (screens, phone) = PhoneFixture.RunWithPhone($"tap 2\ntap {pin}\ntap 8\ntap {pin}\ntap 9");
 
             Assert.Contains("== CallorTextTourAgentPopupView", screens);
             Assert.Contains("> call 2125550101", phone);
@@ -44,7 +41,7 @@ namespace RenmeTo.Tests
         public void AWatchedTourLeadsToItsPropertyActions()
         {
             PhoneFixture.NewPhone();
-            var (screens, phone) = RunWithPhone(string.Format(SignIn, "buyer@mail.example") + "tap 2\ntap 5\ntap 10\ntap 2\ntap 5\ntap 8\ntap 9");
+            var (screens, phone) = PhoneFixture.RunWithPhone(PhoneFixture.SignIn("buyer@mail.example", "buyer123", 3) + "tap 2\ntap 5\ntap 10\ntap 2\ntap 5\ntap 8\ntap 9");
 
             Assert.Contains("== PropertyActionsScreen", After(screens, "tap 2"));
             Assert.Contains("> call 2125550103", phone);
@@ -56,7 +53,7 @@ namespace RenmeTo.Tests
         public void AFavouritesTourPlaysFullScreenFromTheServersVideo()
         {
             PhoneFixture.NewPhone();
-            var screens = PhoneFixture.Run(string.Format(SignIn, "buyer@mail.example") + "tap 7\ntap 6");
+            var screens = PhoneFixture.Run(PhoneFixture.SignIn("buyer@mail.example", "buyer123", 3) + "tap 7\ntap 6");
 
             Assert.Matches("== PreviewVideoScreen \"\"\n\\[1\\] video \"http://127.0.0.1:\\d+/uploads/seed-video-\\d.mp4\" PLAY", After(screens, "tap 6"));
         }
@@ -65,7 +62,7 @@ namespace RenmeTo.Tests
         public void FavouritesAddListSurviveARestartAndRemove()
         {
             PhoneFixture.NewPhone();
-            var list = After(PhoneFixture.Run(string.Format(SignIn, "buyer2@mail.example") + "tap 2\ntap 5"), "tap 5");
+            var list = After(PhoneFixture.Run(PhoneFixture.SignIn("buyer2@mail.example", "buyer123", 3) + "tap 2\ntap 5"), "tap 5");
             PhoneFixture.Run($"tap 2\ntap 5\ntap {Item(list, "row \"30 BEEKMAN STREET", "_star")}\ntap 3\ntap {Item(list, "row \"150 NASSAU STREET", "_star")}\ntap 3");
 
             var favourites = After(PhoneFixture.Run("tap 7"), "tap 7");
@@ -82,7 +79,7 @@ namespace RenmeTo.Tests
         public void ABuyerReplacesTheAgentNearByAndManageAgentsShowsIt()
         {
             PhoneFixture.NewPhone();
-            var agents = After(PhoneFixture.Run(string.Format(SignIn, "buyer2@mail.example") + "tap 6\ntap 5"), "tap 5");
+            var agents = After(PhoneFixture.Run(PhoneFixture.SignIn("buyer2@mail.example", "buyer123", 3) + "tap 6\ntap 5"), "tap 5");
             Assert.Contains("3 AGENTS FOUND", agents);
             // buyer2 starts with Morgan Lee; Avery Stone replaces him, then he comes back.
             var screens = PhoneFixture.Run($"tap 6\ntap 5\ntap {Item(agents, "row \"AVERY STONE", "SELECT")}\ntap 5\ntap 5\ntap {Item(agents, "LIST", "ALREADY HAVE AN AGENT")}");
@@ -99,7 +96,7 @@ namespace RenmeTo.Tests
         public void ABuyersManageLendersAddsListsAndDeletesLenders()
         {
             PhoneFixture.NewPhone();
-            var screens = PhoneFixture.Run(string.Format(SignIn, "buyer2@mail.example") +
+            var screens = PhoneFixture.Run(PhoneFixture.SignIn("buyer2@mail.example", "buyer123", 3) +
                                            "tap 6\ntap 12\ntap 10\ntype 5 Riley Chen\ntype 7 lender@mail.example\ntap 8\ntap 11\ntap 5");
 
             Assert.Contains("NO LENDERS FOUND", After(screens, "tap 10"));
@@ -124,16 +121,6 @@ namespace RenmeTo.Tests
             var lines = screen.Split('\n').SkipWhile(l => !l.Contains(after)).Skip(1);
             var line = lines.First(l => l.Contains(text));
             return int.Parse(line.Substring(1, line.IndexOf(']') - 1));
-        }
-
-        /// <summary>Runs the commands and also returns what the phone itself printed (calls, texts, shares).</summary>
-        static (string screens, string phone) RunWithPhone(string commands)
-        {
-            var console = Console.Out;
-            var phone = new StringWriter();
-            Console.SetOut(phone);
-            try { return (PhoneFixture.Run(commands), phone.ToString()); }
-            finally { Console.SetOut(console); }
         }
     }
 }

@@ -11,9 +11,6 @@ namespace RenmeTo.Tests
     {
         static Store Store => PhoneFixture.Server.Store;
 
-        static User NewUser(int type, string name) => PhoneFixture.NewUser(type, name, member: type != 3);
-
-        static string SignIn(User user) => PhoneFixture.SignIn(user);
 
         /// <summary>The screens printed after each command, in order.</summary>
         static string[] Screens(string output) => output.Split("\n> ");
@@ -24,10 +21,10 @@ namespace RenmeTo.Tests
         [Fact]
         public void AgentLinksALenderSeesItListedAndUnlinksIt()
         {
-            var agent = NewUser(1, "Link Agent");
-            var lender = NewUser(2, "Link Lender");
+            var agent = PhoneFixture.NewUser(1, "Link Agent", member: true);
+            var lender = PhoneFixture.NewUser(2, "Link Lender");
             PhoneFixture.NewPhone();
-            var screens = Screens(PhoneFixture.Run(SignIn(agent) + $"tap 3\ntap 7\ntype 5 {lender.FullName}\ntype 7 {lender.Email}\ntap 8\ntap 11\ntap 5"));
+            var screens = Screens(PhoneFixture.Run(PhoneFixture.SignIn(agent) + $"tap 3\ntap 7\ntype 5 {lender.FullName}\ntype 7 {lender.Email}\ntap 8\ntap 11\ntap 5"));
 
             Assert.Contains("row \"LINK LENDER, | NY\"", screens[^3]);
             Assert.StartsWith("tap 5\n== LenderConnectionScreen", screens[^1]);
@@ -38,16 +35,16 @@ namespace RenmeTo.Tests
         [Fact]
         public void AgentSortsAndRemovesLeadsAndInvitesTwoContacts()
         {
-            var agent = NewUser(1, "Leads Agent");
-            Connect(NewUser(3, "Amy Young"), agent, 5);
-            Connect(NewUser(3, "Zoe Adams"), agent, 1);
+            var agent = PhoneFixture.NewUser(1, "Leads Agent", member: true);
+            Connect(PhoneFixture.NewUser(3, "Amy Young"), agent, 5);
+            Connect(PhoneFixture.NewUser(3, "Zoe Adams"), agent, 1);
             var contacts = Path.GetTempFileName();
             File.WriteAllText(contacts, "[{\"FirstName\":\"Ann\",\"ContactNos\":[{\"Number\":\"212 555 7701\"}]},"
                 + "{\"FirstName\":\"Ben\",\"ContactNos\":[{\"Number\":\"2125557702\"}]},{\"FirstName\":\"Cy\",\"ContactNos\":[{\"Number\":\"2125557703\"}]}]");
             Environment.SetEnvironmentVariable("DEVICE_CONTACTS", contacts);
             PhoneFixture.NewPhone();
             // MY LEADS, A-Z, RECENT, delete the first lead, ADD CONNECTIONS, tick Ann and Ben, send.
-            var screens = Screens(PhoneFixture.Run(SignIn(agent) + "tap 6\ntap 5\ntap 4\ntap 8\ntap 5\ntap 9\ntap 8\ntap 11\ntap 3\ntap 5"));
+            var screens = Screens(PhoneFixture.Run(PhoneFixture.SignIn(agent) + "tap 6\ntap 5\ntap 4\ntap 8\ntap 5\ntap 9\ntap 8\ntap 11\ntap 3\ntap 5"));
             Environment.SetEnvironmentVariable("DEVICE_CONTACTS", null);
 
             string byName = screens[7], recent = screens[8], afterDelete = screens[10];
@@ -62,11 +59,11 @@ namespace RenmeTo.Tests
         [Fact]
         public void LenderHomeListsItsAgentsAddsOneAndDisconnectsIt()
         {
-            var lender = NewUser(2, "Home Lender");
-            Connect(NewUser(1, "Linked Agent"), lender, 3);
-            var added = NewUser(1, "Added Agent");
+            var lender = PhoneFixture.NewUser(2, "Home Lender", member: true);
+            Connect(PhoneFixture.NewUser(1, "Linked Agent"), lender, 3);
+            var added = PhoneFixture.NewUser(1, "Added Agent");
             PhoneFixture.NewPhone();
-            var screens = Screens(PhoneFixture.Run(SignIn(lender) + $"type 5 {added.FullName}\ntype 7 {added.Email}\ntap 8\ntap 13\ntap 5"));
+            var screens = Screens(PhoneFixture.Run(PhoneFixture.SignIn(lender) + $"type 5 {added.FullName}\ntype 7 {added.Email}\ntap 8\ntap 13\ntap 5"));
 
             Assert.StartsWith("tap 8\n== ManageAgentsScreen \"MANAGE AGENTS\"", screens[5]);
             Assert.Contains("row \"LINKED AGENT, | NY\"", screens[5]);

@@ -9,18 +9,15 @@ namespace RenmeTo.Tests
     {
         static Store Store => PhoneFixture.Server.Store;
 
-        static User NewAgent(string name) => PhoneFixture.NewUser(1, name, member: true);
-
-        static string SignIn(User agent) => PhoneFixture.SignIn(agent);
 
         [Fact]
         public void AgentInboxListsNotificationsWithTheBadgeAndATapOpensItsScreen()
         {
-            var agent = NewAgent("Inbox Agent");
+            var agent = PhoneFixture.NewUser(1, "Inbox Agent", member: true);
             Store.Notify(agent, 1, "Kim Lane", "new appointment with Kim Lane at 12 Park Place.");
             Store.Notify(agent, 4, "Kim Lane", "Kim Lane is your new lead.");
             PhoneFixture.NewPhone();
-            var screens = PhoneFixture.Run(SignIn(agent) + "tap 13\ntap 6").Split("\n> ");
+            var screens = PhoneFixture.Run(PhoneFixture.SignIn(agent) + "tap 13\ntap 6").Split("\n> ");
 
             Assert.StartsWith("tap 13\n== NotificationsScreen \"NOTIFICATIONS\"", screens[6]);
             Assert.Contains("list 2 rows", screens[6]);
@@ -32,10 +29,10 @@ namespace RenmeTo.Tests
         [Fact]
         public void AppointmentPushAsksThenOpensAppointmentsRefreshesThereAndRoutesAColdStart()
         {
-            var agent = NewAgent("Push Agent");
+            var agent = PhoneFixture.NewUser(1, "Push Agent", member: true);
             PhoneFixture.NewPhone();
             var push = "push {\"aps\":{\"alert\":\"new appointment\",\"badge\":1,\"type\":1}}\n";
-            var screens = PhoneFixture.Run(SignIn(agent) + push + "answer YES\n" + push + "answer OK").Split("\n> ");
+            var screens = PhoneFixture.Run(PhoneFixture.SignIn(agent) + push + "answer YES\n" + push + "answer OK").Split("\n> ");
 
             Assert.StartsWith("device-", agent.DeviceToken);
             Assert.Contains("! alert \"NEW APPOINTMENT NOTIFICATION\"", screens[6]);

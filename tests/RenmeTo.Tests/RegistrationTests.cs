@@ -58,15 +58,16 @@ namespace RenmeTo.Tests
         }
 
         [Theory]
-        [InlineData("type 11 friend.agent@mail.example\ntap 12\ntap 3")]
-        [InlineData("tap 13")]
-        public void LenderWhoInvitesOrSkipsTheAgentLandsOnTheLenderHome(string connectStep)
+        [InlineData("type 11 friend.agent@mail.example\ntap 12\ntap 3", 1)]
+        [InlineData("tap 13", 0)]
+        public void LenderWhoInvitesOrSkipsTheAgentLandsOnTheLenderHome(string connectStep, int invitations)
         {
             PhoneFixture.NewPhone();
 
             var screens = PhoneFixture.Run(LenderFree + SignUpForm(NewEmail()) + "back\ntap 14\n" + connectStep);
 
             Assert.StartsWith("== ManageAgentsScreen \"MANAGE AGENTS\"", PhoneFixture.LastScreen(screens));
+            Assert.Equal(invitations, PhoneFixture.Server.Store.Outbox.Count(m => m.To == "friend.agent@mail.example" && m.Text.Contains("invites you to join RenmeTo")));
         }
 
         [Fact]

@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
-using RenmeToServer;
 using Xunit;
 
 namespace RenmeTo.Tests
@@ -18,7 +17,7 @@ namespace RenmeTo.Tests
         {
             PhoneFixture.NewPhone();
             PhoneFixture.Subscribe("lender@mail.example");
-            PhoneFixture.Run("tap 5\ntap 6\ntype 5 lender@mail.example\ntype 7 lender123\ntap 8");
+            PhoneFixture.Run(PhoneFixture.SignIn("lender@mail.example", "lender123", 2));
 
             Assert.StartsWith("== ManageAgentsScreen \"MANAGE AGENTS\"", PhoneFixture.Run(""));
         }
@@ -27,7 +26,7 @@ namespace RenmeTo.Tests
         public void ABuyerSignsInFromTheGuestMenuToHomeAndTheMenuThenOffersSignOut()
         {
             PhoneFixture.NewPhone();
-            var screens = PhoneFixture.Run(SignIn("buyer@mail.example", "buyer123") + "tap 1");
+            var screens = PhoneFixture.Run(PhoneFixture.SignIn("buyer@mail.example", "buyer123", 3) + "tap 1");
 
             Assert.Contains("> tap 8\n== HomeScreen \"RENMETO\"", screens);
             Assert.Contains("tap \"SIGN OUT\"", PhoneFixture.LastScreen(screens));
@@ -36,7 +35,7 @@ namespace RenmeTo.Tests
         [Fact]
         public void AForgottenPasswordIsResetWithTheMailedCodeAndTheNewOneSignsIn()
         {
-            var email = NewBuyer("oldpass1");
+            var email = PhoneFixture.NewUser(3, "Sam Tester").Email;
             PhoneFixture.NewPhone();
             var screens = PhoneFixture.Run(new FilledLines(
                 $"tap 1\ntap 11\ntap 9\ntype 5 {email}\ntap 6\ntype 6 {{code}}\ntap 7\n" +
@@ -50,9 +49,9 @@ namespace RenmeTo.Tests
         [Fact]
         public void SavedSettingsReadBackAfterARestart()
         {
-            var email = NewBuyer("buyer123");
+            var email = PhoneFixture.NewUser(3, "Sam Tester").Email;
             PhoneFixture.NewPhone();
-            Assert.Contains("SETTINGS UPDATED", PhoneFixture.Run(SignIn(email, "buyer123") + "tap 1\ntap 11\ntap 10\ntap 11"));
+            Assert.Contains("SETTINGS UPDATED", PhoneFixture.Run(PhoneFixture.SignIn(email, "secret1", 3) + "tap 1\ntap 11\ntap 10\ntap 11"));
 
             var settings = PhoneFixture.Run("tap 1\ntap 11");
             Assert.Contains("switch \"MAIL\" on", settings);
@@ -73,21 +72,6 @@ namespace RenmeTo.Tests
             Assert.Contains("tap \"SIGN IN\"", PhoneFixture.Run("tap 1"));
         }
 
-        /// <summary>Home's menu, SIGN IN, then the login's email, password and SIGN IN.</summary>
-        static string SignIn(string email, string password) => $"tap 1\ntap 11\ntype 5 {email}\ntype 7 {password}\ntap 8\n";
-
-
-        static string NewBuyer(string password)
-        {
-            var store = PhoneFixture.Server.Store;
-            lock (store)
-            {
-                var user = new User { UserID = store.NewUserId(), UserTypeID = 3, Password = password, FullName = "Sam Tester", CreatedDate = DateTime.UtcNow };
-                user.Email = $"buyer{user.UserID}@mail.example";
-                store.Users.Add(user);
-                return user.Email;
-            }
-        }
 
         static string CodeMailedTo(string email)
         {

@@ -27,7 +27,7 @@ namespace RenmeTo.Tests
                 PhoneFixture.NewPhone();
                 PhoneFixture.Subscribe("a@mail.example");
                 var screens = PhoneFixture.Run(
-                    "tap 4\ntap 6\ntype 5 a@mail.example\ntype 7 YOUR_PASSWORD\ntap 8\ntap 5\ntype 6 Sam Seller\ntap 10\n" +
+                    PhoneFixture.SignIn("a@mail.example", "YOUR_PASSWORD") + "tap 5\ntype 6 Sam Seller\ntap 10\n" +
                     "pick 6 House\npick 9 Branded\ntype 11 12\ntype 13 Main St\ntype 16 1 Centre Street, New York, NY 10007\n" +
                     "type 26 3\ntype 28 2\ntap 31\n" +
                     // featured image, the hidden room picker, Kitchen, add another, Bedroom, popup DONE, FINISH TOUR

@@ -13,6 +13,7 @@ using Plugin.Connectivity;
 using Newtonsoft.Json;
 using System.Linq;
 using DurianCode.PlacesSearchBar;
+using Xamarin.Forms.PlatformConfiguration;
 
 namespace RenmeTo.Helpers
 {

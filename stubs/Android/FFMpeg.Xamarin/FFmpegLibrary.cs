@@ -1,7 +1,8 @@
 // Stand-in for the FFMpeg.Xamarin library (FFmpeg for Xamarin.Android, not served by any registry here): only
-// FFmpegLibrary.Run, which 002_RenmeToDroidHelpers calls. It runs Debian's ffmpeg.
+// FFmpegLibrary.Run, which 002_RenmeToDroidHelpers calls. It runs Debian's ffmpeg, older option spellings translated.
 using System;
 using System.Collections.Generic;
+using System.Text.RegularExpressions;
 using System.Threading.Tasks;
 
 namespace FFMpeg.Xamarin
@@ -16,6 +17,8 @@ namespace FFMpeg.Xamarin
         /// </summary>
         public static async Task Run(Android.Content.Context context, string cmd, Action<string> logger)
         {
+            // The ffmpeg the library ships names drawbox's filled thickness t=max; Debian's newer one calls it t=fill.
+            cmd = Regex.Replace(cmd, @"(drawbox=[^;,\[]*?\bt=)max\b", "${1}fill");
             var args = Android.Runtime.Tools.SplitCommandLine(cmd);
             args.InsertRange(0, new[] { "-hide_banner", "-nostdin" });
             var lastLines = new Queue<string>();

@@ -18,17 +18,12 @@ namespace Phone
 
         /// <summary>Open dialogs, oldest first: AlertArguments, ActionSheetArguments or PromptArguments.</summary>
         public IReadOnlyList<object> Pending => _pending;
-        public IReadOnlyList<AlertArguments> Alerts => _pending.OfType<AlertArguments>().ToList();
-        public IReadOnlyList<ActionSheetArguments> ActionSheets => _pending.OfType<ActionSheetArguments>().ToList();
-        public IReadOnlyList<PromptArguments> Prompts => _pending.OfType<PromptArguments>().ToList();
-        public List<(Page Page, bool Busy)> BusyChanges { get; } = new List<(Page, bool)>();
 
         internal void Subscribe()
         {
             MessagingCenter.Subscribe<Page, AlertArguments>(this, Page.AlertSignalName, (p, a) => _pending.Add(a));
             MessagingCenter.Subscribe<Page, ActionSheetArguments>(this, Page.ActionSheetSignalName, (p, a) => _pending.Add(a));
             MessagingCenter.Subscribe<Page, PromptArguments>(this, Page.PromptSignalName, (p, a) => _pending.Add(a));
-            MessagingCenter.Subscribe<Page, bool>(this, Page.BusySetSignalName, (p, b) => BusyChanges.Add((p, b)));
         }
 
         internal void Unsubscribe()
@@ -36,7 +31,6 @@ namespace Phone
             MessagingCenter.Unsubscribe<Page, AlertArguments>(this, Page.AlertSignalName);
             MessagingCenter.Unsubscribe<Page, ActionSheetArguments>(this, Page.ActionSheetSignalName);
             MessagingCenter.Unsubscribe<Page, PromptArguments>(this, Page.PromptSignalName);
-            MessagingCenter.Unsubscribe<Page, bool>(this, Page.BusySetSignalName);
         }
 
         /// <summary>Presses the button with this text on the oldest open dialog (for a prompt: types the text and accepts,
@@ -65,18 +59,5 @@ namespace Phone
 
         static Exception NoButton(string text, params string[] buttons) => new InvalidOperationException(
             $"the dialog has no button \"{text}\"; it has " + string.Join(" ", buttons.Where(b => b != null).Select(b => $"[{b}]")));
-
-        /// <summary>Answers the oldest open alert (true = accept button).</summary>
-        public AlertArguments AnswerAlert(bool accept) => Take<AlertArguments>(a => a.SetResult(accept));
-        public ActionSheetArguments AnswerActionSheet(string button) => Take<ActionSheetArguments>(s => s.SetResult(button));
-        public PromptArguments AnswerPrompt(string text) => Take<PromptArguments>(p => p.SetResult(text));
-
-        T Take<T>(Action<T> answer)
-        {
-            var dialog = _pending.OfType<T>().First();
-            _pending.Remove(dialog);
-            answer(dialog);
-            return dialog;
-        }
     }
 }

@@ -1,7 +1,7 @@
 namespace RenmeTo.Models.Common
 {
     /// <summary>
-    /// Request body of the server-side video merge. No caller sets any field yet.
+    /// Request body of the server-side video merge; it has no fields.
     /// </summary>
     public class MergeVideosInputModel
     {

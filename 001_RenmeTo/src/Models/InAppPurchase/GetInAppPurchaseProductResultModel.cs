@@ -1,7 +1,7 @@
 namespace RenmeTo.Models.InAppPurchase
 {
     /// <summary>
-    /// Reply listing the store products. No caller reads it yet.
+    /// Reply listing the store products: the result and its message.
     /// </summary>
     public class GetInAppPurchaseProductResultModel
     {

@@ -142,15 +142,6 @@ namespace RenmeTo.ViewModels.Agent
             }
         }
 
-        /// <summary>
-        /// The room names the room picker offers: the same list as TypesOfRoomsList, empty until
-        /// the lookup lists are loaded.
-        /// </summary>
-        public ObservableCollection<string> TypeOfRoomList
-        {
-            get { return TypesOfRoomsList ?? new ObservableCollection<string>(); }
-        }
-
         #endregion
 
         #region Property Properties

@@ -170,7 +170,7 @@ namespace RenmeTo.ViewModels.BaseViewModels {
         }
 
         /// <summary>
-        /// Same flow as Open_AppointmentsPopup: login check, offline alert, loader, then a screen
+        /// Same flow as Open_AppointmentsScreen: login check, offline alert, loader, then a screen
         /// even when nothing was found.
         /// </summary>
         public async void Open_FavoritesPopup() {
@@ -205,7 +205,7 @@ namespace RenmeTo.ViewModels.BaseViewModels {
                             vm.FavoriteToursList.All(tour => {
                                 // Everything returned by this favourites query is already a
                                 // favourite, so each tour gets the "red_star" image that
-                                // Open_SearchAllFeaturePopup reads to offer "REMOVE FROM
+                                // Open_PropertyActionsScreen reads to offer "REMOVE FROM
                                 // FAVORITES".
                                 tour.FavoriteImage = "red_star";
                                 return true;

@@ -62,9 +62,8 @@ namespace RenmeTo.Views.AgentsInYourArea
                 // row.
                 stickerImage.SetBinding(VisualElement.IsVisibleProperty, "IsStickerVisible");
 
-                // A RelativeLayout with children added without constraints places both at its
-                // origin, so the sticker is drawn over the top-left of the photo instead of beside
-                // it.
+                // Both children are constrained to the RelativeLayout's origin, so the sticker is
+                // drawn over the top-left of the photo instead of beside it.
                 var imageContainer = new RelativeLayout
                 {
                     Padding = new Thickness(0),
