@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using System.Text.RegularExpressions;
 using RenmeTo.Popup;
 using RenmeToServer;
 using Xamarin.Forms;
@@ -20,9 +19,9 @@ namespace RenmeTo.Tests
             PhoneFixture.NewPhone();
             PhoneFixture.Subscribe("a@mail.example");
             var dashboard = PhoneFixture.Run(PhoneFixture.SignIn("a@mail.example", "YOUR_PASSWORD"));
-            int Tile(string text) => Number(dashboard, "", "tap \"" + text + "\"");
+            int Tile(string text) => PhoneFixture.Number(dashboard, "", "tap \"" + text + "\"");
             // The scheduled tours tile shows the appointment badge, whose text is the tile's first.
-            var scheduled = dashboard.Contains("tap \"SCHEDULED\\nTOURS\"") ? Tile("SCHEDULED\\nTOURS") : Number(dashboard, "", "label \"SCHEDULED\\nTOURS\"") - 1;
+            var scheduled = dashboard.Contains("tap \"SCHEDULED\\nTOURS\"") ? Tile("SCHEDULED\\nTOURS") : PhoneFixture.Number(dashboard, "", "label \"SCHEDULED\\nTOURS\"") - 1;
             var screens = PhoneFixture.Run($"tap {Tile("agent_dashboard_tutorial")}\ntap {Tile("MY\\nTOURS")}\nback\ntap {Tile("NEW\\nTOURS")}\nback\n" +
                 $"tap {Tile("MY\\nLEADS")}\nback\ntap {scheduled}\nback\ntap {Tile("MY\\nPROFILE")}\nback\ntap {Tile("REFER A FRIEND AND GET 1 YEAR FREE")}\nback");
 
@@ -44,14 +43,14 @@ namespace RenmeTo.Tests
             Assert.Contains("20 THOMAS STREET", screens);
             Assert.Contains("8 SPRUCE STREET", screens);
             Assert.Contains("9 TEST LANE", screens);
-            int delete = Number(screens, "9 TEST LANE", "tap \"delete\"");
+            int delete = PhoneFixture.Number(screens, "9 TEST LANE", "tap \"delete\"");
 
             screens = PhoneFixture.Run($"tap 4\ntap 7\ntap {delete}\ntap 5\nshow\ntap 4");
             var soldAfterDelete = screens.Substring(screens.IndexOf("> show"));
             Assert.Contains("8 SPRUCE STREET", soldAfterDelete.Substring(0, soldAfterDelete.IndexOf("> tap 4")));
             Assert.DoesNotContain("9 TEST LANE", soldAfterDelete);
-            int share = Number(screens, "12 PARK PLACE", "tap \"sharing\""), copy = Number(screens, "12 PARK PLACE", "tap \"URL : \""),
-                play = Number(screens, "12 PARK PLACE", "tap \"seed-tour-1.png\"");
+            int share = PhoneFixture.Number(screens, "12 PARK PLACE", "tap \"sharing\""), copy = PhoneFixture.Number(screens, "12 PARK PLACE", "tap \"URL : \""),
+                play = PhoneFixture.Number(screens, "12 PARK PLACE", "tap \"seed-tour-1.png\"");
 
             var (played, phone) = PhoneFixture.RunWithPhone($"tap 4\ntap {share}\ntap {copy}\ntap 3\ntap {play}");
             Assert.Contains("> share \"RENMETO - SEE THE TOUR NOW\" \"https://VIMEO.COM/300001\"", phone);
@@ -124,14 +123,6 @@ namespace RenmeTo.Tests
             agent.CheckInAddress = new Addr { Address = "1 Centre Street", State = "NY", Zip = "10007", Latitude = "40.713", Longitude = "-74.0042" };
             PhoneFixture.NewPhone();
             test(agent);
-        }
-
-        /// <summary>The number of the first element after the row holding rowText whose line ends with element.</summary>
-        static int Number(string screens, string rowText, string element)
-        {
-            var last = PhoneFixture.LastScreen(screens);
-            var line = last.Substring(last.IndexOf(rowText)).Split('\n').First(l => l.TrimEnd().EndsWith(element));
-            return int.Parse(Regex.Match(line, @"\[(\d+)\]").Groups[1].Value);
         }
     }
 }

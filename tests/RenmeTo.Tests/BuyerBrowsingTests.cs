@@ -29,7 +29,7 @@ namespace RenmeTo.Tests
         public void APinOpensTheCallOrTextPopupThatCallsAndTextsTheAgent()
         {
             PhoneFixture.NewPhone();
-            var pin = Item(After(PhoneFixture.Run("tap 2"), "tap 2"), "map ", "100 Atlantic Avenue");
+            var pin = PhoneFixture.Number(After(PhoneFixture.Run("tap 2"), "tap 2"), "map ", "100 Atlantic Avenue");
             var (screens, phone) = PhoneFixture.RunWithPhone($"tap 2\ntap {pin}\ntap 8\ntap {pin}\ntap 9");
 
             Assert.Contains("== CallorTextTourAgentPopupView", screens);
@@ -63,12 +63,12 @@ namespace RenmeTo.Tests
         {
             PhoneFixture.NewPhone();
             var list = After(PhoneFixture.Run(PhoneFixture.SignIn("buyer2@mail.example", "buyer123", 3) + "tap 2\ntap 5"), "tap 5");
-            PhoneFixture.Run($"tap 2\ntap 5\ntap {Item(list, "row \"30 BEEKMAN STREET", "_star")}\ntap 3\ntap {Item(list, "row \"150 NASSAU STREET", "_star")}\ntap 3");
+            PhoneFixture.Run($"tap 2\ntap 5\ntap {PhoneFixture.Number(list, "row \"30 BEEKMAN STREET", "_star")}\ntap 3\ntap {PhoneFixture.Number(list, "row \"150 NASSAU STREET", "_star")}\ntap 3");
 
             var favourites = After(PhoneFixture.Run("tap 7"), "tap 7");
             Assert.Contains("30 BEEKMAN STREET", favourites);
             // One leaves through its PropertyActions, then the one left (its star is [8]) through its row's star.
-            var screens = PhoneFixture.Run($"tap 7\ntap {Item(favourites, "row \"30 BEEKMAN STREET", "30 BEEKMAN STREET")}\ntap 10\ntap 3\nback\ntap 8\ntap 3");
+            var screens = PhoneFixture.Run($"tap 7\ntap {PhoneFixture.Number(favourites, "row \"30 BEEKMAN STREET", "30 BEEKMAN STREET")}\ntap 10\ntap 3\nback\ntap 8\ntap 3");
             Assert.Contains("list 1 rows", After(screens, "back"));
             Assert.DoesNotContain("30 BEEKMAN STREET", After(screens, "back"));
             var removed = PhoneFixture.LastScreen(screens);
@@ -82,12 +82,12 @@ namespace RenmeTo.Tests
             var agents = After(PhoneFixture.Run(PhoneFixture.SignIn("buyer2@mail.example", "buyer123", 3) + "tap 6\ntap 5"), "tap 5");
             Assert.Contains("3 AGENTS FOUND", agents);
             // buyer2 starts with Morgan Lee; Avery Stone replaces him, then he comes back.
-            var screens = PhoneFixture.Run($"tap 6\ntap 5\ntap {Item(agents, "row \"AVERY STONE", "SELECT")}\ntap 5\ntap 5\ntap {Item(agents, "LIST", "ALREADY HAVE AN AGENT")}");
+            var screens = PhoneFixture.Run($"tap 6\ntap 5\ntap {PhoneFixture.Number(agents, "row \"AVERY STONE", "SELECT")}\ntap 5\ntap 5\ntap {PhoneFixture.Number(agents, "LIST", "ALREADY HAVE AN AGENT")}");
             var manage = PhoneFixture.LastScreen(screens);
             Assert.Contains("AVERY STONE", manage);
             Assert.DoesNotContain("MORGAN LEE", manage);
             Assert.DoesNotContain("lender_dashboard_tutorial", manage);
-            PhoneFixture.Run($"tap 6\ntap 5\ntap {Item(agents, "row \"MORGAN LEE", "SELECT")}\ntap 5\ntap 5");
+            PhoneFixture.Run($"tap 6\ntap 5\ntap {PhoneFixture.Number(agents, "row \"MORGAN LEE", "SELECT")}\ntap 5\ntap 5");
 
             Assert.Contains("2 LENDERS FOUND", After(PhoneFixture.Run("tap 6\ntap 12"), "tap 12"));
         }
@@ -113,14 +113,6 @@ namespace RenmeTo.Tests
             Assert.True(at >= 0, screens);
             var end = screens.IndexOf("\n> ", at + 1, StringComparison.Ordinal);
             return end < 0 ? screens.Substring(at) : screens.Substring(at, end - at);
-        }
-
-        /// <summary>The number of the first item showing `text` after the line showing `after`.</summary>
-        static int Item(string screen, string after, string text)
-        {
-            var lines = screen.Split('\n').SkipWhile(l => !l.Contains(after)).Skip(1);
-            var line = lines.First(l => l.Contains(text));
-            return int.Parse(line.Substring(1, line.IndexOf(']') - 1));
         }
     }
 }

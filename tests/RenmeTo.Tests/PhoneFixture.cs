@@ -101,6 +101,13 @@ namespace RenmeTo.Tests
         /// <summary>The last screen the phone printed.</summary>
         public static string LastScreen(string screens) => screens.Substring(screens.LastIndexOf("== "));
 
+        /// <summary>On the last screen printed, the number of the first element showing text after the line showing after.</summary>
+        public static int Number(string screens, string after, string text)
+        {
+            var line = LastScreen(screens).Split('\n').SkipWhile(l => !l.Contains(after)).Skip(1).First(l => l.Contains(text));
+            return int.Parse(line.Substring(1, line.IndexOf(']') - 1));
+        }
+
         /// <summary>
         /// Run, with each command line read only when the app is ready for it, so a line can use what
         /// the earlier ones caused (a mailed code).
