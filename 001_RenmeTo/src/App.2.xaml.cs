@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Net.Http;
 using System.Threading.Tasks;
 
@@ -81,8 +82,8 @@ namespace RenmeTo
                         var inputModel = new UpdateUserCurrentLocationInputModel
                         {
                             UserID = Settings.UserId,
-                            CurrentLatitude = currentPosition.Latitude.ToString(),
-                            CurrentLongitude = currentPosition.Longitude.ToString()
+                            CurrentLatitude = currentPosition.Latitude.ToString(CultureInfo.InvariantCulture),
+                            CurrentLongitude = currentPosition.Longitude.ToString(CultureInfo.InvariantCulture)
                         };
                         var response = await UserServices.UpdateUserCurrentLocationService(inputModel);
                         if (response != null && response.Result)
