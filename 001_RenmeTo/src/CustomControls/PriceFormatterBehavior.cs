@@ -48,9 +48,9 @@ namespace RenmeTo.CustomControls
                         entry.Text = args.OldTextValue;
                         return;
                     }
-                    // Uses the current culture, so commas and periods may swap roles; a lone "."
+                    // Uses the same culture as the formatting below; a lone "."
                     // or ",," throws, and the catch leaves the text unchanged.
-                    double amount = System.Convert.ToDouble(EntryData);
+                    double amount = System.Convert.ToDouble(EntryData, new System.Globalization.CultureInfo("en-US"));
                     // Setting Text raises TextChanged again; the reformatted text parses back to
                     // the same value, so the nested call sets identical text and the recursion
                     // stops.
