@@ -116,9 +116,9 @@ namespace RenmeTo.Popup
             set
             {
                 _toursModel = value;
-                // Raises the event with the type name "ToursModel", which is not the property name
-                // "toursModel", so bindings to toursModel are not told of the change.
-                SetPropertyChanged(nameof(ToursModel));
+                // Raises the event with the property name "toursModel", so bindings to
+                // toursModel are told of the change.
+                SetPropertyChanged(nameof(toursModel));
             }
         }
         #endregion
