@@ -66,6 +66,7 @@ namespace RenmeTo.Popup
             {
                 _Duration = value;
                 SetPropertyChanged(nameof(Duration));
+                SetPropertyChanged(nameof(SliderDuration));
             }
         }
         /// <summary>
