@@ -1,5 +1,6 @@
 using RenmeTo.Helpers;
 using System;
+using System.Globalization;
 using Xamarin.Forms;
 
 namespace RenmeTo.SubViews
@@ -37,9 +38,8 @@ namespace RenmeTo.SubViews
         static void OnTabOpacityChanged(BindableObject bindable, object oldvalue, object newvalue)
         {
             FooterNavigationbar changeColor = (FooterNavigationbar)((FooterNavigationbar)bindable);
-            // Throws on null or non-numeric text, and the decimal separator follows the current
-            // culture.
-            Single Opacity = Single.Parse((string)newvalue);
+            // Throws on null or non-numeric text, and the decimal separator is always a point.
+            Single Opacity = Single.Parse((string)newvalue, CultureInfo.InvariantCulture);
             changeColor.imgTab1.Opacity = Opacity;
             changeColor.imgTab2.Opacity = Opacity;
             changeColor.imgTab3.Opacity = Opacity;
