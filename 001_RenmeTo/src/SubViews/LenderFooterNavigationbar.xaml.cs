@@ -79,6 +79,8 @@ BindableProperty.Create(propertyName: "SelectedPage",
             // leaves all four clear.
             Tab1.BackgroundColor = Color.Transparent; Tab2.BackgroundColor = Color.Transparent; Tab3.BackgroundColor = Color.Transparent; Tab4.BackgroundColor = Color.Transparent;
 
+            if (SelectedPage == null) return;
+
             // Compared with the same Keys titles the tabs pass as CommandParameter, so both sides
             // must stay in step.
             if (SelectedPage.ToString() == Keys.titleEditProfile)
