@@ -336,7 +336,6 @@ namespace RenmeTo.ViewModels.Agent
                                     {
                                         pageModel.Day2Color = Color.Gray;
                                         pageModel.IsDay2Enabled = true;
-                                        pageModel.IsUsedDay.Remove(uday);
                                     }
                                     if (uday.Equals("3"))
                                     {
@@ -503,7 +502,7 @@ namespace RenmeTo.ViewModels.Agent
                     else
                     {
                         await BaseViewModel.ClosePopup();
-                        AlertPopupViewModel.Alert(getResult.Message.ToUpper(), Keys.OkCapsText, TextAlignment.Center);
+                        AlertPopupViewModel.Alert("COMPANY ADDRESS DATA NOT FOUND", Keys.OkCapsText, TextAlignment.Center);
                     }
 
                     pageModel.ScreenTitle = Keys.titleCheckIn;
@@ -528,6 +527,8 @@ namespace RenmeTo.ViewModels.Agent
             }
             catch (Exception ex)
             {
+                await BaseViewModel.ClosePopup();
+                AlertPopupViewModel.Alert(ex.Message.ToUpper(), Keys.OkCapsText, TextAlignment.Center);
             }
         }
 
@@ -575,7 +576,7 @@ namespace RenmeTo.ViewModels.Agent
             else
             {
                 await BaseViewModel.ClosePopup();
-                AlertPopupViewModel.Alert(getAddress.Message.ToUpper(), Keys.OkCapsText, TextAlignment.Center);
+                AlertPopupViewModel.Alert("ADDRESS DATA NOT FOUND", Keys.OkCapsText, TextAlignment.Center);
             }
         }
         #endregion
