@@ -1075,7 +1075,7 @@ namespace RenmeTo.ViewModels.Agent
             else
             {
                 await ClosePopup(false);
-                AlertPopupViewModel.Alert(address.Message.ToUpper(), Keys.OkCapsText, TextAlignment.Center);
+                AlertPopupViewModel.Alert("ADDRESS DATA NOT FOUND", Keys.OkCapsText, TextAlignment.Center);
             }
         }
 
@@ -1425,7 +1425,7 @@ namespace RenmeTo.ViewModels.Agent
                 else
                 {
                     await ClosePopup(false);
-                    AlertPopupViewModel.Alert(addCheckInResult.Message.ToUpper(), Keys.OkCapsText, TextAlignment.Center);
+                    AlertPopupViewModel.Alert("COMPANY ADDRESS DATA NOT FOUND", Keys.OkCapsText, TextAlignment.Center);
                 }
             }
             catch (Exception)
@@ -1449,7 +1449,7 @@ namespace RenmeTo.ViewModels.Agent
                 // The last schedule type the service returns becomes the default choice. Through
                 // the setter above, that choice also starts the matching loads. An empty Data list
                 // gives null, which matches neither mode.
-                GetScheduleTypeModel = resultData.Data.Select(x => x.ScheduleType).LastOrDefault();
+                GetScheduleTypeModel = resultData.Data?.Select(x => x.ScheduleType).LastOrDefault();
             }
         }
         #endregion GetScheduleTypeData
@@ -1655,6 +1655,7 @@ namespace RenmeTo.ViewModels.Agent
                     ScheduleDaysList = new ObservableCollection<ScheduleDay>();
                     ListHeight = 0;
                     IsUsedDay = new List<string>();
+                    tempuseddata = new List<string>();
                     // DayIdCollection is null again, so btnAddAnotherTime_Click refuses to add
                     // until a day is tapped.
                     DayIdCollection = null;
@@ -1676,7 +1677,7 @@ namespace RenmeTo.ViewModels.Agent
             else
             {
                 await ClosePopup(false);
-                AlertPopupViewModel.Alert(checkInResult.Message, Keys.OkCapsText, TextAlignment.Center);
+                AlertPopupViewModel.Alert("REAL TIME LOCATION CHECK-IN NOT UPDATED", Keys.OkCapsText, TextAlignment.Center);
             }
         }
         #endregion
@@ -1841,7 +1842,7 @@ namespace RenmeTo.ViewModels.Agent
                             else
                             {
                                 await ClosePopup(false);
-                                AlertPopupViewModel.Alert(resultData.Message, Keys.OkCapsText, TextAlignment.Center);
+                                AlertPopupViewModel.Alert("REAL TIME LOCATION CHECK-IN NOT UPDATED", Keys.OkCapsText, TextAlignment.Center);
                             }
                         }
                     }
@@ -1998,7 +1999,7 @@ namespace RenmeTo.ViewModels.Agent
                     else
                     {
                         await ClosePopup(false);
-                        AlertPopupViewModel.Alert(checkinResult.Message.ToUpper(), Keys.OkCapsText, TextAlignment.Center);
+                        AlertPopupViewModel.Alert("COMPANY ADDRESS NOT UPDATED", Keys.OkCapsText, TextAlignment.Center);
                     }
                 }
             }
@@ -2072,7 +2073,7 @@ namespace RenmeTo.ViewModels.Agent
                 else
                 {
                     await ClosePopup(false);
-                    AlertPopupViewModel.Alert(checkinResult.Message.ToUpper(), Keys.OkCapsText, TextAlignment.Center);
+                    AlertPopupViewModel.Alert("ADDRESS NOT UPDATED", Keys.OkCapsText, TextAlignment.Center);
                 }
             }
             catch (Exception)
