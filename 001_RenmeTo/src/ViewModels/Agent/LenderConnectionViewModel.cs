@@ -303,6 +303,8 @@ namespace RenmeTo.ViewModels.Agent
                       // alert or progress popup is shown.
                       async void ConfirmResultHandler(object sender, bool e)
                       {
+                      try
+                      {
 
                           await BaseViewModel.ClosePopup(); // CLOSING CONFIRM BOX
 
@@ -358,6 +360,12 @@ namespace RenmeTo.ViewModels.Agent
 
 
                           }
+                      }
+                      catch (Exception ex)
+                      {
+                          Debug.WriteLine(ex);
+                          await BaseViewModel.ClosePopup();
+                      }
                       }
                       // The handler is attached after ShowPopup has already been awaited. Each tap
                       // builds a new popup and view model, so a handler never carries over to
