@@ -47,7 +47,8 @@ namespace RenmeTo.Tests
             var screens = Screens(PhoneFixture.Run(PhoneFixture.SignIn(agent) + "tap 6\ntap 5\ntap 4\ntap 8\ntap 5\ntap 9\ntap 8\ntap 11\ntap 3\ntap 5"));
             Environment.SetEnvironmentVariable("DEVICE_CONTACTS", null);
 
-            string byName = screens[7], recent = screens[8], afterDelete = screens[10];
+            string opened = screens[6], byName = screens[7], recent = screens[8], afterDelete = screens[10];
+            Assert.True(opened.IndexOf("ZOE ADAMS") < opened.IndexOf("AMY YOUNG"), opened);
             Assert.True(byName.IndexOf("AMY YOUNG") < byName.IndexOf("ZOE ADAMS"), byName);
             Assert.True(recent.IndexOf("ZOE ADAMS") < recent.IndexOf("AMY YOUNG"), recent);
             Assert.Contains("list 1 rows", afterDelete);

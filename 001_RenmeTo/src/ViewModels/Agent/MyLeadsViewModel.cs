@@ -315,11 +315,9 @@ namespace RenmeTo.ViewModels.Agent
                     {
                        if(getLeadsResult.Data !=null && getLeadsResult.Data.Count>0)
                         {
-                            // Server data is stored oldest first here, while the "Recent" tab
-                            // shows newest first. Because CurrentTab is not reset, the ascending
-                            // order stays on screen until the user picks the other tab and then
-                            // comes back.
-                            var sortApptByDate = getLeadsResult.Data.OrderBy(item => item.CreatedDate).ToList();
+                            // Server data is stored in the order of the current tab: newest first
+                            // for "Recent" and by name for "AToZ".
+                            var sortApptByDate = CurrentTab.Equals("AToZ") ? getLeadsResult.Data.OrderBy(item => item.FullName).ToList() : getLeadsResult.Data.OrderByDescending(item => item.CreatedDate).ToList();
 
                             MyLeadsList.Clear();
                             foreach (var item in sortApptByDate)

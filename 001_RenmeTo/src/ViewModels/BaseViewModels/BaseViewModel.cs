@@ -169,9 +169,10 @@ namespace RenmeTo.ViewModels.BaseViewModels
                         // The refresh event is raised only when there are items.
                         if (objResultModel.Data != null && objResultModel.Data.Count > 0)
                         {
-                            // Leads are sorted oldest first by CreatedDate. For example, items
-                            // dated the 3rd, 1st and 2nd are shown in the order 1st, 2nd, 3rd.
-                            var list = objResultModel.Data.OrderBy(item => item.CreatedDate);
+                            // Leads are sorted newest first by CreatedDate, as the "Recent" tab
+                            // the screen opens on shows them. For example, items dated the 3rd, 1st
+                            // and 2nd are shown in the order 3rd, 2nd, 1st.
+                            var list = objResultModel.Data.OrderByDescending(item => item.CreatedDate);
                             // The list is cleared and filled item by item instead of being
                             // replaced, so the collection object bound on the view model stays the
                             // same instance.
