@@ -53,7 +53,7 @@ namespace RenmeTo.Tests
                 play = PhoneFixture.Number(screens, "12 PARK PLACE", "tap \"seed-tour-1.png\"");
 
             var (played, phone) = PhoneFixture.RunWithPhone($"tap 4\ntap {share}\ntap {copy}\ntap 3\ntap {play}");
-            Assert.Contains("> share \"RENMETO - SEE THE TOUR NOW\" \"https://VIMEO.COM/300001\"", phone);
+            Assert.Contains("> share \"RENMETO - SEE THE TOUR NOW\" \"https://vimeo.com/300001\"", phone);
             Assert.Contains("> clipboard \"https://vimeo.com/300001\"", phone);
             Assert.Contains("== PreviewVideoScreen", PhoneFixture.LastScreen(played));
             var preview = (PreviewVideoPopupViewModel)Application.Current.MainPage.Navigation.NavigationStack.Last().BindingContext;

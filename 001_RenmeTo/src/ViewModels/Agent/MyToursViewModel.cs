@@ -390,8 +390,8 @@ namespace RenmeTo.ViewModels.Agent
                         await BaseViewModel.ClosePopup(false);
 
                         // The list is replaced only when GetRecords is false and at least one tour
-                        // came back. Otherwise the tours of the previously shown tab stay on
-                        // screen, while a failed or null result below sets the list to null.
+                        // came back. Otherwise the list is emptied, while a failed or null result
+                        // below sets the list to null.
                         if (!Data.GetRecords && Data.Data.Count > 0)
                         {
 
@@ -399,10 +399,10 @@ namespace RenmeTo.ViewModels.Agent
 
                             foreach (ToursModel tour in Data.Data)
                             {
-                                // The placeholder is chosen from FavoriteImage but written to
-                                // FeaturedImagePath. A tour with a FavoriteImage keeps whatever
+                                // The placeholder is written to FeaturedImagePath when the tour
+                                // has no FeaturedImage. A tour with a FeaturedImage keeps whatever
                                 // FeaturedImagePath the server sent.
-                                if (string.IsNullOrEmpty(tour.FavoriteImage))
+                                if (string.IsNullOrEmpty(tour.FeaturedImage))
                                 {
                                     tour.FeaturedImagePath = "add_video";
                                 }
@@ -438,6 +438,10 @@ namespace RenmeTo.ViewModels.Agent
                             }
 
                             MyToursList = Data.Data;
+                        }
+                        else
+                        {
+                            MyToursList = new ObservableCollection<ToursModel>();
                         }
 
 
@@ -936,7 +940,7 @@ namespace RenmeTo.ViewModels.Agent
                             else
                             {
                                 await ClosePopup(false);
-                                AlertPopupViewModel.Alert(Data.Message.ToUpper(), Keys.OkCapsText, Xamarin.Forms.TextAlignment.Center);
+                                AlertPopupViewModel.Alert("UNABLE TO DELETE TOUR. PLEASE TRY AGAIN.", Keys.OkCapsText, Xamarin.Forms.TextAlignment.Center);
 
                             }
 
@@ -1057,7 +1061,7 @@ namespace RenmeTo.ViewModels.Agent
 
                 await CrossShare.Current.Share(new Plugin.Share.Abstractions.ShareMessage
                 {
-                    Text = message.ToUpper().Replace("HTTPS://", "https://"),
+                    Text = message,
                     Title = subject.ToUpper()
 
 
