@@ -287,6 +287,8 @@ namespace RenmeTo.ViewModels.Appointments
 								AlertPopupViewModel.Alert(resultModel.Message.ToUpper(), Keys.OkCapsText, TextAlignment.Center);
 							}
 						}
+						else
+							await ClosePopup();
 
 						resultModel = null;
 					}
