@@ -284,6 +284,7 @@ namespace RenmeTo.ViewModels.Appointments
             catch (Exception ex)
             {
                 DebugHelper.Log(ex);
+                await ClosePopup();
             }
         }
 
@@ -330,8 +331,7 @@ namespace RenmeTo.ViewModels.Appointments
 
                 AppointmentsResultModel result = await AppointmentsService.InsertUpdateDeleteAppointments(input);
 
-                // The progress popup is closed only when a result comes back. A null result leaves
-                // it open.
+                // The progress popup is closed in every case. A null result also shows an alert.
                 if (result != null)
                 {
                     if (result.Result)
@@ -345,6 +345,11 @@ namespace RenmeTo.ViewModels.Appointments
                         await ClosePopup();
                         AlertPopupViewModel.Alert(result.Message.ToUpper());
                     }
+                }
+                else
+                {
+                    await ClosePopup();
+                    AlertPopupViewModel.Alert("UNABLE TO SCHEDULE APPOINTMENT. PLEASE TRY AGAIN");
                 }
             }
             else
@@ -412,6 +417,10 @@ namespace RenmeTo.ViewModels.Appointments
                             await ClosePopup();
                             AlertPopupViewModel.Alert(result.Message.ToUpper());
                         }
+                    }
+                    else
+                    {
+                        await ClosePopup();
                     }
                 }
                 else
