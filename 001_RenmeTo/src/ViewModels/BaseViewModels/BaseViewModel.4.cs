@@ -94,7 +94,7 @@ namespace RenmeTo.ViewModels.BaseViewModels
                                     Pin = new Pin
                                     {
                                         Type = PinType.Place,
-                                        Position = new Position(double.Parse(m.Latitude), double.Parse(m.Longitude)),
+                                        Position = new Position(double.Parse(m.Latitude, System.Globalization.CultureInfo.InvariantCulture), double.Parse(m.Longitude, System.Globalization.CultureInfo.InvariantCulture)),
                                         Label = m.AgentName,
                                         Address = m.Address
                                     },
