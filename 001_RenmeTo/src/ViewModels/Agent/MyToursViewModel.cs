@@ -579,14 +579,13 @@ namespace RenmeTo.ViewModels.Agent
 
                             addTour.ShortAddress = tourmodel.ShortAddress;
 
-                            // ShortAddress must hold at least two comma-separated parts, house
-                            // number first and street second. With no comma, SplitAddress[1]
-                            // throws and the edit screen never opens.
+                            // ShortAddress holds the house number first and the street after a
+                            // comma. With no comma, the street is left empty.
                             var SplitAddress = tourmodel.ShortAddress.Split(',');
 
                             addTour.HouseOfficeNo = SplitAddress[0].Trim();//House No
 
-                            addTour.StreetName = SplitAddress[1].Trim();//StreetName
+                            addTour.StreetName = SplitAddress.Length > 1 ? SplitAddress[1].Trim() : string.Empty;//StreetName
 
                             addTour.TourCity = tourmodel.City;
 

@@ -89,7 +89,7 @@ namespace RenmeTo.ViewModels.BaseViewModels
                             // parts after the second are ignored.
                             var streetName = tourmodel.ShortAddress.Split(',');
                             addTour.HouseOfficeNo = streetName[0].Trim();
-                            addTour.StreetName = streetName[1].Trim();
+                            addTour.StreetName = streetName.Length > 1 ? streetName[1].Trim() : string.Empty;
                             addTour.TourCity = tourmodel.City;
                             addTour.TourState = tourmodel.State;
                             addTour.TourZip = tourmodel.Zip;
