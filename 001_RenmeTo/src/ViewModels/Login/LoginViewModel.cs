@@ -173,6 +173,10 @@ namespace RenmeTo.ViewModels.Login
                     AlertPopupViewModel.Alert(result.Message.ToUpper(), Keys.OkCapsText);
                 }
             }
+            else
+            {
+                await ClosePopup(false);
+            }
         }
         #endregion
         #region Commands
@@ -410,6 +414,10 @@ namespace RenmeTo.ViewModels.Login
                         await ClosePopup(false);
                         AlertPopupViewModel.Alert(Keys.UnauthenticatedUserMsg.ToUpper(), Keys.OkCapsText);
                     }
+                }
+                else
+                {
+                    await ClosePopup(false);
                 }
             }
             catch (Exception ex) { await ClosePopup(false); }
