@@ -281,8 +281,8 @@ namespace RenmeTo.ViewModels.PublicProfile
 
                 res = await UserServices.UpdateUserProfileService(objRegModel);
 
-                // When the service returns null, no alert is shown and the progress popup is not
-                // closed here; only the exception path below closes it.
+                // When the service returns null, the progress popup is closed and the
+                // not-updated message is shown.
                 if (res != null)
                 {
                     if (res.Result)
@@ -297,6 +297,12 @@ namespace RenmeTo.ViewModels.PublicProfile
                         AlertPopupViewModel.Alert(Keys.ProfileNotUpdatedMsg.ToUpper(), Keys.OkCapsText,
                             TextAlignment.Center);
                     }
+                }
+                else
+                {
+                    await ClosePopup(false);
+                    AlertPopupViewModel.Alert(Keys.ProfileNotUpdatedMsg.ToUpper(), Keys.OkCapsText,
+                        TextAlignment.Center);
                 }
                 objRegModel = null;
 
