@@ -335,7 +335,7 @@ namespace RenmeTo.ViewModels.PublicSignUp
 
                 AppointmentsResultModel results = await AppointmentsService.InsertUpdateDeleteAppointments(request);
 
-                // A null result leaves the progress popup open, since no branch closes it.
+                // A null result only closes the progress popup.
                 if (results != null)
                 {
                     if (results.Result)
@@ -348,6 +348,10 @@ namespace RenmeTo.ViewModels.PublicSignUp
                         await ClosePopup();
                         AlertPopupViewModel.Alert(results.Message.ToUpper(), Keys.OkCapsText, TextAlignment.Center);
                     }
+                }
+                else
+                {
+                    await ClosePopup();
                 }
             }
             else
@@ -476,6 +480,10 @@ namespace RenmeTo.ViewModels.PublicSignUp
                             await ClosePopup();
                             AlertPopupViewModel.Alert(results.Message.ToUpper(), Keys.OkCapsText, TextAlignment.Center);
                         }
+                    }
+                    else
+                    {
+                        await ClosePopup();
                     }
                 }
                 else
