@@ -731,14 +731,16 @@ namespace RenmeTo.ViewModels.VirtualTours
                 IsRefreshing = true;
 
                 // The network, input and location checks return from the method directly, so the
-                // lines after the catch do not run for them.
+                // lines after the catch do not run for them; each clears IsRefreshing itself.
                 if (!App.IsNetworkRechable)
                 {
                     ViewModels.Popup.AlertPopupViewModel.Alert(Keys.NoInternetConnectionMsg.ToUpper(), Keys.OkCapsText);  
+                    IsRefreshing = false;
                     return;
                 }
                 if (ToursInputModel == null)
                 {
+                    IsRefreshing = false;
                     return;
                 }
 
@@ -748,6 +750,7 @@ namespace RenmeTo.ViewModels.VirtualTours
                 if (position.Latitude == 0.0 && position.Longitude == 0)
                 {
                     ViewModels.Popup.AlertPopupViewModel.Alert(Keys.CheckLocationMsg, Keys.OkCapsText);
+                    IsRefreshing = false;
                     return;
                 }
 
@@ -790,6 +793,7 @@ namespace RenmeTo.ViewModels.VirtualTours
                                 if (!App.IsNetworkRechable)
                                 {
                                     ViewModels.Popup.AlertPopupViewModel.Alert(Keys.NoInternetConnectionMsg.ToUpper(), Keys.OkCapsText);  
+                                    IsRefreshing = false;
                                     return;
                                 }
                                 ListFavoriteToursResultModel virtualModel = await TourServices.FavouriteToursService(new FavoriteTourInputModel
