@@ -239,6 +239,7 @@ namespace RenmeTo.Views.AgentsInYourArea
 				VerticalOptions = LayoutOptions.FillAndExpand
 			};
 			LodingView.SetBinding(IsVisibleProperty, "IsRefreshing");
+			AbsoluteLayout.SetLayoutBounds(LodingView, new Rectangle(0.5, 0.5, 1, AbsoluteLayout.AutoSize));
 			AbsoluteLayout.SetLayoutFlags(LodingView, AbsoluteLayoutFlags.PositionProportional | AbsoluteLayoutFlags.WidthProportional);
 
 			var loadingContent = new StackLayout
