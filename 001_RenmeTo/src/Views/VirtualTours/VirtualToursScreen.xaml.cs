@@ -15,6 +15,7 @@ namespace RenmeTo.Views.VirtualTours
         public static EventHandler<string> VirtualToursListViewChangedEvent;
         public static EventHandler<ObservableCollection<CustomPin>> RefreshMapEvent;
         public ObservableCollection<ToursModel> TempVirtualToursList { get; set; }
+        private EventHandler<ObservableCollection<CustomPin>> refreshMapHandler;
 
         public VirtualToursScreen()
         {
@@ -39,9 +40,8 @@ namespace RenmeTo.Views.VirtualTours
             else
                 LinksView.IsVisible = false;
 
-            // Uses += on a static event, so every screen constructed adds a handler and all of
-            // them run on each refresh.
-            RefreshMapEvent += (s, e) =>
+            // Attached to the static event only while this screen is showing.
+            refreshMapHandler = (s, e) =>
             {
                 mapView.CustomPins = new ObservableCollection<CustomPin>(e);
             };
@@ -81,9 +81,17 @@ namespace RenmeTo.Views.VirtualTours
             };
         }
 
+        protected override void OnDisappearing()
+        {
+            base.OnDisappearing();
+            RefreshMapEvent -= refreshMapHandler;
+        }
+
         protected override void OnAppearing()
         {
             base.OnAppearing();
+            RefreshMapEvent -= refreshMapHandler;
+            RefreshMapEvent += refreshMapHandler;
 
             // Exactly one footer tab is shown; any user type other than lender or agent gets the
             // buyer layout with search buttons.
