@@ -1,5 +1,8 @@
 using System;
+using System.Globalization;
 using System.Linq;
+using RenmeTo.ViewModels.VirtualTours;
+using Xamarin.Forms;
 using Xunit;
 
 namespace RenmeTo.Tests
@@ -23,6 +26,14 @@ namespace RenmeTo.Tests
             var zoomed = After(screens, "type 8 1");
             Assert.Contains("12 Park Place", zoomed);
             Assert.DoesNotContain("100 Atlantic Avenue", zoomed);
+
+            // On a phone that writes numbers with a decimal comma the pins still stand at the tours.
+            var culture = CultureInfo.CurrentCulture;
+            CultureInfo.DefaultThreadCurrentCulture = CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+            try { PhoneFixture.Run("tap 2"); }
+            finally { CultureInfo.DefaultThreadCurrentCulture = null; CultureInfo.CurrentCulture = culture; }
+            var tours = (VirtualToursViewModel)Application.Current.MainPage.Navigation.NavigationStack.Last().BindingContext;
+            Assert.All(tours.CustomPinsList, pin => Assert.InRange(pin.Pin.Position.Latitude, 40, 41));
         }
 
         [Fact]

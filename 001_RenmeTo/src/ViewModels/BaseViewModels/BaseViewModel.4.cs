@@ -57,11 +57,11 @@ namespace RenmeTo.ViewModels.BaseViewModels
 
                 }
 
-                // Coordinates are sent as strings formatted with the current culture's ToString.
+                // Coordinates are sent as strings with a point as the decimal separator, as they come back.
                 var input = new ListNearByToursInputModel()
                 {
-                    Latitude = position.Latitude.ToString(),
-                    Longitude = position.Longitude.ToString()
+                    Latitude = position.Latitude.ToString(System.Globalization.CultureInfo.InvariantCulture),
+                    Longitude = position.Longitude.ToString(System.Globalization.CultureInfo.InvariantCulture)
                 };
 
                 var result = await TourServices.ListNearByToursService(input);

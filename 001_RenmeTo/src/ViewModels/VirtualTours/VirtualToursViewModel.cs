@@ -765,8 +765,8 @@ namespace RenmeTo.ViewModels.VirtualTours
                     if (fromFilter)
                     {
                         FilterNearByToursInputModel filterModel = new FilterNearByToursInputModel();
-                        filterModel.Latitude = position.Latitude.ToString();
-                        filterModel.Longitude = position.Longitude.ToString();
+                        filterModel.Latitude = position.Latitude.ToString(System.Globalization.CultureInfo.InvariantCulture);
+                        filterModel.Longitude = position.Longitude.ToString(System.Globalization.CultureInfo.InvariantCulture);
                         filterModel.FirstLatitude = ToursInputModel.FirstLatitude;
                         filterModel.FirstLongitude = ToursInputModel.FirstLongitude;
                         filterModel.SecondLatitude = ToursInputModel.SecondLatitude;
@@ -836,7 +836,7 @@ namespace RenmeTo.ViewModels.VirtualTours
                                     Pin = new Pin
                                     {
                                         Type = PinType.Place,
-                                        Position = new Position(double.Parse(m.Latitude), double.Parse(m.Longitude)),
+                                        Position = new Position(double.Parse(m.Latitude, System.Globalization.CultureInfo.InvariantCulture), double.Parse(m.Longitude, System.Globalization.CultureInfo.InvariantCulture)),
                                         Label = m.AgentName,
                                         Address = m.Address
                                     },
@@ -897,7 +897,7 @@ namespace RenmeTo.ViewModels.VirtualTours
                     var data = VirtualToursList.Where(a => a.TourId == TourId).FirstOrDefault();
                     // Pins are matched to the tapped tour by exact coordinate equality, as
                     // doubles. The loop below matches tours by comparing the coordinate strings.
-                    var MapPins = CustomPinsList.Where(p => p.Pin.Position.Latitude == Convert.ToDouble(data.Latitude) && p.Pin.Position.Longitude == Convert.ToDouble(data.Longitude));
+                    var MapPins = CustomPinsList.Where(p => p.Pin.Position.Latitude == Convert.ToDouble(data.Latitude, System.Globalization.CultureInfo.InvariantCulture) && p.Pin.Position.Longitude == Convert.ToDouble(data.Longitude, System.Globalization.CultureInfo.InvariantCulture));
                     ObservableCollection<ToursModel> AgentsList = new ObservableCollection<ToursModel>();
                     VirtualToursList?.All(a =>
                     {

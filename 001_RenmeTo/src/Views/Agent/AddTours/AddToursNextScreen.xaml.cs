@@ -68,8 +68,8 @@ namespace RenmeTo.Views.Agent.AddTours
 							txtZipCode.Text = selectedAddress.ZipCode;
 							txtZipCode.OnNext();
 						}
-						(BindingContext as AddToursViewModel).Latitude = selectedAddress.Latitude.ToString();
-						(BindingContext as AddToursViewModel).Longitude = selectedAddress.Longitude.ToString();
+						(BindingContext as AddToursViewModel).Latitude = selectedAddress.Latitude.ToString(System.Globalization.CultureInfo.InvariantCulture);
+						(BindingContext as AddToursViewModel).Longitude = selectedAddress.Longitude.ToString(System.Globalization.CultureInfo.InvariantCulture);
 					}
 				}
 				catch (Exception ex)

@@ -31,8 +31,8 @@ namespace RenmeTo.Views.Agent.CheckIn
 				viewModel.Address = selectedAddress.Address;
 				viewModel.State = selectedAddress.State;
 				viewModel.Zip = selectedAddress.ZipCode;
-				viewModel.Latitude = selectedAddress.Latitude.ToString();
-				viewModel.Longitude = selectedAddress.Longitude.ToString();
+				viewModel.Latitude = selectedAddress.Latitude.ToString(System.Globalization.CultureInfo.InvariantCulture);
+				viewModel.Longitude = selectedAddress.Longitude.ToString(System.Globalization.CultureInfo.InvariantCulture);
 			};
 			var ctrl = new AutoCompleteLocationPopup();
 			await BaseViewModel.ShowPopup(ctrl, false, true);
@@ -50,8 +50,8 @@ namespace RenmeTo.Views.Agent.CheckIn
 				viewModel.CheckInAddress = selectedAddress.Address;
 				viewModel.CheckInState = selectedAddress.State;
 				viewModel.CheckInZip = selectedAddress.ZipCode;
-				viewModel.CheckInLatitude = selectedAddress.Latitude.ToString();
-				viewModel.CheckInLongitude = selectedAddress.Longitude.ToString();
+				viewModel.CheckInLatitude = selectedAddress.Latitude.ToString(System.Globalization.CultureInfo.InvariantCulture);
+				viewModel.CheckInLongitude = selectedAddress.Longitude.ToString(System.Globalization.CultureInfo.InvariantCulture);
 			};
 			var ctrl = new AutoCompleteLocationPopup();
 			await BaseViewModel.ShowPopup(ctrl, false, true);
