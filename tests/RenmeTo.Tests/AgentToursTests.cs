@@ -8,7 +8,7 @@ using Xunit;
 namespace RenmeTo.Tests
 {
     /// <summary>
-    /// The agent's dashboard, listings, new and edited tours and check-in (jobs 19 to 23), signed in
+    /// The agent's dashboard, listings, new and edited tours and check-in, signed in
     /// through the app.
     /// </summary>
     public class AgentToursTests

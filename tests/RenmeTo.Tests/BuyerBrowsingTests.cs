@@ -8,7 +8,7 @@ using Xunit;
 namespace RenmeTo.Tests
 {
     /// <summary>
-    /// Jobs 10 to 15 and 25: a guest or a seeded buyer browses the tours near the phone, contacts
+    /// A guest or a seeded buyer browses the tours near the phone, contacts
     /// agents, watches tours, keeps favourites and manages agents and lenders.
     /// </summary>
     public class BuyerBrowsingTests

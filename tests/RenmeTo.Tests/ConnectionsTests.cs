@@ -6,7 +6,7 @@ using Xunit;
 
 namespace RenmeTo.Tests
 {
-    /// <summary>Jobs 26-28: an agent's lenders, an agent's leads and invitations, a lender's agents.</summary>
+    /// <summary>An agent's lenders, an agent's leads and invitations, a lender's agents.</summary>
     public class ConnectionsTests
     {
         static Store Store => PhoneFixture.Server.Store;

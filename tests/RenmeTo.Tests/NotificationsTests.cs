@@ -4,7 +4,7 @@ using Xunit;
 
 namespace RenmeTo.Tests
 {
-    /// <summary>Jobs 31-32: the notification inbox, and push alerts while the app runs or when one starts it.</summary>
+    /// <summary>The notification inbox, and push alerts while the app runs or when one starts it.</summary>
     public class NotificationsTests
     {
         static Store Store => PhoneFixture.Server.Store;

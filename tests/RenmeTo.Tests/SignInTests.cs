@@ -7,7 +7,7 @@ using Xunit;
 namespace RenmeTo.Tests
 {
     /// <summary>
-    /// Issue 4's jobs from the app's start: resume the session, sign in, recover the password,
+    /// From the app's start: resume the session, sign in, recover the password,
     /// settings and sign out, through the header's menu. The accounts these change are made here.
     /// </summary>
     public class SignInTests
