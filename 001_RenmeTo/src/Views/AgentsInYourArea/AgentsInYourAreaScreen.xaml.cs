@@ -10,6 +10,7 @@ using Xamarin.Forms.PlatformConfiguration.AndroidSpecific;
 using Plugin.Geolocator;
 using RenmeTo.CustomControls;
 using RenmeTo.SubViews;
+using Plugin.Share;
 namespace RenmeTo.Views.AgentsInYourArea
 {
 	[XamlCompilation(XamlCompilationOptions.Compile)]

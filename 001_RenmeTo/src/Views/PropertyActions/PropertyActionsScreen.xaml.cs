@@ -9,6 +9,7 @@ using RenmeTo.CustomControls;
 
 namespace RenmeTo.Views.PropertyActions
 {
+    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class PropertyActionsScreen : PropertyActionsScreenXaml
     {
         private StackLayout DetailView;

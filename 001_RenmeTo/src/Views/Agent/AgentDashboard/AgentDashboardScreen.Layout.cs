@@ -1,4 +1,5 @@
 using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
 using RenmeTo.Helpers;
 using System.Linq;
 using RenmeTo.CustomControls;
