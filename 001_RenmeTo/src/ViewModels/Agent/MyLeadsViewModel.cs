@@ -408,7 +408,7 @@ namespace RenmeTo.ViewModels.Agent
                             {
                                 UserID = Settings.UserId,
                                 AgentOrLenderID = usermodel.UserID,
-                                Mode = 2
+                                Mode = (int)ConnectToEnum.Diconnect
                             });
 
                             if (getLenderConnectionResult != null)

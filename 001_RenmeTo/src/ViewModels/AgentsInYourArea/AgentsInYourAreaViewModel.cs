@@ -540,14 +540,14 @@ namespace RenmeTo.ViewModels.AgentsInYourArea
                         int mode = 0;
                         if (user.IsSelected)
                         {
-                            mode = 2;
+                            mode = (int)ConnectToEnum.Diconnect;
                         }
                         else
                         {
-                            mode = 1;
+                            mode = (int)ConnectToEnum.Save;
                         }
                         inputModel.Mode = mode;
-                        if (mode == 1)
+                        if (mode == (int)ConnectToEnum.Save)
                         {
                             if (App.IsNetworkRechable)
                             {

@@ -262,9 +262,9 @@ namespace RenmeTo.ViewModels.Appointments
 
 						// The user type id sent is 1 for agents and 3 for everyone else.
 						if (App.UserType == Keys.userTypeAgent)
-							appointmentsModel.UserTypeId = 1;
+							appointmentsModel.UserTypeId = (int)Models.Users.UserType.Agent;
 						else
-							appointmentsModel.UserTypeId = 3;
+							appointmentsModel.UserTypeId = (int)Models.Users.UserType.Other;
 
 						resultModel = await AppointmentsService.InsertUpdateDeleteAppointments(appointmentsModel);
 

@@ -372,7 +372,7 @@ namespace RenmeTo.ViewModels.Appointments
                     RenmeTo.Models.Registration.RegistrationInputModel input = new RenmeTo.Models.Registration.RegistrationInputModel();
                     RenmeTo.Models.Registration.RegistrationResultModel result = new RenmeTo.Models.Registration.RegistrationResultModel();
 
-                    input.UserType = 3;
+                    input.UserType = (int)Models.Users.UserType.Other;
                     input.FullName = FullName;
                     input.IsActive = 1;
                     input.Email = Email;

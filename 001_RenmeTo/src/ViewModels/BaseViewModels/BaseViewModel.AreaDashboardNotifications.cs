@@ -87,7 +87,7 @@ namespace RenmeTo.ViewModels.BaseViewModels
                     vm.ScreenTitle = Keys.titleLendersInYourArea;
 
                     vm.Location = position;
-                    vm.SelectedUserType = 2;
+                    vm.SelectedUserType = (int)Models.Users.UserType.Lender;
 
                     vm.IsHeaderVisible = false;
                     vm.IsHeaderWithBackVisible = true;

@@ -228,7 +228,7 @@ namespace RenmeTo.ViewModels.BaseViewModels
                 var isSignedIsSuccess = await UserServices.ListConnectedAgentLendersService(new GetConnectedLendersInputModel()
                 {
                     UserID = Settings.UserId,
-                    UserTypeID = 2
+                    UserTypeID = (int)UserType.Lender
                 });
                 if (isSignedIsSuccess != null)
                 {

@@ -315,15 +315,15 @@ namespace RenmeTo.ViewModels.Login
                 // as the string "1", "2" or "3" after success, and AutoLogin reads it back.
                 if (App.UserType == Keys.userTypeAgent)
                 {
-                    input.UserTypeID = 1;
+                    input.UserTypeID = (int)Models.Users.UserType.Agent;
                 }
                 else if (App.UserType == Keys.userTypeLender)
                 {
-                    input.UserTypeID = 2;
+                    input.UserTypeID = (int)Models.Users.UserType.Lender;
                 }
                 else
                 {
-                    input.UserTypeID = 3;//other railtor
+                    input.UserTypeID = (int)Models.Users.UserType.Other;//other railtor
                 }
 
                 //Device registration token

@@ -309,7 +309,7 @@ namespace RenmeTo.ViewModels.ManageAgentLender
                 obj.AgentOrLenderID = Data.UserID;
                 // Mode 1 connects and Mode 2 in DeleteAgentLender_Click disconnects; both go
                 // through the same service call.
-                obj.Mode = 1;
+                obj.Mode = (int)ConnectToEnum.Save;
                 var ManageAgentResult = await UserServices.ConnectToAgentLendersService(obj);
                 if (ManageAgentResult != null)
                 {
@@ -436,7 +436,7 @@ namespace RenmeTo.ViewModels.ManageAgentLender
                              var obj = new ConnectLenderInputModel();
                              obj.UserID = Settings.UserId;
                              obj.AgentOrLenderID = usermodel.UserID;
-                             obj.Mode = 2;
+                             obj.Mode = (int)ConnectToEnum.Diconnect;
 
 
                              var ManageAgentResult = await UserServices.ConnectToAgentLendersService(obj);

@@ -377,7 +377,7 @@ namespace RenmeTo.ViewModels.PublicSignUp
 
                     // The user type is always 3 here, and Settings.UserTypeId is set to the same
                     // value as a string after success.
-                    request.UserType = 3;
+                    request.UserType = (int)Models.Users.UserType.Other;
                     request.FullName = FullName;                 
 
                     request.IsActive = 1;

@@ -1652,7 +1652,7 @@ namespace RenmeTo.ViewModels.SignUp
                         // The search asks for the opposite role: an agent looks up lenders (type
                         // 2), and a lender looks up agents (type 1). These numbers match the
                         // UserType values sent on registration.
-                        input.UserTypeID = 2;
+                        input.UserTypeID = (int)Models.Users.UserType.Lender;
 
                         ConnectedLenderResult = await UserServices.GetAgentLendersByIdService(input);
 
@@ -1692,7 +1692,7 @@ namespace RenmeTo.ViewModels.SignUp
                                     // the one from this search, even if the user starts another
                                     // search before confirming.
                                     connectInput.AgentOrLenderID = ConnectedLenderResult.Data.UserID;
-                                    connectInput.Mode = 1;
+                                    connectInput.Mode = (int)ConnectToEnum.Save;
 
                                     LenderConnectionResultModel connectResult = await UserServices.ConnectToAgentLendersService(connectInput);
 
@@ -1747,7 +1747,7 @@ namespace RenmeTo.ViewModels.SignUp
                     {
                         LenderConnectionResultModel ConnectedAgentResult;
 
-                        input.UserTypeID = 1;
+                        input.UserTypeID = (int)Models.Users.UserType.Agent;
 
                         ConnectedAgentResult = await UserServices.GetAgentLendersByIdService(input);
 
@@ -1777,7 +1777,7 @@ namespace RenmeTo.ViewModels.SignUp
                                     connectInput.UserID = Settings.UserId;
 
                                     connectInput.AgentOrLenderID = ConnectedAgentResult.Data.UserID;
-                                    connectInput.Mode = 1;
+                                    connectInput.Mode = (int)ConnectToEnum.Save;
 
                                     LenderConnectionResultModel ConnectedAgentLenderResult = await UserServices.ConnectToAgentLendersService(connectInput);
 
@@ -1852,11 +1852,11 @@ namespace RenmeTo.ViewModels.SignUp
                     // Any App.UserType other than agent counts as lender (2) on the wire.
                     if (App.UserType == Keys.userTypeAgent)
                     {
-                        UserType = 1;
+                        UserType = (int)Models.Users.UserType.Agent;
                     }
                     else
                     {
-                        UserType = 2;
+                        UserType = (int)Models.Users.UserType.Lender;
                     }
                     Input.UserType = UserType;
                     Input.FullName = this.FullName;
