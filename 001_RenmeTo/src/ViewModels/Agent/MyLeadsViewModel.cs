@@ -317,10 +317,10 @@ namespace RenmeTo.ViewModels.Agent
                         {
                             // Server data is stored in the order of the current tab: newest first
                             // for "Recent" and by name for "AToZ".
-                            var sortApptByDate = CurrentTab.Equals("AToZ") ? getLeadsResult.Data.OrderBy(item => item.FullName).ToList() : getLeadsResult.Data.OrderByDescending(item => item.CreatedDate).ToList();
+                            var sortedLeads = CurrentTab.Equals("AToZ") ? getLeadsResult.Data.OrderBy(item => item.FullName).ToList() : getLeadsResult.Data.OrderByDescending(item => item.CreatedDate).ToList();
 
                             MyLeadsList.Clear();
-                            foreach (var item in sortApptByDate)
+                            foreach (var item in sortedLeads)
                             {
                                 MyLeadsList.Add(item);
                             }

@@ -991,13 +991,13 @@ namespace RenmeTo.ViewModels.Agent
             {
 
                 // An empty link copies nothing and shows no message.
-                var tostCopyText = tourmodel.TourVideoPath;
+                var videoLink = tourmodel.TourVideoPath;
 
-                if (string.IsNullOrEmpty(tostCopyText))
+                if (string.IsNullOrEmpty(videoLink))
                     return;
 
                 // The empty string is the clipboard label argument.
-                await Plugin.Share.CrossShare.Current.SetClipboardText(tostCopyText, "");
+                await Plugin.Share.CrossShare.Current.SetClipboardText(videoLink, "");
 
 
                 AlertPopupViewModel.Alert("URL COPIED TO CLIPBOARD", Keys.OkCapsText, Xamarin.Forms.TextAlignment.Center);
@@ -1046,13 +1046,11 @@ namespace RenmeTo.ViewModels.Agent
 
 
 
-                string tostPath = Tour.TourVideoPath;
-
                 string subject = "RenmeTo - see the tour now";
 
 
 
-                string message = tostPath;
+                string message = Tour.TourVideoPath;
 
                 if (string.IsNullOrEmpty(message))
                     return;
