@@ -107,11 +107,11 @@ namespace RenmeTo.Helpers
                                 }
                                 else
                                 {
-                                    var text1 = "New Appointment Notification";
-                                    var text2 = "New appointment added. You want to move on appointment screen?";
+                                    var title = "New Appointment Notification";
+                                    var question = "New appointment added. You want to move on appointment screen?";
                                     // Only a Yes answer navigates. The awaits hold the appointment
                                     // count update below until the dialog is closed.
-                                    if (await App.Current.MainPage.DisplayAlert(text1.ToUpper(), text2.ToUpper(), Keys.YesCapsText, Keys.NoCapsText))
+                                    if (await App.Current.MainPage.DisplayAlert(title.ToUpper(), question.ToUpper(), Keys.YesCapsText, Keys.NoCapsText))
                                     {
                                         ((BaseViewModel)currentPage.BindingContext).Open_AppointmentsScreen();
                                     }
@@ -138,9 +138,9 @@ namespace RenmeTo.Helpers
                                 }
                                 else
                                 {
-                                    var text1 = "New Leads Notification";
-                                    var text2 = "New Leads added. You want to move on my leads screen?";
-                                    if (await App.Current.MainPage.DisplayAlert(text1.ToUpper(), text2.ToUpper(), Keys.YesCapsText, Keys.NoCapsText))
+                                    var title = "New Leads Notification";
+                                    var question = "New Leads added. You want to move on my leads screen?";
+                                    if (await App.Current.MainPage.DisplayAlert(title.ToUpper(), question.ToUpper(), Keys.YesCapsText, Keys.NoCapsText))
                                     {
                                         ((BaseViewModel)currentPage.BindingContext).Open_MyLeadsScreen();
                                     }
@@ -155,9 +155,9 @@ namespace RenmeTo.Helpers
                                 }
                                 else
                                 {
-                                    var text1 = "New Lender Connected Notification";
-                                    var text2 = "New Lender Connected. You want to move on lender connection screen?";
-                                    if (await App.Current.MainPage.DisplayAlert(text1.ToUpper(), text2.ToUpper(), Keys.YesCapsText, Keys.NoCapsText))
+                                    var title = "New Lender Connected Notification";
+                                    var question = "New Lender Connected. You want to move on lender connection screen?";
+                                    if (await App.Current.MainPage.DisplayAlert(title.ToUpper(), question.ToUpper(), Keys.YesCapsText, Keys.NoCapsText))
                                     {
                                         ((BaseViewModel)currentPage.BindingContext).Open_AgentLenderConnectionScreen();
                                     }
@@ -187,9 +187,9 @@ namespace RenmeTo.Helpers
                             }
                             else if (NotiType == 14 && !string.IsNullOrEmpty(TourId))
                             {
-                                var text1 = "Update Tour Reminder Notification";
-                                var text2 = "You need to update your tour. You want to move on Edit tours screen?";
-                                if (await App.Current.MainPage.DisplayAlert(text1.ToUpper(), text2.ToUpper(), Keys.YesCapsText, Keys.NoCapsText))
+                                var title = "Update Tour Reminder Notification";
+                                var question = "You need to update your tour. You want to move on Edit tours screen?";
+                                if (await App.Current.MainPage.DisplayAlert(title.ToUpper(), question.ToUpper(), Keys.YesCapsText, Keys.NoCapsText))
                                 {
                                     ((BaseViewModel)currentPage.BindingContext).Open_EditToursScreen(TourId);
                                 }
@@ -210,9 +210,9 @@ namespace RenmeTo.Helpers
                                 }
                                 else
                                 {
-                                    var text1 = "New Agent Connected Notification";
-                                    var text2 = "New Agent Connected. You want to move on Manage Agents screen?";
-                                    if (await App.Current.MainPage.DisplayAlert(text1.ToUpper(), text2.ToUpper(), Keys.YesCapsText, Keys.NoCapsText))
+                                    var title = "New Agent Connected Notification";
+                                    var question = "New Agent Connected. You want to move on Manage Agents screen?";
+                                    if (await App.Current.MainPage.DisplayAlert(title.ToUpper(), question.ToUpper(), Keys.YesCapsText, Keys.NoCapsText))
                                     {
                                         ((BaseViewModel)currentPage.BindingContext).Open_ManageAgentsScreen();
                                     }
@@ -258,9 +258,9 @@ namespace RenmeTo.Helpers
                                 }
                                 else
                                 {
-                                    var text1 = "New Tour Added Notification";
-                                    var text2 = "New Tour Added. You want to move on Tours In Your Area screen?";
-                                    if (await App.Current.MainPage.DisplayAlert(text1.ToUpper(), text2.ToUpper(), Keys.YesCapsText, Keys.NoCapsText))
+                                    var title = "New Tour Added Notification";
+                                    var question = "New Tour Added. You want to move on Tours In Your Area screen?";
+                                    if (await App.Current.MainPage.DisplayAlert(title.ToUpper(), question.ToUpper(), Keys.YesCapsText, Keys.NoCapsText))
                                     {
                                         ((BaseViewModel)currentPage.BindingContext).Open_VirtualToursScreen();
                                     }
@@ -275,9 +275,9 @@ namespace RenmeTo.Helpers
                                 }
                                 else
                                 {
-                                    var text1 = "Tour Update Notification";
-                                    var text2 = "Tour price or status updated by agent. You want to move on Tours In Your Area screen?";
-                                    if (await App.Current.MainPage.DisplayAlert(text1.ToUpper(), text2.ToUpper(), Keys.YesCapsText, Keys.NoCapsText))
+                                    var title = "Tour Update Notification";
+                                    var question = "Tour price or status updated by agent. You want to move on Tours In Your Area screen?";
+                                    if (await App.Current.MainPage.DisplayAlert(title.ToUpper(), question.ToUpper(), Keys.YesCapsText, Keys.NoCapsText))
                                     {
                                         ((BaseViewModel)currentPage.BindingContext).Open_VirtualToursScreen();
                                     }
