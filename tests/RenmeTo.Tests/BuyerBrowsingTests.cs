@@ -101,6 +101,13 @@ namespace RenmeTo.Tests
             PhoneFixture.Run($"tap 6\ntap 5\ntap {PhoneFixture.Number(agents, "row \"MORGAN LEE", "SELECT")}\ntap 5\ntap 5");
 
             Assert.Contains("2 LENDERS FOUND", After(PhoneFixture.Run("tap 6\ntap 12"), "tap 12"));
+
+            // Switched to lenders offline, the map keeps the agents' pins; tapping one does nothing.
+            var offline = PhoneFixture.Run("tap 6\n#step\ntap 12\ntap 3\ntap 8", () => App.IsNetworkRechable = false);
+            Assert.DoesNotContain("! error", offline);
+            // With the server down, selecting an agent leaves no progress overlay behind.
+            var down = PhoneFixture.Run($"tap 6\ntap 5\n#step\ntap {PhoneFixture.Number(agents, "row \"AVERY STONE", "SELECT")}", PhoneFixture.StopBackend);
+            Assert.StartsWith("== AgentsInYourAreaScreen", PhoneFixture.LastScreen(down));
         }
 
         [Fact]

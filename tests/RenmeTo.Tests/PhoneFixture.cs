@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Runtime.CompilerServices;
+using System.Threading.Tasks;
 using Phone;
 using Plugin.Settings;
 using RenmeToServer;
@@ -97,6 +98,27 @@ namespace RenmeTo.Tests
         /// Starts the app, does the commands as typed on the phone and returns every screen it printed.
         /// </summary>
         public static string Run(string commands) => Run(new StringReader(commands));
+
+        /// <summary>Run, doing the test's own steps in order where a line "#step" stands (the phone skips it).</summary>
+        public static string Run(string commands, params Action[] steps) => Run(new Steps(commands, steps));
+
+        /// <summary>Stops the backend, so every later call of the app fails as with the server down.</summary>
+        public static void StopBackend() => Task.Run(() => Server.App.StopAsync()).Wait();
+
+        sealed class Steps : StringReader
+        {
+            readonly Action[] _steps;
+            int _next;
+
+            public Steps(string commands, Action[] steps) : base(commands) => _steps = steps;
+
+            public override string ReadLine()
+            {
+                var line = base.ReadLine();
+                if (line == "#step") _steps[_next++]();
+                return line;
+            }
+        }
 
         /// <summary>The last screen the phone printed.</summary>
         public static string LastScreen(string screens) => screens.Substring(screens.LastIndexOf("== "));

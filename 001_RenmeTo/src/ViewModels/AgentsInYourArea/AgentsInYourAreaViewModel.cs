@@ -385,6 +385,11 @@ namespace RenmeTo.ViewModels.AgentsInYourArea
                 callorTextVM.CallAgentorLender = "CALL AGENT";
                 callorTextVM.TextAgentorLender = "TEXT AGENT";
                 UserModel AgentData = AgentsInYourAreaList.Where(a => a.UserID == UserId).FirstOrDefault();
+                // A pin left from the other mode names no one in this list.
+                if (AgentData == null)
+                {
+                    return;
+                }
                 // Pins are matched to the tapped user by exact equality of latitude and longitude.
                 // Only users standing on the very same coordinates count as sharing the tapped
                 // spot.
@@ -435,6 +440,10 @@ namespace RenmeTo.ViewModels.AgentsInYourArea
                 callorTextVM.CallAgentorLender = "CALL LENDER";
                 callorTextVM.TextAgentorLender = "TEXT LENDER";
                 UserModel LenderData = LendersInYourAreaList.Where(a => a.UserID == UserId).FirstOrDefault();
+                if (LenderData == null)
+                {
+                    return;
+                }
                 var pins = CustomPinsList.Where(p => p.Pin.Position.Latitude == LenderData.CurrentLatitude && p.Pin.Position.Longitude == LenderData.CurrentLongitude);
                 var LenderList = new ObservableCollection<UserModel>();
                 LendersInYourAreaList?.All(a =>
@@ -692,8 +701,9 @@ namespace RenmeTo.ViewModels.AgentsInYourArea
                                 }
                                 else
                                 {
-                                    // A null lookup result only closes the progress overlay, with
-                                    // no message.
+                                    // A null lookup result closes both progress overlays, with no
+                                    // message.
+                                    await ClosePopup();
                                     await ClosePopup();
                                 }
                             }
@@ -925,7 +935,7 @@ namespace RenmeTo.ViewModels.AgentsInYourArea
 
                                 // Results are stored by the user type that was requested. Lenders
                                 // go to their own list and never touch the agent list.
-                                if (SelectedUserType == (int)UserType.Agent)
+                                if (inputModel.UserTypeID == (int)UserType.Agent)
                                 {
                                     // When an agent id is preselected, that agent's sticker is
                                     // shown and the screen switches to list view.
