@@ -57,6 +57,16 @@ namespace RenmeTo.Tests
             Assert.Equal("fb.com/pat", User(email).FacebookId);
         }
 
+        [Fact]
+        public void LenderWhoseAgentLinkGetsNoAnswerIsToldNoAgentFound()
+        {
+            PhoneFixture.NewPhone();
+
+            var screens = PhoneFixture.Run(LenderFree + SignUpForm(NewEmail()) + "back\ntap 14\ntype 6 Avery Stone\ntype 8 a@mail.example\ntap 9\n#step\ntap 5", PhoneFixture.StopBackend);
+
+            Assert.Contains("NO AGENT FOUND.", PhoneFixture.LastScreen(screens));
+        }
+
         [Theory]
         [InlineData("type 11 friend.agent@mail.example\ntap 12\ntap 3", 1)]
         [InlineData("tap 13", 0)]
@@ -107,6 +117,10 @@ namespace RenmeTo.Tests
             Assert.Contains("[28] tap \"I AM AN ACTIVE AGENT\"", screens);
             Assert.Contains("PROFILE UPDATED SUCCESSFULLY.", PhoneFixture.LastScreen(screens));
             Assert.Equal(1, User("a@mail.example").IsActive);
+
+            // With the server down the save is told not updated.
+            var failed = PhoneFixture.Run("tap 17\ntap 9\ntype 13 YOUR_PASSWORD\n#step\ntap 29", PhoneFixture.StopBackend);
+            Assert.Contains("PROFILE NOT UPDATED, PLEASE TRY AGAIN.", PhoneFixture.LastScreen(failed));
         }
 
         [Fact]

@@ -1314,8 +1314,8 @@ namespace RenmeTo.ViewModels.SignUp
 
                     resultModel = await UserServices.UpdateUserProfileService(Input);
 
-                    // This has the same rule as the full update: a null reply closes nothing and
-                    // shows nothing.
+                    // This has the same rule as the full update: a null reply counts as not
+                    // updated.
                     if (resultModel != null)
                     {
 
@@ -1343,6 +1343,11 @@ namespace RenmeTo.ViewModels.SignUp
                             await ClosePopup();
                             Popup.AlertPopupViewModel.Alert(Keys.ProfileNotUpdatedMsg.ToUpper(), Keys.OkCapsText, TextAlignment.Center);
                         }
+                    }
+                    else
+                    {
+                        await ClosePopup();
+                        Popup.AlertPopupViewModel.Alert(Keys.ProfileNotUpdatedMsg.ToUpper(), Keys.OkCapsText, TextAlignment.Center);
                     }
 
 
@@ -1516,8 +1521,6 @@ namespace RenmeTo.ViewModels.SignUp
                     // the social-media update.
                     resultModel = await UserServices.UpdateUserProfileService(Input);
 
-                    // A null result leaves the progress popup open, because no branch here closes
-                    // it.
                     if (resultModel != null)
                     {
                         if (resultModel.Result)
@@ -1548,6 +1551,11 @@ namespace RenmeTo.ViewModels.SignUp
                             await ClosePopup();
                             Popup.AlertPopupViewModel.Alert(Keys.ProfileNotUpdatedMsg.ToUpper(), Keys.OkCapsText, TextAlignment.Center);
                         }
+                    }
+                    else
+                    {
+                        await ClosePopup();
+                        Popup.AlertPopupViewModel.Alert(Keys.ProfileNotUpdatedMsg.ToUpper(), Keys.OkCapsText, TextAlignment.Center);
                     }
 
 
@@ -1696,10 +1704,9 @@ namespace RenmeTo.ViewModels.SignUp
 
                                     LenderConnectionResultModel connectResult = await UserServices.ConnectToAgentLendersService(connectInput);
 
-                                    // connectResult is not checked for null here, unlike the
-                                    // registration results. A null reply throws inside the async
-                                    // handler, outside this method's try block.
-                                    if (connectResult.Result)
+                                    // A null reply counts as a failed connection; this handler runs
+                                    // outside this method's try block.
+                                    if (connectResult != null && connectResult.Result)
                                     {
                                         Open_AgentDashboardScreen();
                                     }
@@ -1781,7 +1788,7 @@ namespace RenmeTo.ViewModels.SignUp
 
                                     LenderConnectionResultModel ConnectedAgentLenderResult = await UserServices.ConnectToAgentLendersService(connectInput);
 
-                                    if (ConnectedAgentLenderResult.Result)
+                                    if (ConnectedAgentLenderResult != null && ConnectedAgentLenderResult.Result)
                                     {
                                         Open_LenderDashbordScreen();
                                     }
@@ -2029,7 +2036,7 @@ namespace RenmeTo.ViewModels.SignUp
                         if (resultModel.Result)
                         {
                             // Result can be true with IsEmailExists set. In that case nothing is
-                            // stored and the progress popup is not closed here.
+                            // stored, and the alert closes the progress popup.
                             if (resultModel.IsEmailExists)
                             {
                                 Popup.AlertPopupViewModel.Alert(Keys.UserExistValidationMsg.ToUpper(), Keys.OkCapsText, TextAlignment.Center);
