@@ -254,7 +254,7 @@ namespace RenmeTo.Droid.Helpers
             // than the stored width. The bumper_avt_text.png asset is used there, and
             // bumper_avt_text1.png in the other branch.
             double vWidth = 0, vHeight = 0;
-            if (!string.IsNullOrEmpty(CuttedVideoPath))
+            if (outputfile.Exists())
             {
                 Java.IO.File file = new Java.IO.File(CuttedVideoPath);
                 MediaMetadataRetriever media = new MediaMetadataRetriever();
@@ -464,8 +464,9 @@ namespace RenmeTo.Droid.Helpers
                         {
                             result.FileURL = string.Empty;
                             result.fileByteArray = null;
-                            result.BrandedVideoFileURL = BrandedVideoPath.FileURL;
-                            result.BrandedVideoFileByteArray = BrandedVideoPath.fileByteArray;
+                            // A failed merge hands on null.
+                            result.BrandedVideoFileURL = BrandedVideoPath?.FileURL;
+                            result.BrandedVideoFileByteArray = BrandedVideoPath?.fileByteArray;
 
                             if (string.IsNullOrEmpty(result.BrandedVideoFileURL))
                             {

@@ -51,6 +51,15 @@ namespace RenmeTo.Tests
                 Assert.Equal(File.ReadAllBytes(branded), File.ReadAllBytes(played));
                 // two 2 s rooms and the 2 s bumper
                 Assert.Equal(6.0, Duration(played), 1);
+
+                // The agent's picture on the server is damaged, so the branding fails and the phone says so.
+                File.WriteAllText(Path.Combine(PhoneFixture.Server.Store.UploadDir, "seed-user-1001.png"), "not a picture");
+                var again = Folder();
+                foreach (var file in Directory.GetFiles(media)) File.Copy(file, Path.Combine(again, Path.GetFileName(file)));
+                Environment.SetEnvironmentVariable("DEVICE_MEDIA", again);
+                var failed = PhoneFixture.Run("tap 5\ntype 6 Sam Seller\ntap 10\npick 6 House\npick 9 Branded\ntype 11 14\ntype 13 Main St\n" +
+                    "type 16 1 Centre Street, New York, NY 10007\ntype 26 3\ntype 28 2\ntap 31\ntap 4\ntap 7\npick 8 Kitchen\ntap 22\npick 8 Bedroom\ntap 29\ntap 18");
+                Assert.Contains("FAILED TO CREATE TOUR VIDEO.", PhoneFixture.LastScreen(failed));
             }
             finally
             {
