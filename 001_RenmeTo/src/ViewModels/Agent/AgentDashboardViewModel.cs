@@ -242,9 +242,8 @@ namespace RenmeTo.ViewModels.Agent
 
                         pageModel.IsFromGetSchedule = true;
                         // This call is not awaited, so its own request and progress popup run
-                        // alongside the schedule-type request below. It does not fill this
-                        // pageModel.
-                        GetCheckInAddress();
+                        // alongside the schedule-type request below.
+                        GetCheckInAddress(pageModel);
 
                         // A progress popup with empty text covers the request; ClosePopup on the
                         // next await removes it.
@@ -420,7 +419,7 @@ namespace RenmeTo.ViewModels.Agent
 
                         pageModel.ListHeight = 0;
                         pageModel.IsUsedDay = new List<string>();
-                        GetCheckInAddress();
+                        GetCheckInAddress(pageModel);
 
                         ProgressViewModel.ShowAlert("");
                         var getScheduletype = await UserServices.GetScheduleTypeDataService();
@@ -535,15 +534,13 @@ namespace RenmeTo.ViewModels.Agent
         /// <summary>
         /// Get check-in address functionality.
         /// </summary>
-        async public void GetCheckInAddress()
+        async public void GetCheckInAddress(CheckInViewModel pageModel)
         {
             if (!App.IsNetworkRechable)
             {
                 AlertPopupViewModel.Alert(Keys.NoInternetConnectionMsg.ToUpper(), Keys.OkCapsText, TextAlignment.Center);
                 return;
             }
-
-            var pageModel = new CheckInViewModel();
 
             AddressDataModel request = new AddressDataModel();
             request.UserId = Settings.UserId;

@@ -1852,13 +1852,13 @@ namespace RenmeTo.ViewModels.Agent
             {
                 await ClosePopup(false);
             }
-            // This call sits outside the try. It therefore also runs after an early return from
-            // one of the checks above, and it still appends a new pending row in that case.
+            // This call sits outside the try, so it also runs after a caught exception. An early
+            // return from one of the checks above leaves the method before it.
             FindSelectedDays();
         }
 
         /// <summary>
-        /// Runs after every add attempt, including when validation returns early or an exception is
+        /// Runs after every add attempt that passes validation, including when an exception is
         /// caught. Every day in IsUsedDay is marked Gray, which means taken, and its button is
         /// disabled. Those days leave tempuseddata, so the next pending row starts with no days of
         /// its own. A fresh ScheduleDay then becomes SelectedSchedule and is appended as the next
