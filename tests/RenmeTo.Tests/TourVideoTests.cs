@@ -26,12 +26,13 @@ namespace RenmeTo.Tests
             {
                 PhoneFixture.NewPhone();
                 PhoneFixture.Subscribe("a@mail.example");
-                var screens = PhoneFixture.Run(
-                    PhoneFixture.SignIn("a@mail.example", "YOUR_PASSWORD") + "tap 5\ntype 6 Sam Seller\ntap 10\n" +
+                const string newTour = "tap 5\ntype 6 Sam Seller\ntap 10\n" +
                     "pick 6 House\npick 9 Branded\ntype 11 12\ntype 13 Main St\ntype 16 1 Centre Street, New York, NY 10007\n" +
                     "type 26 3\ntype 28 2\ntap 31\n" +
                     // featured image, the hidden room picker, Kitchen, add another, Bedroom, popup DONE, FINISH TOUR
-                    "tap 4\ntap 7\npick 8 Kitchen\ntap 22\npick 8 Bedroom\ntap 29\ntap 18\n" +
+                    "tap 4\ntap 7\npick 8 Kitchen\ntap 22\npick 8 Bedroom\ntap 29\ntap 18\n";
+                var screens = PhoneFixture.Run(
+                    PhoneFixture.SignIn("a@mail.example", "YOUR_PASSWORD") + newTour +
                     // DONE uploads and saves the tour; My tours lists it first, its image plays its video
                     "tap 11\ntap 10");
 
@@ -57,8 +58,7 @@ namespace RenmeTo.Tests
                 var again = Folder();
                 foreach (var file in Directory.GetFiles(media)) File.Copy(file, Path.Combine(again, Path.GetFileName(file)));
                 Environment.SetEnvironmentVariable("DEVICE_MEDIA", again);
-                var failed = PhoneFixture.Run("tap 5\ntype 6 Sam Seller\ntap 10\npick 6 House\npick 9 Branded\ntype 11 14\ntype 13 Main St\n" +
-                    "type 16 1 Centre Street, New York, NY 10007\ntype 26 3\ntype 28 2\ntap 31\ntap 4\ntap 7\npick 8 Kitchen\ntap 22\npick 8 Bedroom\ntap 29\ntap 18");
+                var failed = PhoneFixture.Run(newTour);
                 Assert.Contains("FAILED TO CREATE TOUR VIDEO.", PhoneFixture.LastScreen(failed));
             }
             finally
